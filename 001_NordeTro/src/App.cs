@@ -22,6 +22,7 @@ namespace NordeTro
                 MessageBox.Show("已有一个云专卖自助收银在运行!");
                 System.Windows.Application.Current.Shutdown();
             }
+            Program.ApplySettings();
         }
     }
 }

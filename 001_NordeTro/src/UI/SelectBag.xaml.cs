@@ -9,6 +9,7 @@ using System.Runtime.CompilerServices;
 using Models.DBModels;
 using ComBusinessLayer.IBaseBusiness;
 using ComBusinessLayer.BaseBusiness;
+using SeviceLayer.InterfaceService;
 
 namespace NordeTro.UI
 {

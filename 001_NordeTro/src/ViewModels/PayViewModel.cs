@@ -12,8 +12,6 @@ using System.Windows.Threading;
 using SeviceLayer.InterfaceService;
 using SeviceLayer;
 using System.Reflection;
-using ConvertServer;
-using ComBusinessLayer.BusiStruct;
 
 namespace NordeTro.ViewModels
 {

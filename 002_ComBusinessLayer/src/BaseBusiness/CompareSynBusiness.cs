@@ -7,8 +7,7 @@ using SeviceLayer;
 using SeviceLayer.DbService;
 using Models.DBModels;
 using ComBusinessLayer.IBaseBusiness;
-using DBBusiness;
-using Models.ResModel;
+using static ComBusinessLayer.BaseBusiness.DBBusiness;
 
 namespace ComBusinessLayer.BaseBusiness
 {
@@ -730,7 +729,7 @@ namespace ComBusinessLayer.BaseBusiness
             DbHelper.ExecuteSql(string.Format("CREATE TABLE {0} AS SELECT * FROM {1} WHERE 1=2", table_temp, table));
 
             //插入数据
-            UpdateDataBusiness.ReplaceData<T>(table_temp, "", updateList);
+            DBBusiness.UpdateDataBusiness.ReplaceData<T>(table_temp, "", updateList);
 
             // Each statement from here on goes through its own DbHelper call, and no transaction
             // is opened in this method. The target table is empty between this DELETE and the

@@ -1,4 +1,3 @@
-using Models.Response.Front;
 
 
 namespace ComBusinessLayer.BaseBusiness

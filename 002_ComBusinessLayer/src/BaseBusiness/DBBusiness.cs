@@ -4,14 +4,9 @@ using SeviceLayer.DbService;
 using System.Data.SQLite;
 using Models.DBModels;
 using System.Windows;
-using SeviceLayer.OtherService;
-using Models.FrequentModel;
-using Models.BaseModels;
 using SeviceLayer;
-using SeviceLayer.PrintService;
 using Newtonsoft.Json;
 using ComBusinessLayer.BaseBusiness;
-using SeviceLayer.Tools;
 
 namespace ComBusinessLayer.BaseBusiness
 {
@@ -31,11 +26,11 @@ namespace ComBusinessLayer.BaseBusiness
             return value == null ? null : value.Replace("'", "''");
         }
 
-        public static DBModels.t_bi_parameter_Model GetParameter(int sid, string code)
+        public static Models.DBModels.t_bi_parameter_Model GetParameter(int sid, string code)
         {
             // sid is an int and goes in as is. Only code is a string and needs escaping.
             string sql = string.Format("select * From t_bi_parameter where sid={0} and code='{1}'", sid, EscapeSql(code));
-            return DbHelper.ExecuteObject<DBModels.t_bi_parameter_Model>(sql);
+            return DbHelper.ExecuteObject<Models.DBModels.t_bi_parameter_Model>(sql);
         }
         /// <summary>
         /// 修改NGBar参数

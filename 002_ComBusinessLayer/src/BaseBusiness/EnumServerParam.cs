@@ -11,13 +11,16 @@ namespace  ComBusinessLayer.BaseBusiness
         /// </summary>
         Nothing,
         ShouQianBa,
-        LeShua
+        LeShua,
+        PaymentPlatFormNone = Nothing,
+        PaymentPlatFormCunXin = ShouQianBa,
+        PaymentPlatFormLeShua = LeShua
     }
 
     /// <summary>
     /// 乐刷订单支付状态
     /// </summary>
-    public enum EnumLeShuaQStatus
+    public enum EnumLeShuaOrderStatus
     {
         /// <summary>
         /// The numeric values are fixed codes and must match the status numbers the pay platform
@@ -32,7 +35,10 @@ namespace  ComBusinessLayer.BaseBusiness
         PayFail = 8,//支付关闭
         Refunding = 10,//退款中
         RefundOK = 11,//退款成功
-        RefundFail = 12//退款失败
+        RefundFail = 12,//退款失败
+        Undefined = Paying,
+        Success = PayOK,
+        BankError = PayFail
     }
 
     /// <summary>
@@ -300,6 +306,8 @@ namespace  ComBusinessLayer.BaseBusiness
         /// 付款界面快捷键
         /// </summary>
         Pay,
+
+        UserShopManage = ZMmain,
     }
     /// <summary>
     /// SmallChangeSave only saves the receipt; SmallChangePay applies the small change as a

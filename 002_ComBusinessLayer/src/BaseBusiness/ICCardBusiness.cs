@@ -1,5 +1,6 @@
 using ComBusinessLayer.IBaseBusiness;
 using SeviceLayer;
+using InterfaceService = SeviceLayer.InterfaceService;
 using System;
 using System.IO.Ports;
 

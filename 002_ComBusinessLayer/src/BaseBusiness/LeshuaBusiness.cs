@@ -4,22 +4,14 @@ using System.Linq;
 using System.Text;
 using System.Xml;
 using ComBusinessLayer.IBaseBusiness;
-using Models.KuCunModels;
-using Models.CommonModels;
-using Models.BaseModels;
-using Models.ReportModels;
 using SeviceLayer.InterfaceService;
 using SeviceLayer;
 using Models;
 using Newtonsoft.Json;
 using Models.DBModels;
 using System.IO.Ports;
-using SeviceLayer.Log;
-using SeviceLayer.DBService;
-using SeviceLayer.WarehouseCore;
 using System.Data.SqlClient;
 using System.Data;
-using SeviceLayer.ServiceCore;
 
 namespace ComBusinessLayer.BaseBusiness
 {

@@ -1,9 +1,9 @@
 using ComBusinessLayer.IBaseBusiness;
 using Models.DBModels;
-using Models.Exception;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using SeviceLayer;
+using InterfaceService = SeviceLayer.InterfaceService;
 using SeviceLayer.DbService;
 using System;
 using System.Collections.Concurrent;

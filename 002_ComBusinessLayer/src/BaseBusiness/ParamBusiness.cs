@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data.SQLite;
 using System.Linq;
 using SeviceLayer;
+using DbService = SeviceLayer.DbService;
 using Models.DeviceModels;
 using Models.PrintModels;
 using Models.DBModels;

@@ -1,7 +1,6 @@
 using System;
 using Models;
 using System.Windows;
-using GartaraModel;
 using ComBusinessLayer.IBaseBusiness;
 using SeviceLayer;
 using ComBusinessLayer.CloudPayHu;
@@ -125,20 +124,20 @@ namespace ComBusinessLayer.BaseBusiness
         {
             // CheckType, subject and payway are not passed on; the device number always comes from
             // the system parameters, with a fixed empty field and 1 as the last two arguments.
-            return CloudQuickPayBusiness.WHKCloudPay(CommBusiness.systemParam.CloudPayDevNo, client_sn, total_amount,
+            return CloudQuickPayBusiness.SYLARIOCloudPay(CommBusiness.systemParam.CloudPayDevNo, client_sn, total_amount,
                   dynamic_id, "",1);
         }
             /// <summary> 通过刷脸付款码 华夏通查询交易 返回PaymentResult:含付款结果 </summary>
         public PaymentResult VHKQuery(int CheckType,String sn, String client_sn)
         {
              // Only client_sn reaches the query; sn and CheckType are not used here.
-             return CloudQuickPayBusiness.WHKCloudPayQuery(CommBusiness.systemParam.CloudPayDevNo, client_sn);
+             return CloudQuickPayBusiness.SYLARIOCloudPayQuery(CommBusiness.systemParam.CloudPayDevNo, client_sn);
         }
             /// <summary> 通过刷脸付款码 华夏通取消订单 返回PaymentResult:含付款结果 </summary>
         public PaymentResult VHKCancel(int CheckType,String sn, String client_sn)
         {
              // Unlike pay and query, cancel passes sn instead of the cloud-pay device number.
-             return CloudQuickPayBusiness.WHKCloudPayCancel(sn, client_sn);
+             return CloudQuickPayBusiness.SYLARIOCloudPayCancel(sn, client_sn);
         }
 
         #region 基本业务

@@ -1,10 +1,7 @@
 using System.Collections.Generic;
 
 using ComBusinessLayer.IBaseBusiness;
-using Models.DataModels;
-using Models.Models;
 using Models.PrintModels;
-using Models.PrintModels.Foods;
 
 namespace ComBusinessLayer.BaseBusiness
 {

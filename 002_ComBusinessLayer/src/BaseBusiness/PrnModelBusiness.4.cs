@@ -10,23 +10,14 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using ComBusinessLayer.IBaseBusiness;
-using Models.BaseModels;
-using Models.DataModels;
 using Models.DBModels;
-using Models.FrmModels;
 using Models.PrintModels;
 using SeviceLayer;
-using SeviceLayer.Cache;
-using SeviceLayer.DateTimeHelper;
 using SeviceLayer.DbService;
-using SeviceLayer.ExtStringHelper;
 using Newtonsoft.Json;
-using Models.ApiModels;
-using Models.DataModels.Back;
 using SeviceLayer.InterfaceService;
 using System.Data.OleDb;//03后缀
 using System.Windows;
-using SeviceLayer.FilterService;
 using ThoughtWorks.QRCode.Codec;
 using System.Drawing.Printing;
 
@@ -40,11 +31,11 @@ namespace ComBusinessLayer.BaseBusiness
 
         private struct OVERLAPPED
         {
-            private int Internal;
-            private int InternalHigh;
-            private int Offset;
-            private int OffSetHigh;
-            private int hEvent;
+            public int Internal;
+            public int InternalHigh;
+            public int OffsetLow;
+            public int OffsetHigh;
+            public int hEvent;
         }
 
         #region socket发送打印

@@ -2,14 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Data;
-using CommBusiness;
+using static ComBusinessLayer.BaseBusiness.CommBusiness;
 using ComBusinessLayer.IBaseBusiness;
 using SeviceLayer.DbService;
 using SeviceLayer;
 using Models.DBModels;
 using Models.SetModels;
-using ComBusinessLayer.ServiceBusiness;
-using ComBusinessLayer.DBBusiness;
+using static ComBusinessLayer.BaseBusiness.DBBusiness;
 using System.Data.SQLite;
 
 namespace ComBusinessLayer.BaseBusiness
@@ -1000,15 +999,15 @@ namespace ComBusinessLayer.BaseBusiness
             }
             if (ProductSlist != null && ProductSlist.Count() > 0)
             {
-                UpdateDataBusiness.ReplaceData("t_bi_product_size", "", ProductSlist);
+                DBBusiness.UpdateDataBusiness.ReplaceData("t_bi_product_size", "", ProductSlist);
             }
             if (ProductBlist != null && ProductBlist.Count() > 0)
             {
-                UpdateDataBusiness.ReplaceData("t_bi_product_barcode", "", ProductBlist);
+                DBBusiness.UpdateDataBusiness.ReplaceData("t_bi_product_barcode", "", ProductBlist);
             }
             if (ProductColorSizeList != null && ProductColorSizeList.Count() > 0)
             {
-                UpdateDataBusiness.ReplaceData("t_bi_product_colorsize_list", "", ProductColorSizeList);
+                DBBusiness.UpdateDataBusiness.ReplaceData("t_bi_product_colorsize_list", "", ProductColorSizeList);
             }
             return true;
         }
@@ -1154,7 +1153,7 @@ namespace ComBusinessLayer.BaseBusiness
             sql = string.Format("select a.*,color.name as colorname, size.name as sizename from t_bi_product_colorsize_list a" +
                 " left join t_bi_color color on a.colorcode = color.code and color.status = 1 and color.spid = {0} " +
                 " left join t_bi_size size on a.sizecode = size.code and size.status = 1 and size.spid = {0} " +
-                " where a.spid={0} and a.status=1 and a.productid = '{1}' ", new string[] { CommBusiness.GetSPID(), EscapeSqlText(productid) });
+                " where a.spid={0} and a.status=1 and a.productid = '{1}' ", new string[] { CommBusiness.GetSPID().ToString(), EscapeSqlText(productid) });
             List<ProductColorSizeModel> list = DbHelper.ExecuteList<ProductColorSizeModel>(sql);
             return list;
         }

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using DBBusiness;
+using static ComBusinessLayer.BaseBusiness.DBBusiness;
 using Models.DBModels;
 
 namespace ComBusinessLayer.BaseBusiness

@@ -84,10 +84,10 @@ namespace ComBusinessLayer.BaseBusiness
                     Func<dynamic, bool> resultWhere1= a => a.p.mbillid == master.billid;
                     // Products recorded here are shared with later promotion steps, so they know
                     // which items a single-item campaign already took.
-                    this.ProdPromProductList.AddRange(PromDetail.Join(this.DetailList, p => p.productid, detail => detail.productid, (p, detail) => new { p, detail }).Where(resultWhere1).Select(a => a.p.productid).ToList());
+                    this.ProdPromProductList.AddRange(PromDetail.Join(this.DetailList, p => p.productid, detail => detail.productid, (p, detail) => new { p, detail }).Where(resultWhere1).Select(a => a.p.productid).Cast<string>().ToList());
                     Func<dynamic,bool> resultWhere2= a => a.p.mbillid == master.billid;
                     info.Full2MoneyDetailList = new List<t_sale_detail_Model>();
-                    info.Full2MoneyDetailList.AddRange(PromDetail.Join(this.DetailList, p => p.productid, detail => detail.productid, (p, detail) => new { p, detail }).Where(resultWhere2).Select(a => a.detail).ToList());
+                    info.Full2MoneyDetailList.AddRange(PromDetail.Join(this.DetailList, p => p.productid, detail => detail.productid, (p, detail) => new { p, detail }).Where(resultWhere2).Select(a => a.detail).Cast<t_sale_detail_Model>().ToList());
                 }
             }
         }
@@ -116,7 +116,7 @@ namespace ComBusinessLayer.BaseBusiness
                     // Full2MoneyDetailList agrees with CalcAmount.
                     Func<dynamic, bool> resultWhere2  = a => (a.uh.p.mbillid == master.billid && a.uh.d.typeid == a.type.typeid && a.type.code.StartsWith(a.uh.p.productcode) && a.uh.d.promotionflag == 1);
                     info.Full2MoneyDetailList = new List<t_sale_detail_Model>();
-                    info.Full2MoneyDetailList.AddRange((PromDetail.SelectMany(p => DetailList, (p, d) => new { p, d }).SelectMany(a => TypeList, (a, type) => new { uh = a, type = type })).Where(resultWhere2).Select(a => a.uh.d).ToList());
+                    info.Full2MoneyDetailList.AddRange((PromDetail.SelectMany(p => DetailList, (p, d) => new { p, d }).SelectMany(a => TypeList, (a, type) => new { uh = a, type = type })).Where(resultWhere2).Select(a => a.uh.d).Cast<t_sale_detail_Model>().ToList());
                 }
             }
         }
@@ -143,7 +143,7 @@ namespace ComBusinessLayer.BaseBusiness
                     // used the line's brand field.
                     Func<dynamic, bool> resultWhere3 =  a => a.p.mbillid == master.billid && a.d.ProductInfo.brandname == a.p.productname && a.d.promotionflag == 1;
                     info.Full2MoneyDetailList = new List<t_sale_detail_Model>();
-                    info.Full2MoneyDetailList.AddRange((PromDetail.SelectMany(p => DetailList, (p, d) => new { p, d })).Where(resultWhere3).Select(a => a.d).ToList());
+                    info.Full2MoneyDetailList.AddRange((PromDetail.SelectMany(p => DetailList, (p, d) => new { p, d })).Where(resultWhere3).Select(a => a.d).Cast<t_sale_detail_Model>().ToList());
                 }
             }
         }

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using SeviceLayer;
 using Models.DBModels;
-using DBBusiness;
+using static ComBusinessLayer.BaseBusiness.DBBusiness;
 
 namespace ComBusinessLayer.BaseBusiness
 {

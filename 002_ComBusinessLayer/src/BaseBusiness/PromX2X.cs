@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Models.DBModels;
 using System.Linq;
-using ComBusinessLayer.CommTool;
 
 namespace ComBusinessLayer.BaseBusiness
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using System.Linq;
-using ComBusinessLayer.CommTool;
 using ComBusinessLayer.IBaseBusiness;
 using Newtonsoft.Json;
 using SeviceLayer;

@@ -1,6 +1,5 @@
 using ComBusinessLayer.IBaseBusiness;
 using Models.DBModels;
-using Models.JsonModels;
 using SeviceLayer.DbService;
 using System;
 using System.Collections.Generic;

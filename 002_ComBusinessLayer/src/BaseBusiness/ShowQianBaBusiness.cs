@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Text;
 using SeviceLayer;
-using SeviceLayer.DBService;
 using SeviceLayer.InterfaceService;
 using Models;
 using System.Data.SqlClient;

@@ -1,7 +1,6 @@
 using System;
 using Models.DBModels;
 using SeviceLayer;
-using SeviceLayer.Tran;
 using Newtonsoft.Json.Linq;
 
 namespace ComBusinessLayer.IBaseBusiness

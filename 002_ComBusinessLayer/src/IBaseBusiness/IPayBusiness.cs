@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using Models.DBModels;
-using Models.ShoppingPayment;
 
 
 namespace ComBusinessLayer.IBaseBusiness

@@ -45,14 +45,14 @@ namespace ElecGetWeight.BaseGetWeight
                                 }
                                 break;
                             case "安仕达3代":
-                                if (!ib_OpenPort)
+                                if (ib_OpenPort)
                                 {
                                     ib_ClosePort = CloseDevice();
                                     ib_OpenPort = false;
                                 }
                                 break;
                             case "中科英泰S系列":
-                                if (!ib_OpenPort)
+                                if (ib_OpenPort)
                                 {
                                     CloseACSSCom();
                                     ib_OpenPort = false;
@@ -60,7 +60,7 @@ namespace ElecGetWeight.BaseGetWeight
                                 }
                                 break;
                             case "中科英泰ACS-S373":
-                                if (!ib_OpenPort)
+                                if (ib_OpenPort)
                                 {
                                     CloseACS373Com();
                                     ib_OpenPort = false;
@@ -68,7 +68,7 @@ namespace ElecGetWeight.BaseGetWeight
                                 }
                                 break;
                             case "壹佳一C-P1":
-                                if (!ib_OpenPort)
+                                if (ib_OpenPort)
                                 {
                                     OPO_Close();
                                     ib_OpenPort = false;
@@ -290,12 +290,13 @@ namespace ElecGetWeight.BaseGetWeight
                     {
                         ff = 0;
                         alight = 0;
-                        ReadWeight(ref ff, ref alight);
+                        ret = (int)ReadWeight(ref ff, ref alight);
                         Log4NetService.NotesToFile2("ReadWeight返回值：" + ret.ToString() + ",decWeight=" + ff.ToString() + ",alight=" + alight.ToString());
                         if (ret == 0 && alight > 0)
                         {
                             newProWeight = (decimal)ff;
                             DllWeightData.ProductsWeight = Math.Round(newProWeight, 3);
+                            DllWeightData.WeightSuccess = true;
                         }
                     }
                     catch (Exception err)

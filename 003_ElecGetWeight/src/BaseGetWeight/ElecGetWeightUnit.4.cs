@@ -804,7 +804,7 @@ namespace ElecGetWeight.BaseGetWeight
 
             // Initialize and Finalize wrap the whole loop, so the SDK is set up once for all
             // scales.
-            SDK_Initialize(null);
+            SDK_Initialize(IntPtr.Zero);
             foreach (var exItem in DownElecList)
             {
                 if (!string.IsNullOrEmpty(exItem.ipaddress))

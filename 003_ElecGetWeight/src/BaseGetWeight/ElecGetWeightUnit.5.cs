@@ -718,7 +718,7 @@ namespace ElecGetWeight.BaseGetWeight
             sAclasSDK_Info = "";
 
             //初始化SDK
-            AclasSDK_Initialize(null);
+            AclasSDK_Initialize(IntPtr.Zero);
             foreach (var item in DownElecList)
             {
                 try
@@ -739,7 +739,7 @@ namespace ElecGetWeight.BaseGetWeight
                         // address before sIpAddr changes for the next one.
                         AclasSDK_WaitForTask(
                             AclasSDK_ExecTaskA(TehEthDevInfo.Addr, TehEthDevInfo.Port, TehEthDevInfo.ProtocolType,
-                            0, dwOption, sInfo, OnProgressEvent, null));
+                            0, dwOption, sInfo, OnProgressEvent, IntPtr.Zero));
                         // i counts scales whose task was started, not whose task succeeded. A
                         // failure reported through the callback still counts toward success.
                         i++;

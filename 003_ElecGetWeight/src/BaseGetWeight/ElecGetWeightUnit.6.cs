@@ -3,7 +3,7 @@ using Models.DBModels;
 using Models.DeviceModels;
 using Models.SystemModels;
 using SeviceLayer.DbService;
-using SeviceLayer.Log4NetService;
+using SeviceLayer;
 using SeviceLayer.ObjectToStrMapper;
 using System;
 using System.Collections.Generic;

@@ -275,6 +275,7 @@ namespace ElecGetWeight.BaseGetWeight
         const string SDK_DateTimeFormat = "YYYY-MM-DD HH:mm:SS";
 
 
+#if ELEC_DUPLICATE_TYPES // the copies in ElecGetWeightUnit.6.cs are the ones built
         /// <summary>
         /// The fields are laid out in declaration order, and each string crosses to native code as
         /// an ANSI char pointer. The field order must not be changed, because
@@ -350,9 +351,10 @@ namespace ElecGetWeight.BaseGetWeight
         /// shifts every argument after Addr.
         /// </summary>
         public delegate void TASSDKOnProgressEventYiJia(uint TaskHandle, uint Addr, uint Port, uint ProcType, uint DataType, uint DataIndex, uint CurrProgress, uint TotalProgress, uint ErrCode, Pointer OwnData);
+#endif
         //大塚精准
         [DllImport(LibraryNameTMC)]
-        public static extern bool SDK_Initialize(Pointer Adjuct = null);
+        public static extern bool SDK_Initialize(IntPtr Adjuct);
 
         [DllImport(LibraryNameTMC)]
         public static extern void SDK_Finalize();
@@ -365,14 +367,14 @@ namespace ElecGetWeight.BaseGetWeight
         /// SDK_StopTask ends it.
         /// </summary>
         [DllImport(LibraryNameTMC)]
-        public static extern System.IntPtr SDK_ExecTaskA(uint Addr, uint ProcType, uint DataType, String FileName, TASSDKOnProgressEventYiJia OnProgress, Pointer lpUserData);
+        public static extern System.IntPtr SDK_ExecTaskA(uint Addr, uint ProcType, uint DataType, String FileName, TASSDKOnProgressEventYiJia OnProgress, IntPtr lpUserData);
 
         [DllImport(LibraryNameTMC)]
-        public static extern IntPtr SDK_ExecTaskW(uint Addr, uint ProcType, uint DataType, String FileName, TASSDKOnProgressEventYiJia OnProgress, Pointer lpUserData);
+        public static extern IntPtr SDK_ExecTaskW(uint Addr, uint ProcType, uint DataType, String FileName, TASSDKOnProgressEventYiJia OnProgress, IntPtr lpUserData);
 
         //用于上传秤的数据文件
         [DllImport(LibraryNameTMC, CallingConvention = CallingConvention.StdCall)]
-        public static extern System.IntPtr SDK_ExecTask(uint Addr, uint ProcType, uint DataType, String FileName, TASSDKOnProgressEventYiJia OnProgress, Pointer lpUserData);
+        public static extern System.IntPtr SDK_ExecTask(uint Addr, uint ProcType, uint DataType, String FileName, TASSDKOnProgressEventYiJia OnProgress, IntPtr lpUserData);
 
         [DllImport(LibraryNameTMC)]
         public static extern void SDK_WaitForTask(IntPtr TaskHandle);
@@ -438,7 +440,7 @@ namespace ElecGetWeight.BaseGetWeight
         * 初始化
         */
         [DllImport("AclasSDK.dll")]
-        public static extern bool AclasSDK_Initialize(Pointer Adjuct = null);
+        public static extern bool AclasSDK_Initialize(IntPtr Adjuct);
         #endregion
 
         #region AclasSDK_Finalize
@@ -463,7 +465,7 @@ namespace ElecGetWeight.BaseGetWeight
         * 返回任务句柄,适用于异步操作,如下载数据
         */
         [DllImport("AclasSDK.dll")]
-        public static extern System.IntPtr AclasSDK_ExecTaskA(uint Addr, uint Port, uint ProtocolType, uint ProcType, uint DataType, String FileName, TASSDKOnProgressEvent OnProgress, Pointer lpUserData);
+        public static extern System.IntPtr AclasSDK_ExecTaskA(uint Addr, uint Port, uint ProtocolType, uint ProcType, uint DataType, String FileName, TASSDKOnProgressEvent OnProgress, IntPtr lpUserData);
         #endregion
 
         #region AclasSDK_WaitForTask

@@ -1,0 +1,276 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.IO;
+using System.Linq;
+using System.Text;
+using ComBusinessLayer.BaseBusiness;
+using Models.DBModels;
+using Models.DeviceModels;
+using Models.PrintModels;
+using SeviceLayer.DbService;
+using Xunit;
+
+namespace CheckoutTests
+{
+    /// <summary>
+    /// Business-layer jobs (002) against a fresh local SQLite database, no front end, no server.
+    /// The tests share static state (DbHelper, CommBusiness), so they run one after another.
+    /// </summary>
+    [Collection("LocalDatabase")]
+    public class BusinessTests : IDisposable
+    {
+        private readonly string dir;
+
+        public BusinessTests()
+        {
+            dir = Path.Combine(Path.GetTempPath(), "biz_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            DbHelper.DbPath = Path.Combine(dir, "bycloudzm.db");
+            CommBusiness.systemParam = new SystemParam
+            {
+                spid = 1,
+                sid = 1,
+                StoreInfo = new sys_store_Model { id = 1, spid = 1, code = "S01", name = "测试店" },
+                SysUserModel = new sys_user_Model { userid = "u1", name = "张三", code = "01" },
+            };
+            CommBusiness.sysElecParam = new ElectronicParam
+            {
+                DigitalScaleBarCodeId = "27",
+                DigitalScaleBarSelType = "0",
+                DigitalScaleAmountPrecision = "2",
+                DigitalScaleWeightPrecision = "2",
+            };
+            CommBusiness.sysPrnParam = new PrinterParam();
+            CommBusiness.MachNo = "02";
+            CommBusiness.ColorSizeFlag = "0";
+            CommBusiness.promMaster = new List<t_mp_pt_master_Model>();
+            CommBusiness.promDetail = new List<t_mp_pt_detail_Model>();
+        }
+
+        public void Dispose()
+        {
+            DbHelper.CloseConnection();
+            try { Directory.Delete(dir, true); } catch (IOException) { }
+        }
+
+        private static t_bi_product_Model Product(string id, string barcode, decimal price)
+        {
+            var p = new t_bi_product_Model { productid = id, spid = 1, code = id, barcode = barcode, name = "商品" + id, unit = "个", sellprice = price, status = 1, typeid = "T1", pointflag = 1 };
+            Assert.True(new ProductDBBusiness().InsertProduct(p));
+            return p;
+        }
+
+        /// <summary>A bill of one line (2 x 12.50) paid 30 in cash, saved through PayBusiness.SavePayInfo.</summary>
+        private static t_sale_master_Model SaveCashBill(int id, string saleid, string billno)
+        {
+            var line = new DetailBusiness().ProductModelChangeDetail(new ProductDBBusiness().QueryProductByBarCode("6901234567892"));
+            line.saleid = saleid;
+            line.qty = 2;
+            line.rramt = 25m;
+            var master = new t_sale_master_Model { id = id, saleid = saleid, billno = billno, spid = 1, sid = 1, amt = 25m, rate = 1, machno = "02" };
+            var pay = new PayBusiness();
+            var cash = new PaywayinfoModel { payid = "01", code = "01", name = "现金", rate = 1, payamt = 30m, changeflag = 1 };
+            var pays = pay.InsertSalePaywayList(new ObservableCollection<t_sale_payway_Model>(), cash, saleid, 5m, 30m);
+            Assert.True(pay.SavePayInfo(master, new ObservableCollection<t_sale_detail_Model> { line }, pays));
+            return master;
+        }
+
+        [Fact]
+        public void ScanningABarcodeGivesAPricedSaleLine()
+        {
+            Product("P1", "6901234567892", 12.50m);
+            var codes = new BarCodeBusiness();
+            Assert.Equal(EnumBarcode.ProductCode, codes.GetCodeType("6901234567892"));
+
+            var product = new ProductDBBusiness().QueryProductByBarCode("6901234567892");
+            var line = new DetailBusiness().ProductModelChangeDetail(product);
+            Assert.Equal("商品P1", line.productname);
+            Assert.Equal(12.50m, line.rrprice);
+            Assert.Equal(1m, line.qty);
+            Assert.Equal("6901234567892", line.productcode);
+            Assert.Null(new ProductDBBusiness().QueryProductByBarCode("0000000000000"));
+        }
+
+        [Fact]
+        public void BarcodeTypesSeparatePayCodesScaleLabelsAndProducts()
+        {
+            var codes = new BarCodeBusiness();
+            Assert.Equal(EnumBarcode.PayCode, codes.GetCodeType("134567890123456789"));
+            Assert.Equal(EnumBarcode.OnLine, codes.GetCodeType("284567890123456789"));
+            Assert.Equal(EnumBarcode.BarCode, codes.GetCodeType("2700001012349"));
+            Assert.Equal(EnumBarcode.ProductCode, codes.GetCodeType("27000010"));
+            Assert.Equal(EnumBarcode.None, codes.GetCodeType(" "));
+            Assert.Equal("04", new PaymentBusiness().CheckPayWay("284567890123456789"));
+        }
+
+        [Fact]
+        public void ScaleLabelsCarryWeightOrWeightAndAmount()
+        {
+            var codes = new BarCodeBusiness();
+            // prefix 27, item 00001, weight 01234 (2 decimals of precision -> /1000)
+            var weighed = codes.JudgeScanBarCode("2700001012349");
+            Assert.Equal("00001", weighed.productcode);
+            Assert.Equal(1.234m, weighed.qty);
+            Assert.Null(codes.JudgeScanBarCode("27000010123"));
+
+            CommBusiness.sysElecParam.DigitalScaleBarSelType = "2";
+            var both = codes.JudgeScanBarCode("270000101000123456");
+            Assert.Equal(1.000m, both.qty);
+            Assert.Equal(12.345m, both.rrprice);
+        }
+
+        [Fact]
+        public void ASpecialPricePromotionPricesTheLine()
+        {
+            Product("P1", "6901234567892", 12.50m);
+            var line = new DetailBusiness().ProductModelChangeDetail(new ProductDBBusiness().QueryProductByBarCode("6901234567892"));
+            CommBusiness.promMaster = new List<t_mp_pt_master_Model>
+            {
+                new t_mp_pt_master_Model
+                {
+                    billid = "PM1", billtype = (int)GoodsPromType.SpecPrice, itemtype = 0, salebound = 1,
+                    startdate = DateTime.Today.AddDays(-1), enddate = DateTime.Today.AddDays(1),
+                    newstarttime = new DateTime(1970, 1, 1, 0, 0, 0), newendtime = new DateTime(1970, 1, 1, 23, 59, 59),
+                    effectday = "0123456",
+                },
+            };
+            CommBusiness.promDetail = new List<t_mp_pt_detail_Model>
+            {
+                new t_mp_pt_detail_Model { mbillid = "PM1", productid = "P1", dcprice = 9.90m, discount = 100 },
+            };
+            object[] result = new PromSpecPrice(null, new List<t_sale_detail_Model> { line }).GetResult(line, 0);
+            Assert.Equal((int)GoodsPromResuleType.SpecPrice, (int)result[0]);
+            Assert.Equal(9.90m, (decimal)result[1]);
+
+            CommBusiness.promMaster[0].enddate = DateTime.Today.AddDays(-1);
+            result = new PromSpecPrice(null, new List<t_sale_detail_Model> { line }).GetResult(line, 0);
+            Assert.Equal(0, (int)result[0]);
+            Assert.Equal(12.50m, (decimal)result[1]);
+        }
+
+        [Fact]
+        public void SavingAPaidBillStoresMasterLinesAndPayways()
+        {
+            Product("P1", "6901234567892", 12.50m);
+            SaveCashBill(1, "SALE1", "B0001");
+
+            var master = DbHelper.ExecuteObject<t_sale_master_Model>("select * from t_sale_master where saleid = 'SALE1'");
+            Assert.Equal("B0001", master.billno);
+            Assert.Equal(1, master.status);
+            Assert.Equal("张三", master.cashname);
+            var lines = DbHelper.ExecuteList<t_sale_detail_Model>("select * from t_sale_detail where saleid = 'SALE1'");
+            Assert.Single(lines);
+            Assert.Equal(25m, lines[0].rramt);
+            var pays = new PayBusiness().GetsalePaywaylistBysaleid<t_sale_payway_Model>("SALE1");
+            Assert.Single(pays);
+            Assert.Equal(30m, pays[0].payamt);
+            Assert.Equal(25m, pays[0].rramt);
+            Assert.Equal(5m, pays[0].changeamt);
+        }
+
+        [Fact]
+        public void HandOverSumsTheShiftsSales()
+        {
+            Product("P1", "6901234567892", 12.50m);
+            SaveCashBill(1, "SALE1", "B0001");
+            SaveCashBill(2, "SALE2", "B0002");
+            new CompareSynBusiness().UpdatePayway(new List<t_payway_info_Model>
+            {
+                new t_payway_info_Model { id = 1, spid = 1, code = "01", payid = "01", name = "现金", rate = 1, status = 1, handoverflag = 1 },
+            });
+
+            var info = HandOverBusiness.InitJKD();
+            info.logintime = DateTime.Now.AddHours(-1);
+            info.logouttime = DateTime.Now.AddMinutes(1);
+            var flow = new ObservableCollection<t_sale_jkd_detail_Model>();
+            HandOverBusiness.SetJKDData(info, flow);
+            Assert.Equal(2, info.salecnt);
+            Assert.Equal(50m, info.saleamt);
+            Assert.Equal("现金", flow.Single().payway);
+            Assert.Equal(50m, flow.Single().saleamt);
+        }
+
+        [Fact]
+        public void AParameterSurvivesARoundTrip()
+        {
+            var param = new ParamBusiness();
+            param.UpdateParameter(new t_bi_parameter_Model(1, 1, "PrnNums", "2", "PrnParam"));
+            Assert.Equal("2", param.GetParameter(1, "PrnNums").value);
+            param.UpdateParameter(new t_bi_parameter_Model(1, 1, "PrnNums", "3", "PrnParam"));
+            Assert.Equal("3", param.GetParameter(1, "PrnNums").value);
+            Assert.Equal("9", param.GetParameter(1, "NoSuchCode", "9").value);
+        }
+
+        [Fact]
+        public void BillNumbersCountUpPerStoreAndMachine()
+        {
+            string day = DateTime.Now.ToString("yyMMdd");
+            Assert.Equal("S0102" + day + "0001", CommBusiness.GetBillNo());
+            Assert.Equal("S0102" + day + "0002", CommBusiness.GetBillNo());
+            Assert.Equal(2, CommBusiness.GetBillNoCounter());
+        }
+
+        [Theory]
+        [InlineData("0", 12.34, 0)]
+        [InlineData("1", 12.34, 0.04)]
+        [InlineData("1", 12.35, -0.05)]
+        [InlineData("2", 12.50, -0.50)]
+        [InlineData("3", 12.34, 0.34)]
+        [InlineData("3", -12.34, -0.34)]
+        [InlineData("4", 12.39, 0.09)]
+        public void AmountRoundingFollowsTheSetting(string setting, double amount, double cut)
+        {
+            CommBusiness.systemParam.AmountHandle = setting;
+            Assert.Equal((decimal)cut, AmountHandleBusiness.AmountHandle((decimal)amount));
+        }
+
+        [Fact]
+        public void RoundingIsKeptOnTheLineWhenTheSettingSaysSo()
+        {
+            CommBusiness.systemParam.AmountHandle = ((int)EnumAmountHandle.MoJiao).ToString();
+            CommBusiness.systemParam.AmountHandleType = "1";
+            var line = new DetailBusiness().DetailCalc(new t_sale_detail_Model { rramt = 25.60m });
+            Assert.Equal(25m, line.rramt);
+            Assert.Equal(0.60m, line.roundamt);
+        }
+
+        [Fact]
+        public void MemberPointsComeFromTheProductElseTheMemberType()
+        {
+            var members = new MemberBusiness();
+            var member = new MemberInfoModel { typeid = "V1" };
+            var type = new t_vip_type_Model { pointtype = 1, pointbase = 10, point = 1, pointflag = 1 };
+            var product = new t_bi_product_Model { pointflag = 1, pointtype = 1, pointbase = 5, point = 2, typeid = "T1" };
+            Assert.Equal(9.2m, members.GetMemberPoint(member, type, product, 23m, 1));
+            product.pointbase = 0;
+            Assert.Equal(2.3m, members.GetMemberPoint(member, type, product, 23m, 1));
+            product.pointflag = 0;
+            Assert.Equal(0m, members.GetMemberPoint(member, type, product, 23m, 1));
+        }
+
+        [Fact]
+        public void AReceiptPrintsItsLinesToTheLptPort()
+        {
+            Product("P1", "6901234567892", 12.50m);
+            SaveCashBill(1, "SALE1", "B0001");
+            string port = Path.Combine(dir, "LPT1");
+            File.WriteAllBytes(port, new byte[0]);
+            var prn = new PrinterParam { PrnPortType = "端口打印", PrnPort = port, PMHTicketTitle = "欢迎光临", PrnWordWidth = "32" };
+
+            var master = DbHelper.ExecuteObject<t_sale_master_Model>("select * from t_sale_master where saleid = 'SALE1'");
+            var lines = DbHelper.ExecuteList<t_sale_detail_Model>("select * from t_sale_detail where saleid = 'SALE1'");
+            var pays = new PayBusiness().GetsalePaywaylistBysaleid<t_sale_payway_Model>("SALE1");
+            var status = PrnModelBusiness.PrnTickInfoThread(master, lines, pays, null, prn, new PrnSendModel());
+
+            Assert.Equal(EnumPrinterStatus.Normal, status);
+            string text = Encoding.Default.GetString(File.ReadAllBytes(port));
+            Assert.Contains("欢迎光临", text);
+            Assert.Contains("单号：B0001", text);
+            Assert.Contains("商品P1", text);
+            Assert.Contains("25.00", text);
+            Assert.Contains("现金：25.00", text);
+            Assert.Contains("找零：5.00", text);
+        }
+    }
+}
