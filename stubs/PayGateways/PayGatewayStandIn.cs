@@ -1,4 +1,5 @@
-// Stand-in for the payment gateways the checkout calls (LeShua, ShouQianBa, CloudQuickPay/plutuspay):
+// Stand-in for the payment gateways the checkout calls (LeShua, ShouQianBa, CloudQuickPay/plutuspay,
+// WeChat Pay micropay for face pay):
 // one HttpListener on 127.0.0.1 that routes each path to its gateway and keeps the orders it was sent.
 // It never pays by itself: an order stays waiting until a test calls SetPaid (a method, not an HTTP path).
 using System;
@@ -126,6 +127,8 @@ namespace PayGateways
                 Reply(ctx, 200, "text/xml; charset=utf-8", LeShuaGateway.Handle(ParseForm(body + "&" + ctx.Request.Url.Query.TrimStart('?'))));
             else if (path.StartsWith("/upay/v2/"))
                 Reply(ctx, 200, "application/json; charset=utf-8", ShouQianBaGateway.Handle(path.Substring("/upay/v2/".Length), body, ctx.Request.Headers["Authorization"]));
+            else if (path.EndsWith("/pay/micropay"))
+                Reply(ctx, 200, "text/xml; charset=utf-8", WeChatPayGateway.Handle(body));
             else if (path.StartsWith("/open/v2/"))
                 Reply(ctx, 200, "application/json; charset=utf-8", CloudQuickPayGateway.Handle(path.Substring("/open/v2/".Length), body));
             else

@@ -1,4 +1,4 @@
-// Stand-in for the three outside payment gateways (LeShua, ShouQianBa, CloudQuickPay/plutuspay) as one
+// Stand-in for the outside payment gateways (LeShua, ShouQianBa, CloudQuickPay/plutuspay, WeChat micropay) as one
 // process on 127.0.0.1. Usage: mono PayGateways.exe [prefix]   (default http://127.0.0.1:18081/)
 using System;
 using System.Threading;

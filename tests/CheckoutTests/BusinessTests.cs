@@ -67,7 +67,6 @@ namespace CheckoutTests
             var line = new DetailBusiness().ProductModelChangeDetail(new ProductDBBusiness().QueryProductByBarCode("6901234567892"));
             line.saleid = saleid;
             line.qty = 2;
-            line.rramt = 25m;
             var master = new t_sale_master_Model { id = id, saleid = saleid, billno = billno, spid = 1, sid = 1, amt = 25m, rate = 1, machno = "02" };
             var pay = new PayBusiness();
             var cash = new PaywayinfoModel { payid = "01", code = "01", name = "现金", rate = 1, payamt = 30m, changeflag = 1 };
@@ -236,17 +235,23 @@ namespace CheckoutTests
         }
 
         [Fact]
-        public void MemberPointsComeFromTheProductElseTheMemberType()
+        public void MemberPointsFollowTheProductElseTheMemberTypeScaledByThePointEarningPayments()
         {
-            var members = new MemberBusiness();
-            var member = new MemberInfoModel { typeid = "V1" };
-            var type = new t_vip_type_Model { pointtype = 1, pointbase = 10, point = 1, pointflag = 1 };
-            var product = new t_bi_product_Model { pointflag = 1, pointtype = 1, pointbase = 5, point = 2, typeid = "T1" };
-            Assert.Equal(9.2m, members.GetMemberPoint(member, type, product, 23m, 1));
-            product.pointbase = 0;
-            Assert.Equal(2.3m, members.GetMemberPoint(member, type, product, 23m, 1));
-            product.pointflag = 0;
-            Assert.Equal(0m, members.GetMemberPoint(member, type, product, 23m, 1));
+            var sync = new CompareSynBusiness();
+            sync.UpdateVIPType(new List<t_vip_type_Model> { new t_vip_type_Model { id = 1, spid = 1, sid = 1, typeid = "V1", pointflag = 1, pointtype = 1, pointbase = 10, point = 1, status = 1 } });
+            sync.UpdateVip(new List<t_vip_info_Model> { new t_vip_info_Model { id = 1, spid = 1, sid = 1, vipid = "M1", vipno = "8001", typeid = "V1", status = 1 } });
+            var own = new t_sale_detail_Model { productname = "A", qty = 1, rrprice = 20m, ProductInfo = new t_bi_product_Model { pointflag = 1, pointtype = 1, pointbase = 5, point = 2 } };
+            var byType = new t_sale_detail_Model { productname = "B", qty = 1, rrprice = 20m, ProductInfo = new t_bi_product_Model { pointflag = 1, typeid = "T9" } };
+            var special = new t_sale_detail_Model { productname = "C", qty = 1, rrprice = 20m, specpriceflag = 1, ProductInfo = own.ProductInfo };
+            var lines = new ObservableCollection<t_sale_detail_Model> { own, byType, special };
+            var master = new t_sale_master_Model { status = 1, vipid = "M1", amt = 40m };
+            // 10 of 40 paid with a payway that earns no points: points x 0.75
+            var pays = new List<t_sale_payway_Model> { new t_sale_payway_Model { rramt = 30m, pointflag = 1 }, new t_sale_payway_Model { rramt = 10m, pointflag = 0 } };
+
+            new DetailBusiness().CalcPoint(master, ref lines, pays);
+            Assert.Equal(6m, own.addpoint);     // 20 / 5 * 2 * 0.75
+            Assert.Equal(1.5m, byType.addpoint); // 20 / 10 * 1 * 0.75
+            Assert.Equal(0m, special.addpoint);
         }
 
         [Fact]

@@ -3,8 +3,11 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Security.Cryptography;
 using ComBusinessLayer.BaseBusiness;
+using ComBusinessLayer.CloudPayHu;
 using Models.DBModels;
 using PayGateways;
 using SeviceLayer.DbService;
@@ -21,7 +24,8 @@ namespace CheckoutTests
     [Collection("LocalDatabase")]
     public class PayTests : IDisposable
     {
-        private const string Prefix = "http://127.0.0.1:18181/";
+        // a free port of this run, so that test runs side by side do not meet
+        private static readonly string Prefix = "http://127.0.0.1:" + FreePort() + "/";
         private const string WeChatCode = "134567890123456789";
         private readonly string dir;
 
@@ -54,6 +58,15 @@ namespace CheckoutTests
             PayGatewayStandIn.Stop();
             DbHelper.CloseConnection();
             try { Directory.Delete(dir, true); } catch (IOException) { }
+        }
+
+        private static int FreePort()
+        {
+            var l = new TcpListener(IPAddress.Loopback, 0);
+            l.Start();
+            int port = ((IPEndPoint)l.LocalEndpoint).Port;
+            l.Stop();
+            return port;
         }
 
         private static void UsePlatform(int paytype)
@@ -174,6 +187,27 @@ namespace CheckoutTests
             Assert.True(payment.VHKQuery(0, null, sent.PaymentNo).Success);
             Assert.True(payment.VHKCancel(0, null, sent.PaymentNo).Success);
             Assert.False(payment.VHKQuery(0, null, sent.PaymentNo).Success);
+        }
+
+        [Fact]
+        public void FacePayWaitsForTheCustomerThenTheChargeGoesThrough()
+        {
+            WXPayBusiness.WXPayURI = Prefix + "pay/micropay";
+            WXPayBusiness.WXPayKey = WeChatPayGateway.MerchantKey = "WK100";
+            CommBusiness.systemParam.WXFaceAppid = "wx100";
+            CommBusiness.systemParam.WXFaceMchid = "M100";
+            var payBusiness = new PayBusiness();
+
+            var first = (PaymentResult)payBusiness.WXDerectOnlinePay("", WeChatCode, Bill("S7", "B-0007"))[0];
+            Assert.False(first.Success);
+            Assert.Equal("USERPAYING", first.ErrorCode);
+
+            Assert.True(PayGatewayStandIn.SetPaid("B-0007"));
+            object[] r = payBusiness.WXDerectOnlinePay("", WeChatCode, Bill("S7", "B-0007"));
+            var paid = (PaymentResult)r[0];
+            Assert.True(paid.Success, paid.Message);
+            Assert.Equal(paid.OrderNo, ((ObservableCollection<t_sale_payway_Model>)r[1]).Single().wxtrade);
+            Assert.Equal(12.5m, ((t_sale_master_Model)r[2]).payment);
         }
     }
 }

@@ -129,7 +129,7 @@ namespace CheckoutTests
         [Fact]
         public void SaleUploadStoresTheBillOnTheServerAndMarksItSent()
         {
-            SaveCashBill("SALE1", "S0102261213" + "0001");
+            SaveCashBill("SALE1", "S010226121300001");
 
             new PayBusiness().UploadSaleBill(false);
 

@@ -13,13 +13,14 @@ namespace ComBusinessLayer.CloudPayHu
     /// <summary>
     /// WeChat face-pay client: charges a face-pay / pay code through the WeChat Pay "micropay"
     /// call (XML, MD5-signed with the merchant key). Merchant and app id come from the system
-    /// parameters WXFaceMchid / WXFaceAppid; the gateway address and key are settings.
+    /// parameters WXFaceMchid / WXFaceAppid; the gateway address and key come from the appSettings
+    /// WXPayURI / WXPayKey (or are set by the caller).
     /// </summary>
     public static class WXPayBusiness
     {
-        public static string WXPayURI = "https://api.mch.weixin.qq.com/pay/micropay";
+        public static string WXPayURI = SettingsHelper.ReadSetting("WXPayURI") ?? "https://api.mch.weixin.qq.com/pay/micropay";
 
-        public static string WXPayKey = "";
+        public static string WXPayKey = SettingsHelper.ReadSetting("WXPayKey") ?? "";
 
         /// <summary>
         /// Pays total_amount (in fen) with the code dynamic_id under the bill number client_sn.

@@ -8,7 +8,7 @@
 //   /sys/login.do (account, code, pwd, machcode), /sys/version.do (version, app),
 //   /sys/resetnotify.do (machno), /sys/online.do, /sys/query.do (sql, page, pagesize),
 //   /sale/upload.do (data = JSON list of UploadSaleBillModel), /syn/<table>.do (updatetime).
-// Start: CloudServer.exe [prefix] [dbPath]   (default http://127.0.0.1:18080/YzmSvr/ and CloudServer.db)
+// Start: CloudServer.exe [prefix] [dbPath]   (default http://127.0.0.1:18080/YzmSvr/ and CloudServer.db beside the exe)
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -34,7 +34,7 @@ namespace CloudServer
 
         public static void Main(string[] args)
         {
-            Start(args.Length > 0 ? args[0] : DefaultPrefix, args.Length > 1 ? args[1] : "CloudServer.db");
+            Start(args.Length > 0 ? args[0] : DefaultPrefix, args.Length > 1 ? args[1] : Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "CloudServer.db"));
             Console.WriteLine("CloudServer listening on " + (args.Length > 0 ? args[0] : DefaultPrefix) + " (Enter stops)");
             if (Console.ReadLine() == null)
             {
