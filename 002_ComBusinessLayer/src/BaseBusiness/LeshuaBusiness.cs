@@ -568,6 +568,7 @@ namespace ComBusinessLayer.BaseBusiness
                         // and echoes back the ids that were sent.
                         if (result_code.Equals("0"))
                         {
+                            result.Success = true;
                             result.RefundOrderNo = root.SelectSingleNode("third_order_id").InnerText;//退款的订单号
                             result.OrderNo = leshua_order_id;
                             result.PaymentNo = third_order_id;
