@@ -75,6 +75,7 @@ namespace NordeTro.UI
                 worker.ReportProgress(i * 100 / steps.Length);
                 steps[i]();
             }
+            DBBusiness.LoadPromotion();
         }
 
         private void Worker_ProgressChanged(object sender, ProgressChangedEventArgs e)

@@ -70,6 +70,7 @@ namespace NordeTro.ViewModels
             paramBusiness.InitsysElecParameter();
             paramBusiness.InitsysCashBoxScreenParameter();
             CommBusiness.SetPaymentPlat();
+            DBBusiness.LoadPromotion();
             Program.systemParam.IsOnline = DBBusiness.UpdateDataBusiness.IsHttpOnline();
             StoreName = store.name;
             return 1;

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Data;
 using System.Linq;
 using SeviceLayer.DbService;
 using System.Data.SQLite;
@@ -227,6 +229,40 @@ namespace ComBusinessLayer.BaseBusiness
             {
                 sql = "update t_bi_parameter set value='" + EscapeSql(ERAtypeidflag) + "' where code='ERAtypeidflag'and type='MemoryParam' and sid=" + CommBusiness.systemParam.sid;
                 DbHelper.ExecuteSql(sql);
+            }
+        }
+
+        /// <summary>
+        /// 加载促销活动数据与商品类型到 CommBusiness 的全局列表（登录后、下载数据后调用）
+        /// </summary>
+        public static void LoadPromotion()
+        {
+            // Bills linked to this store in t_mp_store (sid -> sbillid), in force (status 1) and
+            // audited (singflag 1); dates, times, weekdays and member types are checked at sale time.
+            string bills = "select billid from t_mp_pt_master where status = 1 and singflag = 1 and billid in (select sbillid from t_mp_store where sid = @sid)";
+            List<T> Query<T>(string sql)
+            {
+                using (SQLiteCommand cmd = new SQLiteCommand(sql, DbHelper.getConnection()))
+                using (SQLiteDataAdapter adapter = new SQLiteDataAdapter(cmd))
+                {
+                    cmd.Parameters.AddWithValue("@sid", CommBusiness.GetSID());
+                    DataTable dt = new DataTable();
+                    adapter.Fill(dt);
+                    return dt.Rows.Cast<DataRow>().Select(r => DbHelper.DataRowToModel<T>(r)).ToList();
+                }
+            }
+            try
+            {
+                CommBusiness.promMaster = Query<t_mp_pt_master_Model>("select * from t_mp_pt_master where billid in (" + bills + ")");
+                CommBusiness.promDetail = Query<t_mp_pt_detail_Model>("select * from t_mp_pt_detail where mbillid in (" + bills + ") order by isort");
+                CommBusiness.promFree = Query<t_mp_pt_free_Model>("select * from t_mp_pt_free where fbillid in (" + bills + ") order by isort");
+                // No local table holds the goods excluded from promotions (t_mp_pt_item is never synced).
+                CommBusiness.promInvalidItem = new List<t_mp_pt_item_Model>();
+                CommBusiness.productTypes = Query<t_bi_type_Model>("select * from t_bi_type");
+            }
+            catch (Exception ex)
+            {
+                Log4NetService.NotesToFile("DBBusiness.LoadPromotion 异常:" + ex.Message);
             }
         }
 

@@ -1,0 +1,77 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using ComBusinessLayer.BaseBusiness;
+using Models.DBModels;
+using SeviceLayer.DbService;
+using Xunit;
+
+namespace CheckoutTests
+{
+    /// <summary>
+    /// Promotions downloaded into the local tables reach the sale screen's pricing through
+    /// DBBusiness.LoadPromotion.
+    /// </summary>
+    [Collection("LocalDatabase")]
+    public class PromotionLoadTests : IDisposable
+    {
+        private readonly string dir;
+
+        public PromotionLoadTests()
+        {
+            dir = Path.Combine(Path.GetTempPath(), "promload_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            DbHelper.DbPath = Path.Combine(dir, "bycloudzm.db");
+            CommBusiness.systemParam = new SystemParam { spid = 1, sid = 1, StoreInfo = new sys_store_Model { id = 1, spid = 1 } };
+        }
+
+        public void Dispose()
+        {
+            CommBusiness.promMaster = null;
+            CommBusiness.promDetail = null;
+            CommBusiness.promFree = null;
+            CommBusiness.promInvalidItem = null;
+            CommBusiness.productTypes = null;
+            DbHelper.CloseConnection();
+            try { Directory.Delete(dir, true); } catch (IOException) { }
+        }
+
+        private static t_mp_pt_master_Model Bill(int id, string billid) => new t_mp_pt_master_Model
+        {
+            id = id, spid = 1, billid = billid, billtype = (int)GoodsPromType.SpecPrice, itemtype = 0, salebound = 1,
+            startdate = DateTime.Today.AddDays(-1), enddate = DateTime.Today.AddDays(1), starttime = "", endtime = "",
+            effectday = "0123456", viptypeid = "", status = 1, singflag = 1,
+        };
+
+        [Fact]
+        public void DownloadedPromotionsOfThisStorePriceTheSaleLine()
+        {
+            var sync = new CompareSynBusiness();
+            sync.UpdateType(new List<t_bi_type_Model> { new t_bi_type_Model { id = 1, typeid = "T1", spid = 1, code = "01", name = "食品", status = 1 } });
+            sync.UpdatePTMaster(new List<t_mp_pt_master_Model> { Bill(1, "PM1"), Bill(2, "PM2") });
+            sync.UpdatePTDetail(new List<t_mp_pt_detail_Model>
+            {
+                new t_mp_pt_detail_Model { id = 1, mbillid = "PM1", productid = "P1", dcprice = 9.90m, discount = 100 },
+                new t_mp_pt_detail_Model { id = 2, mbillid = "PM2", productid = "P1", dcprice = 5.00m, discount = 100 },
+            });
+            sync.UpdatePTFree(new List<t_mp_pt_free_Model> { new t_mp_pt_free_Model { id = 1, fbillid = "PM2", productid = "P9" } });
+            sync.UpdatePTStore(new List<t_mp_store_Model>
+            {
+                new t_mp_store_Model { id = 1, sid = 1, sbillid = "PM1" },
+                new t_mp_store_Model { id = 2, sid = 2, sbillid = "PM2" },
+            });
+
+            DBBusiness.LoadPromotion();
+            Assert.Equal("PM1", CommBusiness.promMaster.Single().billid);
+            Assert.Equal("PM1", CommBusiness.promDetail.Single().mbillid);
+            Assert.Empty(CommBusiness.promFree);
+            Assert.Equal("01", CommBusiness.productTypes.Single().code);
+
+            var line = new DetailBusiness().ProductModelChangeDetail(new t_bi_product_Model { productid = "P1", typeid = "T1", sellprice = 12.50m });
+            object[] result = new PromSpecPrice(null, new List<t_sale_detail_Model> { line }).GetResult(line, 0);
+            Assert.Equal((int)GoodsPromResuleType.SpecPrice, (int)result[0]);
+            Assert.Equal(9.90m, (decimal)result[1]);
+        }
+    }
+}
