@@ -21,8 +21,7 @@ namespace SeviceLayer
         private static ILog sysLog;
         private static ILog devLog;
 
-        /// <summary>Folder of the log files (settable before the first write, e.g. by tests).</summary>
-        public static string LogFolder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "log");
+        private static readonly string LogFolder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "log");
 
         private static void Init()
         {
@@ -45,10 +44,10 @@ namespace SeviceLayer
                 hierarchy.Root.Level = Level.All;
                 Logger sys = (Logger)hierarchy.GetLogger("Sys");
                 sys.Additivity = false;
-                sys.AddAppender(NewAppender("Sys", Path.Combine(LogFolder, ""), layout));
+                sys.AddAppender(NewAppender("Sys", LogFolder, layout));
                 Logger dev = (Logger)hierarchy.GetLogger("Dev");
                 dev.Additivity = false;
-                dev.AddAppender(NewAppender("Dev", Path.Combine(LogFolder, "Dev") + Path.DirectorySeparatorChar, layout));
+                dev.AddAppender(NewAppender("Dev", Path.Combine(LogFolder, "Dev"), layout));
                 hierarchy.Configured = true;
                 devLog = LogManager.GetLogger(RepositoryName, "Dev");
                 sysLog = LogManager.GetLogger(RepositoryName, "Sys");

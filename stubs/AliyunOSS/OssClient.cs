@@ -12,29 +12,21 @@ namespace Aliyun.OSS
         public string ContentMd5 { get; set; }
     }
 
-    public class PutObjectResult
-    {
-        public string ETag { get; set; }
-    }
-
     public class OssClient
     {
         /// <summary>Folder that holds the buckets (set from a setting or by a test).</summary>
         public static string LocalRoot = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "OssStore");
 
-        private readonly string endpoint;
-
         public OssClient(string endpoint, string accessKeyId, string accessKeySecret)
         {
-            this.endpoint = endpoint;
         }
 
-        public PutObjectResult PutObject(string bucketName, string key, string fileToUpload)
+        public void PutObject(string bucketName, string key, string fileToUpload)
         {
-            return PutObject(bucketName, key, fileToUpload, null);
+            PutObject(bucketName, key, fileToUpload, null);
         }
 
-        public PutObjectResult PutObject(string bucketName, string key, string fileToUpload, ObjectMetadata metadata)
+        public void PutObject(string bucketName, string key, string fileToUpload, ObjectMetadata metadata)
         {
             byte[] content = File.ReadAllBytes(fileToUpload);
             string md5 = Util.OssUtils.ComputeContentMd5(new MemoryStream(content), content.Length);
@@ -45,7 +37,6 @@ namespace Aliyun.OSS
             string target = Path.Combine(Path.Combine(LocalRoot, bucketName), key.Replace('/', Path.DirectorySeparatorChar));
             Directory.CreateDirectory(Path.GetDirectoryName(target));
             File.WriteAllBytes(target, content);
-            return new PutObjectResult { ETag = md5 };
         }
     }
 }

@@ -1,11 +1,11 @@
 // Stand-in for the LeShua payment gateway (lepos_pay_gateway.cgi) as LeshuaBusiness calls it: a form POST
 // with a "service" field, signed with MD5 over the fields sorted by name ("k=v&...key=<terminal key>",
 // upper-case hex), answered with an XML document whose root is the first node. Orders wait until a test
-// calls PayGatewayStandIn.SetPaid; status codes are those of EnumLeShuaQStatus (0 paying, 2 paid, 8 closed, 11 refunded).
+// calls PayGatewayStandIn.SetPaid; status codes are those of EnumLeShuaOrderStatus (0 paying, 2 paid, 8 closed, 11 refunded).
 using System.Collections.Generic;
 using System.Linq;
-using System.Security;
 using System.Text;
+using static PayGateways.PayGatewayStandIn;
 
 namespace PayGateways
 {
@@ -130,19 +130,7 @@ namespace PayGateways
             return Xml(new[] { "resp_code", "0", "result_code", "1", "error_code", code, "error_msg", msg }.Concat(more).ToArray());
         }
 
-        static string Get(Dictionary<string, string> f, string k)
-        {
-            string v;
-            return f.TryGetValue(k, out v) ? v : "";
-        }
-
         // No XML declaration: the client takes the document's first child as the root.
-        static string Xml(params string[] kv)
-        {
-            var sb = new StringBuilder("<leshua>");
-            for (int i = 0; i + 1 < kv.Length; i += 2)
-                sb.Append("<" + kv[i] + ">" + SecurityElement.Escape(kv[i + 1] ?? "") + "</" + kv[i] + ">");
-            return sb.Append("</leshua>").ToString();
-        }
+        static string Xml(params string[] kv) { return PayGatewayStandIn.Xml("leshua", kv); }
     }
 }

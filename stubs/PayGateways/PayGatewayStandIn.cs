@@ -37,9 +37,11 @@ namespace PayGateways
         static Thread loop;
         static int seq;
 
-        /// <summary>Starts listening on prefix (e.g. http://127.0.0.1:18081/); a second call while running does nothing.</summary>
+        /// <summary>Starts listening on prefix, which must be on 127.0.0.1 (e.g. http://127.0.0.1:18081/); a second call while running does nothing.</summary>
         public static void Start(string prefix = DefaultPrefix)
         {
+            if (new Uri(prefix).Host != "127.0.0.1")
+                throw new ArgumentException("the payment gateway stand-in listens on 127.0.0.1 only");
             lock (sync)
             {
                 if (listener != null) return;
@@ -157,6 +159,21 @@ namespace PayGateways
             ctx.Response.ContentLength64 = data.Length;
             ctx.Response.OutputStream.Write(data, 0, data.Length);
             ctx.Response.OutputStream.Close();
+        }
+
+        internal static string Get(IDictionary<string, string> f, string k)
+        {
+            string v;
+            return f.TryGetValue(k, out v) ? v : "";
+        }
+
+        /// <summary>A flat XML reply: &lt;root&gt;&lt;k&gt;v&lt;/k&gt;...&lt;/root&gt;, no declaration.</summary>
+        internal static string Xml(string root, params string[] kv)
+        {
+            var sb = new StringBuilder("<" + root + ">");
+            for (int i = 0; i + 1 < kv.Length; i += 2)
+                sb.Append("<" + kv[i] + ">" + System.Security.SecurityElement.Escape(kv[i + 1] ?? "") + "</" + kv[i] + ">");
+            return sb.Append("</" + root + ">").ToString();
         }
 
         internal static string Md5Hex(string text)

@@ -5,9 +5,8 @@
 // customer (USERPAYING) until a test calls PayGatewayStandIn.SetPaid; the charge sent again then succeeds.
 using System;
 using System.Linq;
-using System.Security;
-using System.Text;
 using System.Xml;
+using static PayGateways.PayGatewayStandIn;
 
 namespace PayGateways
 {
@@ -71,18 +70,6 @@ namespace PayGateways
             return Xml("return_code", "SUCCESS", "result_code", "FAIL", "err_code", code, "err_code_des", message);
         }
 
-        static string Get(System.Collections.Generic.SortedDictionary<string, string> f, string k)
-        {
-            string v;
-            return f.TryGetValue(k, out v) ? v : "";
-        }
-
-        static string Xml(params string[] kv)
-        {
-            var sb = new StringBuilder("<xml>");
-            for (int i = 0; i + 1 < kv.Length; i += 2)
-                sb.Append("<" + kv[i] + ">" + SecurityElement.Escape(kv[i + 1] ?? "") + "</" + kv[i] + ">");
-            return sb.Append("</xml>").ToString();
-        }
+        static string Xml(params string[] kv) { return PayGatewayStandIn.Xml("xml", kv); }
     }
 }

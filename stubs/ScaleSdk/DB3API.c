@@ -6,8 +6,7 @@ void DB3DownloadPLUSimple(const char *defineFile, const char *resultFile)
 {
     char path[4096];
     FILE *f;
-    snprintf(path, sizeof path, "%s", resultFile);
-    for (char *p = path; *p; p++) if (*p == '\\') *p = '/';
+    stub_unix_path(path, sizeof path, resultFile);
     stub_log("DB3API DB3DownloadPLUSimple %s", defineFile);
     if ((f = fopen(path, "w"))) fclose(f);
 }

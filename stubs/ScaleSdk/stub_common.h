@@ -34,14 +34,20 @@ static void stub_fill(char *buf, int size, const char *text)
 
 static char *stub_reply(const char *text) { const char *r = getenv("SCALESDK_REPLY"); return strdup(r ? r : text); }
 
+/* Copies a path named the Windows way with its backslashes turned into slashes. */
+static void stub_unix_path(char *path, size_t size, const char *winpath)
+{
+    snprintf(path, size, "%s", winpath);
+    for (char *p = path; *p; p++) if (*p == '\\') *p = '/';
+}
+
 /* Opens a file named the Windows way (backslashes, any letter case of the file name). */
 static FILE *stub_open(const char *winpath)
 {
     char path[8192], dir[4096], *slash;
     FILE *f; DIR *d; struct dirent *e;
     if (!winpath) return NULL;
-    snprintf(path, sizeof path, "%s", winpath);
-    for (char *p = path; *p; p++) if (*p == '\\') *p = '/';
+    stub_unix_path(path, sizeof path, winpath);
     if ((f = fopen(path, "r"))) return f;
     snprintf(dir, sizeof dir, "%s", path);
     slash = strrchr(dir, '/');

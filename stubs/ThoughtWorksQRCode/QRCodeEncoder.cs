@@ -1,6 +1,5 @@
 // Stands in for ThoughtWorks.QRCode's QRCodeEncoder (the library is not served here).
 // Only the members the checkout calls; the QR matrix comes from QRCoder, drawn into a Bitmap.
-using System;
 using System.Drawing;
 using System.Text;
 using QRCoder;
@@ -21,16 +20,7 @@ namespace ThoughtWorks.QRCode.Codec
         public int QRCodeVersion { get; set; } = 7;
 
         /// <summary>Pixels per module.</summary>
-        public int QRCodeScale { get; set; } = 4;
-
-        public Color QRCodeBackgroundColor { get; set; } = Color.White;
-
-        public Color QRCodeForegroundColor { get; set; } = Color.Black;
-
-        public Bitmap Encode(string content)
-        {
-            return Encode(content, Encoding.UTF8);
-        }
+        private const int Scale = 4;
 
         public Bitmap Encode(string content, Encoding encoding)
         {
@@ -44,39 +34,27 @@ namespace ThoughtWorks.QRCode.Codec
             }
             bool utf8 = encoding != null && encoding.WebName == "utf-8";
             int version = QRCodeVersion <= 0 ? -1 : QRCodeVersion;
-            QRCodeData data;
             using (QRCodeGenerator generator = new QRCodeGenerator())
+            using (QRCodeData data = generator.CreateQrCode(content, level, utf8, false, QRCodeGenerator.EciMode.Default, version))
             {
-                try
+                int modules = data.ModuleMatrix.Count;
+                Bitmap bmp = new Bitmap(modules * Scale, modules * Scale);
+                using (Graphics g = Graphics.FromImage(bmp))
                 {
-                    data = generator.CreateQrCode(content, level, utf8, false, QRCodeGenerator.EciMode.Default, version);
-                }
-                catch (Exception) when (version > 0)
-                {
-                    // The text does not fit the fixed version: let the size grow as needed.
-                    data = generator.CreateQrCode(content, level, utf8, false, QRCodeGenerator.EciMode.Default, -1);
-                }
-            }
-            int modules = data.ModuleMatrix.Count;
-            int scale = Math.Max(1, QRCodeScale);
-            Bitmap bmp = new Bitmap(modules * scale, modules * scale);
-            using (Graphics g = Graphics.FromImage(bmp))
-            using (SolidBrush fore = new SolidBrush(QRCodeForegroundColor))
-            {
-                g.Clear(QRCodeBackgroundColor);
-                for (int y = 0; y < modules; y++)
-                {
-                    for (int x = 0; x < modules; x++)
+                    g.Clear(Color.White);
+                    for (int y = 0; y < modules; y++)
                     {
-                        if (data.ModuleMatrix[y][x])
+                        for (int x = 0; x < modules; x++)
                         {
-                            g.FillRectangle(fore, x * scale, y * scale, scale, scale);
+                            if (data.ModuleMatrix[y][x])
+                            {
+                                g.FillRectangle(Brushes.Black, x * Scale, y * Scale, Scale, Scale);
+                            }
                         }
                     }
                 }
+                return bmp;
             }
-            data.Dispose();
-            return bmp;
         }
     }
 }

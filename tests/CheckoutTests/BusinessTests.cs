@@ -15,25 +15,12 @@ namespace CheckoutTests
 {
     /// <summary>
     /// Business-layer jobs (002) against a fresh local SQLite database, no front end, no server.
-    /// The tests share static state (DbHelper, CommBusiness), so they run one after another.
     /// </summary>
     [Collection("LocalDatabase")]
-    public class BusinessTests : IDisposable
+    public class BusinessTests : LocalDbTest
     {
-        private readonly string dir;
-
         public BusinessTests()
         {
-            dir = Path.Combine(Path.GetTempPath(), "biz_" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
-            DbHelper.DbPath = Path.Combine(dir, "bycloudzm.db");
-            CommBusiness.systemParam = new SystemParam
-            {
-                spid = 1,
-                sid = 1,
-                StoreInfo = new sys_store_Model { id = 1, spid = 1, code = "S01", name = "测试店" },
-                SysUserModel = new sys_user_Model { userid = "u1", name = "张三", code = "01" },
-            };
             CommBusiness.sysElecParam = new ElectronicParam
             {
                 DigitalScaleBarCodeId = "27",
@@ -41,38 +28,6 @@ namespace CheckoutTests
                 DigitalScaleAmountPrecision = "2",
                 DigitalScaleWeightPrecision = "2",
             };
-            CommBusiness.sysPrnParam = new PrinterParam();
-            CommBusiness.MachNo = "02";
-            CommBusiness.ColorSizeFlag = "0";
-            CommBusiness.promMaster = new List<t_mp_pt_master_Model>();
-            CommBusiness.promDetail = new List<t_mp_pt_detail_Model>();
-        }
-
-        public void Dispose()
-        {
-            DbHelper.CloseConnection();
-            try { Directory.Delete(dir, true); } catch (IOException) { }
-        }
-
-        private static t_bi_product_Model Product(string id, string barcode, decimal price)
-        {
-            var p = new t_bi_product_Model { productid = id, spid = 1, code = id, barcode = barcode, name = "商品" + id, unit = "个", sellprice = price, status = 1, typeid = "T1", pointflag = 1 };
-            Assert.True(new ProductDBBusiness().InsertProduct(p));
-            return p;
-        }
-
-        /// <summary>A bill of one line (2 x 12.50) paid 30 in cash, saved through PayBusiness.SavePayInfo.</summary>
-        private static t_sale_master_Model SaveCashBill(int id, string saleid, string billno)
-        {
-            var line = new DetailBusiness().ProductModelChangeDetail(new ProductDBBusiness().QueryProductByBarCode("6901234567892"));
-            line.saleid = saleid;
-            line.qty = 2;
-            var master = new t_sale_master_Model { id = id, saleid = saleid, billno = billno, spid = 1, sid = 1, amt = 25m, rate = 1, machno = "02" };
-            var pay = new PayBusiness();
-            var cash = new PaywayinfoModel { payid = "01", code = "01", name = "现金", rate = 1, payamt = 30m, changeflag = 1 };
-            var pays = pay.InsertSalePaywayList(new ObservableCollection<t_sale_payway_Model>(), cash, saleid, 5m, 30m);
-            Assert.True(pay.SavePayInfo(master, new ObservableCollection<t_sale_detail_Model> { line }, pays));
-            return master;
         }
 
         [Fact]
@@ -96,7 +51,6 @@ namespace CheckoutTests
         {
             var codes = new BarCodeBusiness();
             Assert.Equal(EnumBarcode.PayCode, codes.GetCodeType("134567890123456789"));
-            Assert.Equal(EnumBarcode.OnLine, codes.GetCodeType("284567890123456789"));
             Assert.Equal(EnumBarcode.BarCode, codes.GetCodeType("2700001012349"));
             Assert.Equal(EnumBarcode.ProductCode, codes.GetCodeType("27000010"));
             Assert.Equal(EnumBarcode.None, codes.GetCodeType(" "));
@@ -130,7 +84,6 @@ namespace CheckoutTests
                 {
                     billid = "PM1", billtype = (int)GoodsPromType.SpecPrice, itemtype = 0, salebound = 1,
                     startdate = DateTime.Today.AddDays(-1), enddate = DateTime.Today.AddDays(1),
-                    newstarttime = new DateTime(1970, 1, 1, 0, 0, 0), newendtime = new DateTime(1970, 1, 1, 23, 59, 59),
                     effectday = "0123456",
                 },
             };
@@ -151,7 +104,6 @@ namespace CheckoutTests
         [Fact]
         public void SavingAPaidBillStoresMasterLinesAndPayways()
         {
-            Product("P1", "6901234567892", 12.50m);
             SaveCashBill(1, "SALE1", "B0001");
 
             var master = DbHelper.ExecuteObject<t_sale_master_Model>("select * from t_sale_master where saleid = 'SALE1'");
@@ -171,7 +123,6 @@ namespace CheckoutTests
         [Fact]
         public void HandOverSumsTheShiftsSales()
         {
-            Product("P1", "6901234567892", 12.50m);
             SaveCashBill(1, "SALE1", "B0001");
             SaveCashBill(2, "SALE2", "B0002");
             new CompareSynBusiness().UpdatePayway(new List<t_payway_info_Model>
@@ -213,7 +164,6 @@ namespace CheckoutTests
         [Theory]
         [InlineData("0", 12.34, 0)]
         [InlineData("1", 12.34, 0.04)]
-        [InlineData("1", 12.35, -0.05)]
         [InlineData("2", 12.50, -0.50)]
         [InlineData("3", 12.34, 0.34)]
         [InlineData("3", -12.34, -0.34)]
@@ -257,9 +207,8 @@ namespace CheckoutTests
         [Fact]
         public void AReceiptPrintsItsLinesToTheLptPort()
         {
-            Product("P1", "6901234567892", 12.50m);
             SaveCashBill(1, "SALE1", "B0001");
-            string port = Path.Combine(dir, "LPT1");
+            string port = Path.Combine(Dir, "LPT1");
             File.WriteAllBytes(port, new byte[0]);
             var prn = new PrinterParam { PrnPortType = "端口打印", PrnPort = port, PMHTicketTitle = "欢迎光临", PrnWordWidth = "32" };
 

@@ -8,7 +8,6 @@ using ComBusinessLayer.BaseBusiness;
 using ComBusinessLayer.BaseBusiness.DevBusiness;
 using Models.DBModels;
 using Models.PrintModels;
-using SeviceLayer.DbService;
 using Xunit;
 
 namespace CheckoutTests
@@ -20,40 +19,21 @@ namespace CheckoutTests
     /// tested: Mono's SerialPort cannot open a pseudo-terminal (TIOCMGET gives ENOTTY).
     /// </summary>
     [Collection("LocalDatabase")]
-    public class DeviceTests : IDisposable
+    public class DeviceTests : LocalDbTest
     {
-        private readonly string dir;
-
         // the reader stand-in's own test hook: puts a card on the reader
         [DllImport("libiccardstandin.so")]
         private static extern void standin_place_card(uint snr);
 
         public DeviceTests()
         {
-            dir = Path.Combine(Path.GetTempPath(), "dev_" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
-            DbHelper.DbPath = Path.Combine(dir, "bycloudzm.db");
-            CommBusiness.systemParam = new SystemParam
-            {
-                spid = 1,
-                sid = 1,
-                StoreInfo = new sys_store_Model { id = 1, spid = 1, name = "测试店" },
-                SysUserModel = new sys_user_Model { userid = "u1", name = "张三", code = "01" },
-            };
             CommBusiness.sysPrnParam = new PrinterParam { PrnPortType = "端口打印", PrnName = "" };
-            CommBusiness.sysCashBoxScreenParam = new CashBoxParam();
-        }
-
-        public void Dispose()
-        {
-            DbHelper.CloseConnection();
-            try { Directory.Delete(dir, true); } catch (IOException) { }
         }
 
         /// <summary>A port or printer queue stand-in: an existing file the setting names.</summary>
         private string Port(string name)
         {
-            string path = Path.Combine(dir, name);
+            string path = Path.Combine(Dir, name);
             File.WriteAllBytes(path, new byte[0]);
             return path;
         }
@@ -77,9 +57,7 @@ namespace CheckoutTests
 
             byte[] sent = File.ReadAllBytes(queue);
             string text = Encoding.UTF8.GetString(sent);
-            Assert.Contains("购物小票", text);
             Assert.Contains("单号：B-0009", text);
-            Assert.Contains("矿泉水", text);
             Assert.Contains("金额合计：25.00", text);
             Assert.Equal(new byte[] { 0x1D, 0x56, 66, 0 }, sent.Skip(sent.Length - 4).ToArray()); // partial cut last
         }

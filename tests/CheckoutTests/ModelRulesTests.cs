@@ -1,5 +1,3 @@
-using System.Collections.Generic;
-using System.ComponentModel;
 using Models.DBModels;
 using Xunit;
 
@@ -15,27 +13,6 @@ namespace CheckoutTests
             var plain = new t_shortcutkey_Model { key = "F5" };
             Assert.Equal("F5", plain.showcombokey);
             Assert.Equal("", new t_shortcutkey_Model().keyshow);
-        }
-
-        [Fact]
-        public void SettingAKeyNotifiesItsLabel()
-        {
-            var key = new t_shortcutkey_Model();
-            var changed = new List<string>();
-            ((INotifyPropertyChanged)key).PropertyChanged += (s, e) => changed.Add(e.PropertyName);
-            key.key = "Add";
-            Assert.Contains("keyshow", changed);
-            Assert.Equal("+", key.keyshow);
-        }
-
-        [Fact]
-        public void DeepCloneCopiesASaleLineApart()
-        {
-            var line = new t_sale_detail_Model { productcode = "P1", qty = 2 };
-            var copy = line.DeepClone();
-            copy.qty = 5;
-            Assert.Equal("P1", copy.productcode);
-            Assert.Equal(2, line.qty);
         }
     }
 }

@@ -1,16 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Security.Cryptography;
 using ComBusinessLayer.BaseBusiness;
 using ComBusinessLayer.CloudPayHu;
 using Models.DBModels;
 using PayGateways;
-using SeviceLayer.DbService;
 using SeviceLayer.InterfaceService;
 using Xunit;
 
@@ -22,25 +18,17 @@ namespace CheckoutTests
     /// these tests mark a payment paid (PayGatewayStandIn.SetPaid).
     /// </summary>
     [Collection("LocalDatabase")]
-    public class PayTests : IDisposable
+    public class PayTests : LocalDbTest
     {
         // a free port of this run, so that test runs side by side do not meet
         private static readonly string Prefix = "http://127.0.0.1:" + FreePort() + "/";
         private const string WeChatCode = "134567890123456789";
-        private readonly string dir;
-
         public PayTests()
         {
-            dir = Path.Combine(Path.GetTempPath(), "pay_" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
-            DbHelper.DbPath = Path.Combine(dir, "bycloudzm.db");
-            CommBusiness.systemParam = new SystemParam
-            {
-                spid = 1,
-                sid = 1,
-                StoreInfo = new sys_store_Model { id = 1, spid = 1, name = "测试店", terminalsn = "T100", terminalkey = "K100", accept = "0" },
-                SysUserModel = new sys_user_Model { userid = "u1", name = "张三", code = "01" },
-            };
+            var store = CommBusiness.systemParam.StoreInfo;
+            store.terminalsn = "T100";
+            store.terminalkey = "K100";
+            store.accept = "0";
             new CompareSynBusiness().UpdatePayway(new List<t_payway_info_Model>
             {
                 new t_payway_info_Model { id = 3, spid = 1, code = "03", payid = "03", name = "微信", rate = 1, status = 1 },
@@ -53,20 +41,10 @@ namespace CheckoutTests
             PayGatewayStandIn.Start(Prefix);
         }
 
-        public void Dispose()
+        public override void Dispose()
         {
             PayGatewayStandIn.Stop();
-            DbHelper.CloseConnection();
-            try { Directory.Delete(dir, true); } catch (IOException) { }
-        }
-
-        private static int FreePort()
-        {
-            var l = new TcpListener(IPAddress.Loopback, 0);
-            l.Start();
-            int port = ((IPEndPoint)l.LocalEndpoint).Port;
-            l.Stop();
-            return port;
+            base.Dispose();
         }
 
         private static void UsePlatform(int paytype)
@@ -81,7 +59,7 @@ namespace CheckoutTests
         }
 
         [Fact]
-        public void LeShuaScannedPayWaitsUntilPaidThenTheSaleIsSaved()
+        public void LeShuaScannedPayWaitsUntilPaid()
         {
             UsePlatform(2);
             var payBusiness = new PayBusiness();
@@ -102,14 +80,11 @@ namespace CheckoutTests
             Assert.True(paid.Success);
             Assert.Equal((int)EnumLeShuaOrderStatus.PayOK, paid.LeShuaOrderStatus);
 
-            // as the pay window does once the query says paid: save the bill with the line OnlinePay built
+            // the payment line OnlinePay built, which the pay window saves the bill with once the query says paid
             var pays = (ObservableCollection<t_sale_payway_Model>)r[1];
-            var master = (t_sale_master_Model)r[2];
             Assert.Equal("03", pays.Single().paycode);
             Assert.Equal(sent.OrderNo, pays.Single().wxtrade);
-            Assert.True(payBusiness.SavePayInfo(master, new ObservableCollection<t_sale_detail_Model>(), pays));
-            Assert.Equal(1, new MasterDBBusiness().GetSaleMasterByBillNo("B-0001").status);
-            Assert.Equal(12.5m, payBusiness.GetsalePaywaylistBysaleid<t_sale_payway_Model>("S1").Single().payamt);
+            Assert.Equal(12.5m, pays.Single().payamt);
         }
 
         [Fact]

@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using ComBusinessLayer.BaseBusiness;
 using Models.DBModels;
-using SeviceLayer.DbService;
 using Xunit;
 
 namespace CheckoutTests
@@ -14,29 +12,8 @@ namespace CheckoutTests
     /// DBBusiness.LoadPromotion.
     /// </summary>
     [Collection("LocalDatabase")]
-    public class PromotionLoadTests : IDisposable
+    public class PromotionLoadTests : LocalDbTest
     {
-        private readonly string dir;
-
-        public PromotionLoadTests()
-        {
-            dir = Path.Combine(Path.GetTempPath(), "promload_" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
-            DbHelper.DbPath = Path.Combine(dir, "bycloudzm.db");
-            CommBusiness.systemParam = new SystemParam { spid = 1, sid = 1, StoreInfo = new sys_store_Model { id = 1, spid = 1 } };
-        }
-
-        public void Dispose()
-        {
-            CommBusiness.promMaster = null;
-            CommBusiness.promDetail = null;
-            CommBusiness.promFree = null;
-            CommBusiness.promInvalidItem = null;
-            CommBusiness.productTypes = null;
-            DbHelper.CloseConnection();
-            try { Directory.Delete(dir, true); } catch (IOException) { }
-        }
-
         private static t_mp_pt_master_Model Bill(int id, string billid) => new t_mp_pt_master_Model
         {
             id = id, spid = 1, billid = billid, billtype = (int)GoodsPromType.SpecPrice, itemtype = 0, salebound = 1,

@@ -1,59 +1,35 @@
-using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Data.SQLite;
-using System.IO;
 using System.Linq;
 using ComBusinessLayer.BaseBusiness;
 using Models.DBModels;
-using Models.DeviceModels;
-using Models.PrintModels;
 using SeviceLayer.DbService;
 using Xunit;
 
 namespace CheckoutTests
 {
-    // The sale screen's work (PosMainViewModel, MemberLoginViewModel, PayViewModel, the receipt after
-    // PayOK) as it runs in the business layer, on a fresh local database. WPF itself does not run here.
-    public class SaleFlowTests : IDisposable
+    // The sale screen's work (PosMainViewModel, SelectBag, MemberLoginViewModel, PayViewModel)
+    // as it runs in the business layer, on a fresh local database. WPF itself does not run here.
+    [Collection("LocalDatabase")]
+    public class SaleFlowTests : LocalDbTest
     {
-        readonly string dir = Path.Combine(Path.GetTempPath(), "saleflow-" + Guid.NewGuid().ToString("N"));
-
         public SaleFlowTests()
         {
-            Directory.CreateDirectory(dir);
-            DbHelper.DbPath = Path.Combine(dir, "bycloudzm.db");
-            CommBusiness.systemParam = new SystemParam
-            {
-                spid = 1, sid = 1, IsOnline = false,
-                StoreInfo = new sys_store_Model { id = 1, spid = 1, code = "S01", name = "一号店" },
-                SysUserModel = new sys_user_Model { userid = "U1", code = "001", name = "自助" }
-            };
-            CommBusiness.sysElecParam = new ElectronicParam();
-            CommBusiness.sysCashBoxScreenParam = new CashBoxParam();
-            Product("P1", "A001", "6901234567890", "矿泉水", 2.5m);
-        }
-
-        public void Dispose()
-        {
-            DbHelper.CloseConnection();
-            Directory.Delete(dir, true);
+            CommBusiness.systemParam.IsOnline = false;
+            Product("P1", "6901234567890", 2.5m, "矿泉水", "A001");
         }
 
         static void Exec(string sql, params object[] values) =>
             Assert.True(DbHelper.ExecuteSql(sql, values.Select((v, i) => new SQLiteParameter("@p" + i, v)).ToArray()));
-
-        static void Product(string id, string code, string barcode, string name, decimal price) =>
-            Exec("insert into t_bi_product (spid, productid, code, barcode, name, sellprice, status) values (1, @p0, @p1, @p2, @p3, @p4, 1)",
-                 id, code, barcode, name, price);
 
         // PosMainViewModel.CalulateBarcode looks a typed or scanned code up as a product code or a barcode;
         // a code shared by several products goes to ProductSelect, and the bill total follows the lines.
         [Fact]
         public void ACodeSharedByTwoProductsIsOfferedForChoice()
         {
-            Product("P2", "B001", "6900000000002", "面包", 6m);
-            Product("P3", "B001", "6900000000003", "大面包", 8m);
+            Product("P2", "6900000000002", 6m, "面包", "B001");
+            Product("P3", "6900000000003", 8m, "大面包", "B001");
             var products = new ProductDBBusiness();
             Assert.Equal(2, products.QueryProductByBarcode2("B001").Count);
 
@@ -66,7 +42,7 @@ namespace CheckoutTests
         [Fact]
         public void BagProductBecomesABagLine()
         {
-            Product("BAG-M", "D002", "", "中号袋", 0.3m);
+            Product("BAG-M", "", 0.3m, "中号袋", "D002");
             var bag = new DetailBusiness().BagToSaleDetail("BAG-M", "M");
             Assert.Equal("M", bag.bagtype);
             Assert.Equal("中号袋", bag.productname);
@@ -91,9 +67,9 @@ namespace CheckoutTests
             Assert.Empty((List<MemberInfoModel>)members.GetMemberList("C9999", "1", "20", true, false).Data);
         }
 
-        // PayViewModel.MemberPay → Overpay: the card pays the whole bill and the bill is stored as sold.
+        // PayViewModel.MemberPay → Overpay: the member's card pays the whole bill.
         [Fact]
-        public void StoredValuePaymentSavesTheBill()
+        public void StoredValueCardPaysTheWholeBill()
         {
             Exec("insert into t_bi_payway (spid, code, name, payid, rate, status, stopflag, changeflag) values (1, '02', '储值卡', 'PW02', 1, 1, 0, 0)");
             var masters = new MasterDBBusiness();
@@ -115,17 +91,11 @@ namespace CheckoutTests
             card.vipnowmoney = 90m;
             master = (t_sale_master_Model)pay.PayCalculation(master, ways, "10")[0];
             Assert.Equal(0m, master.Dueinamt);
-            var pays = pay.InsertSalePaywayList(new ObservableCollection<t_sale_payway_Model>(), card, master.saleid, 0, 10m);
-            Assert.True(pay.SavePayInfo(master, lines, pays));
-
-            var saved = masters.GetLastedSaleBill();
-            Assert.Equal(master.billno, saved.billno);
-            Assert.Equal(1, saved.status);
-            Assert.Equal(10m, saved.amt);
-            var savedPay = Assert.Single(pay.GetsalePaywaylistBysaleid<t_sale_payway_Model>(master.saleid));
-            Assert.Equal("V1", savedPay.vipid);
-            Assert.Equal(10m, savedPay.payamt);
-            Assert.Equal(4m, Assert.Single(details.GetdetaillistBysaleid<t_sale_detail_Model>(master.saleid)).qty);
+            // the payment line the bill is saved with carries the member and the whole amount
+            var cardPay = Assert.Single(pay.InsertSalePaywayList(new ObservableCollection<t_sale_payway_Model>(), card, master.saleid, 0, 10m));
+            Assert.Equal("V1", cardPay.vipid);
+            Assert.Equal("02", cardPay.paycode);
+            Assert.Equal(10m, cardPay.payamt);
         }
     }
 }

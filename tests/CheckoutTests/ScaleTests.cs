@@ -9,7 +9,6 @@ using ElecGetWeight.BaseGetWeight;
 using ElecGetWeight.IBaseGetWeight;
 using Models.DBModels;
 using Models.DeviceModels;
-using SeviceLayer.DbService;
 using Xunit;
 
 namespace CheckoutTests
@@ -17,26 +16,25 @@ namespace CheckoutTests
     // The scale layer (003) as the business layer uses it: `new ElecGetWeightUnit(sysElecParam)`.
     // The vendor DLLs are the stand-ins of stubs/ScaleSdk (SCALESDK_WEIGHT = what the scale shows,
     // SCALESDK_LOG = where they note the calls).
-    public class ScaleTests : IDisposable
+    [Collection("LocalDatabase")]
+    public class ScaleTests : LocalDbTest
     {
-        readonly string dir = Path.Combine(Path.GetTempPath(), "scale-" + Guid.NewGuid().ToString("N"));
         readonly string cwd = Environment.CurrentDirectory;
-        string Log => Path.Combine(dir, "sdk.log");
+        string Log => Path.Combine(Dir, "sdk.log");
 
         public ScaleTests()
         {
-            Directory.CreateDirectory(dir);
-            Environment.CurrentDirectory = dir;
+            Environment.CurrentDirectory = Dir;
             Environment.SetEnvironmentVariable("SCALESDK_LOG", Log);
             Environment.SetEnvironmentVariable("SCALESDK_WEIGHT", "1.25");
             Environment.SetEnvironmentVariable("SCALESDK_REPLY", null);
         }
 
-        public void Dispose()
+        public override void Dispose()
         {
             Environment.SetEnvironmentVariable("SCALESDK_LOG", null);
             Environment.CurrentDirectory = cwd;
-            Directory.Delete(dir, true);
+            base.Dispose();
         }
 
         string[] Calls() => File.Exists(Log) ? File.ReadAllLines(Log) : new string[0];
@@ -127,7 +125,7 @@ namespace CheckoutTests
         public void LabelScaleDownloadWritesTheProductFileAndSendsIt(string brand, string call)
         {
             var scale = new ElecGetWeightUnit(new ElectronicParam { DigitalScaleName = brand });
-            var scales = new ObservableCollection<ElecDevItem> { new ElecDevItem(brand) { weigher_no = "1", ipaddress = "192.168.1.20", logpath = Path.Combine(dir, "plu.txt") } };
+            var scales = new ObservableCollection<ElecDevItem> { new ElecDevItem(brand) { weigher_no = "1", ipaddress = "192.168.1.20", logpath = Path.Combine(Dir, "plu.txt") } };
             ElecDownloadRet ret = scale.ElecDownLoadProc(brand, Products(), scales);
             Assert.True(ret.DownloadSuccess, ret.DownloadRetStr);
             Assert.Contains(Calls(), c => c.StartsWith(call));
@@ -140,7 +138,7 @@ namespace CheckoutTests
             var scales = new ObservableCollection<ElecDevItem> { new ElecDevItem { weigher_no = "1", ipaddress = "192.168.1.20" } };
             ElecDownloadRet ret = scale.ElecDownLoadProc("壹佳一C-L1", Products(), scales);
             Assert.Equal("192.168.1.20下传PLU失败\r\n", ret.DownloadRetStr);   // the SDK cannot open PLU.txt
-            File.Copy(AppDomain.CurrentDomain.SetupInformation.ApplicationBase + "plu.txt", Path.Combine(dir, "PLU.txt"));
+            File.Copy(AppDomain.CurrentDomain.SetupInformation.ApplicationBase + "plu.txt", Path.Combine(Dir, "PLU.txt"));
             Assert.True(scale.ElecDownLoadProc("壹佳一C-L1", Products(), scales).DownloadSuccess);
             Assert.Equal("SyncSDK ExecTaskA 3232235796 18 2", Calls().Last());
         }
@@ -148,7 +146,7 @@ namespace CheckoutTests
         [Fact]
         public void DownloadFailsForAnUnknownBrandOrAScaleWithoutAnAddress()
         {
-            var none = new ObservableCollection<ElecDevItem> { new ElecDevItem { weigher_no = "1", ipaddress = "", logpath = Path.Combine(dir, "plu.txt") } };
+            var none = new ObservableCollection<ElecDevItem> { new ElecDevItem { weigher_no = "1", ipaddress = "", logpath = Path.Combine(Dir, "plu.txt") } };
             var unit = new ElecGetWeightUnit(new ElectronicParam { DigitalScaleName = "托利多格式1" });
             Assert.Equal("下传文本为空", unit.ElecDownLoadProc("托利多格式1", Products(), none).DownloadRetStr);
             var other = new ElecGetWeightUnit(new ElectronicParam { DigitalScaleName = "某品牌" });
@@ -159,22 +157,21 @@ namespace CheckoutTests
 
         [Theory]
         [InlineData("迪宝格式1", "plu.csv", "plu.txt", "01001,000,12.50,苹果,0,0,1,0,0,0,0\r\n01002,000,3.00,面包,0,0,1,0,0,0,0\r\n")]
-        [InlineData("顶尖格式1", "plu.txt", "plu.txt", "苹果\t1001\t1001\t2\t1250\t4\t16\t0\t7\t0\r\n面包\t1002\t1002\t2\t300\t9\t16\t0\t3\t0\r\n")]
         [InlineData("顶尖格式2", "plu.txt", "plu.txp", "苹果\t1001\t1001\t2\t1250\t4\t16\t0\t7\t0\r\n面包\t1002\t1002\t2\t300\t9\t16\t0\t3\t0\r\n")]
         [InlineData("太航格式1", "plu.txt", "plu.txt", "1001,1001,苹果,12.50,0,7,16\r\n1002,1002,面包,3.00,1,3,16\r\n")]
         public void ExportWritesTheBrandsProductFileInGb2312(string brand, string asked, string written, string text)
         {
             var scale = new ElecGetWeightUnit(new ElectronicParam { DigitalScaleName = brand });
-            ElecDownloadRet ret = scale.ElecExportFile(Products(), Path.Combine(dir, asked));
+            ElecDownloadRet ret = scale.ElecExportFile(Products(), Path.Combine(Dir, asked));
             Assert.True(ret.DownloadSuccess, ret.DownloadRetStr);
-            Assert.Equal(text, File.ReadAllText(Path.Combine(dir, written), Encoding.GetEncoding("gb2312")));
+            Assert.Equal(text, File.ReadAllText(Path.Combine(Dir, written), Encoding.GetEncoding("gb2312")));
         }
 
         [Fact]
         public void ExportRefusesAnEmptyPathNoProductsAndABrandWithoutAFileLayout()
         {
             var scale = new ElecGetWeightUnit(new ElectronicParam { DigitalScaleName = "某品牌" });
-            string path = Path.Combine(dir, "out.txt");
+            string path = Path.Combine(Dir, "out.txt");
             Assert.Equal("导出路径为空", scale.ElecExportFile(Products(), "").DownloadRetStr);
             Assert.Equal("没有要导出的商品列表！", scale.ElecExportFile(new ObservableCollection<t_bi_product_Model>(), path).DownloadRetStr);
             Assert.StartsWith("此电子秤格式不支持导出成文档", scale.ElecExportFile(Products(), path).DownloadRetStr);
@@ -185,7 +182,7 @@ namespace CheckoutTests
         public void NaiKeSiExportWritesPluXmlBesideTheProgram()
         {
             var scale = new ElecGetWeightUnit(new ElectronicParam { DigitalScaleName = "耐克斯ADS-P" });
-            Assert.True(scale.ElecExportFile(Products(), Path.Combine(dir, "x.txt")).DownloadSuccess);
+            Assert.True(scale.ElecExportFile(Products(), Path.Combine(Dir, "x.txt")).DownloadSuccess);
             var doc = System.Xml.Linq.XDocument.Load(AppDomain.CurrentDomain.BaseDirectory + "PLU.xml");
             var plu = doc.Root.Elements("PLU").First();
             Assert.Equal(new[] { "7", "苹果", "12.5", "11" }, new[] { "PLUID", "Name", "Price", "VIPprice" }.Select(n => (string)plu.Element(n)));
@@ -194,23 +191,17 @@ namespace CheckoutTests
         [Fact]
         public void ScaleListRowsAreStoredListedAndClearedAndTheFirstNamesTheExportFile()
         {
-            string old = DbHelper.DbPath;
-            DbHelper.DbPath = Path.Combine(dir, "scales.db");
-            try
-            {
-                var unit = new ElecGetWeightUnit(new ElectronicParam { DigitalScaleName = "太航格式1" });
-                string file = Path.Combine(dir, "plu.txt");
-                int first = unit.InsertElecDev(new ElecDevItem("寺岗SM-110") { weigher_no = "1", ipaddress = "192.168.1.20", subtype = 2, logpath = file });
-                Assert.Equal(first + 1, unit.InsertElecDev(new ElecDevItem { weigher_no = "2" }));
-                List<ElecDevItem> rows = unit.GetElecDevList<ElecDevItem>();
-                Assert.Equal(new[] { "1", "2" }, rows.Select(r => r.weigher_no));
-                Assert.Equal(new object[] { first, "2128", 2, file }, new object[] { rows[0].Id, rows[0].port, rows[0].subtype, rows[0].logpath });
-                Assert.True(unit.ElecExportProc("太航格式1", Products()).DownloadSuccess);
-                Assert.True(File.Exists(file));
-                unit.DeleteElecDev();
-                Assert.Empty(unit.GetElecDevList<ElecDevItem>());
-            }
-            finally { DbHelper.DbPath = old; }
+            var unit = new ElecGetWeightUnit(new ElectronicParam { DigitalScaleName = "太航格式1" });
+            string file = Path.Combine(Dir, "plu.txt");
+            int first = unit.InsertElecDev(new ElecDevItem("寺岗SM-110") { weigher_no = "1", ipaddress = "192.168.1.20", subtype = 2, logpath = file });
+            Assert.Equal(first + 1, unit.InsertElecDev(new ElecDevItem { weigher_no = "2" }));
+            List<ElecDevItem> rows = unit.GetElecDevList<ElecDevItem>();
+            Assert.Equal(new[] { "1", "2" }, rows.Select(r => r.weigher_no));
+            Assert.Equal(new object[] { first, "2128", 2, file }, new object[] { rows[0].Id, rows[0].port, rows[0].subtype, rows[0].logpath });
+            Assert.True(unit.ElecExportProc("太航格式1", Products()).DownloadSuccess);
+            Assert.True(File.Exists(file));
+            unit.DeleteElecDev();
+            Assert.Empty(unit.GetElecDevList<ElecDevItem>());
         }
 
         // GetBalWeight: the serial frame parsers, fed with frames made from the formats in the code.

@@ -1,14 +1,9 @@
 using System;
 using System.Collections.Generic;
-using System.Collections.ObjectModel;
-using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Threading;
 using ComBusinessLayer.BaseBusiness;
 using Models.DBModels;
-using Models.PrintModels;
 using Newtonsoft.Json.Linq;
 using SeviceLayer.DbService;
 using Xunit;
@@ -18,41 +13,14 @@ namespace CheckoutTests
     /// <summary>
     /// The business layer's server jobs, each through its own calls, against the cloud-server
     /// replacement (stubs/CloudServer) started in-process on 127.0.0.1 with a fresh store.
-    /// Store 1 of chain 1, user u1, machine 02, as the other business tests.
     /// </summary>
     [Collection("LocalDatabase")]
-    public class ServerTests : IDisposable
+    public class ServerTests : LocalDbTest
     {
-        private readonly string dir;
-
         public ServerTests()
         {
-            dir = Path.Combine(Path.GetTempPath(), "srv_" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
-            DbHelper.DbPath = Path.Combine(dir, "bycloudzm.db");
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            CloudServer.Server.Start("http://127.0.0.1:" + port + "/YzmSvr/", Path.Combine(dir, "server.db"));
-            Constants.SERVER_URL = "http://127.0.0.1:" + port + "/YzmSvr";
-            CommBusiness.systemParam = new SystemParam
-            {
-                spid = 1,
-                sid = 1,
-                IsOnline = true,
-                StoreInfo = new sys_store_Model { id = 1, spid = 1, code = "S01", name = "测试店" },
-                SysUserModel = new sys_user_Model { userid = "u1", name = "张三", code = "01" },
-            };
-            CommBusiness.sysCashBoxScreenParam = new CashBoxParam();
-            CommBusiness.MachNo = "02";
-        }
-
-        public void Dispose()
-        {
-            CloudServer.Server.Stop();
-            DbHelper.CloseConnection();
-            try { Directory.Delete(dir, true); } catch (IOException) { }
+            StartCloudServer();
+            CommBusiness.systemParam.IsOnline = true;
         }
 
         private static string Time(int days)
@@ -60,20 +28,13 @@ namespace CheckoutTests
             return DateTime.Now.AddDays(days).ToString("yyyy-MM-dd HH:mm:ss");
         }
 
-        private static JObject Login()
-        {
-            var form = new Dictionary<string, string> { { "account", "shop1" }, { "code", "01" }, { "pwd", "123" }, { "machcode", "PC-1" } };
-            return JObject.Parse(ClientSynBusiness.ZMHttpRequest(Constants.SERVER_URL + "/sys/login.do", form));
-        }
-
         [Fact]
         public void BindingAndLoginReplyIsTakenInByOnLineLoginData()
         {
-            CloudServer.Server.ExecuteSql("insert into sys_store (id, spid, account, code, name, validtime, vipflag, status) values (1, 1, 'shop1', 'S01', '测试店', @v, 0, 1)", "@v", Time(30));
-            CloudServer.Server.ExecuteSql("insert into sys_user (id, sid, spid, userid, code, name, pwd, stopflag) values (1, 1, 1, 'u1', '01', '张三', '123', 0)");
+            ServerShop(30);
             CloudServer.Server.ExecuteSql("insert into t_bi_parameter (sid, spid, code, value, type) values (1, 1, 'OpenDutyFunc', '0', 'SysParam')");
 
-            JObject reply = Login();
+            JObject reply = LoginReply();
             Assert.True(ClientSynBusiness.isSuccess(reply), (string)reply["retmsg"]);
             BusunessResult result = new LoginBusiness().OnLineLoginData(reply);
 
@@ -88,7 +49,7 @@ namespace CheckoutTests
 
             // the shop account's validity date stays in force: an expired account is refused
             CloudServer.Server.ExecuteSql("update sys_store set validtime = @v", "@v", Time(-1));
-            JObject refused = Login();
+            JObject refused = LoginReply();
             Assert.False(ClientSynBusiness.isSuccess(refused));
             Assert.Contains("有效期", (string)refused["retmsg"]);
         }
@@ -111,25 +72,10 @@ namespace CheckoutTests
             Assert.Equal(4m, new ProductDBBusiness().QueryProductByBarCode("6900000000011").sellprice);
         }
 
-        /// <summary>A local bill of 2 x 12.50 paid 25 in cash, saved through PayBusiness.SavePayInfo.</summary>
-        private static void SaveCashBill(string saleid, string billno)
-        {
-            Assert.True(new ProductDBBusiness().InsertProduct(new t_bi_product_Model { productid = "P2", spid = 1, code = "P2", barcode = "6901234567892", name = "饼干", unit = "包", sellprice = 12.5m, status = 1, typeid = "T1" }));
-            var line = new DetailBusiness().ProductModelChangeDetail(new ProductDBBusiness().QueryProductByBarCode("6901234567892"));
-            line.saleid = saleid;
-            line.qty = 2;
-            line.rramt = 25m;
-            var master = new t_sale_master_Model { saleid = saleid, billno = billno, spid = 1, sid = 1, amt = 25m, rate = 1, machno = "02", billdate = DateTime.Now };
-            var pay = new PayBusiness();
-            var cash = new PaywayinfoModel { payid = "01", code = "01", name = "现金", rate = 1, payamt = 25m, changeflag = 1 };
-            var pays = pay.InsertSalePaywayList(new ObservableCollection<t_sale_payway_Model>(), cash, saleid, 0m, 25m);
-            Assert.True(pay.SavePayInfo(master, new ObservableCollection<t_sale_detail_Model> { line }, pays));
-        }
-
         [Fact]
         public void SaleUploadStoresTheBillOnTheServerAndMarksItSent()
         {
-            SaveCashBill("SALE1", "S010226121300001");
+            SaveCashBill(1, "SALE1", "S010226121300001");
 
             new PayBusiness().UploadSaleBill(false);
 
@@ -141,7 +87,7 @@ namespace CheckoutTests
         [Fact]
         public void AReturnLooksUpTheSaleOnTheServer()
         {
-            SaveCashBill("SALE2", "S010226121300002");
+            SaveCashBill(1, "SALE2", "S010226121300002");
             new PayBusiness().UploadSaleBill(false);
 
             BusunessResult masters = DBBusiness.MasterDBBusiness.GetServerSaleMasterForRefund("S01022612130000");

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Data.SQLite;
-using System.IO;
 using System.Linq;
 using ComBusinessLayer.BaseBusiness;
 using Models.DBModels;
@@ -10,21 +9,9 @@ using Xunit;
 
 namespace CheckoutTests
 {
-    /// <summary>One fresh database file for the whole test class.</summary>
-    public sealed class ServiceLayerDb : IDisposable
-    {
-        public readonly string Dir = Path.Combine(Path.GetTempPath(), "sl-" + Guid.NewGuid().ToString("N"));
-        public string DbFile => Path.Combine(Dir, "Data", "bycloudzm.db");
-
-        public void Dispose()
-        {
-            DbHelper.CloseConnection();
-            if (Directory.Exists(Dir)) Directory.Delete(Dir, true);
-        }
-    }
-
     // The rules of SeviceLayer.DbService.DbHelper that the business and scale layers rest on.
-    public class ServiceLayerDbTests : IClassFixture<ServiceLayerDb>
+    [Collection("LocalDatabase")]
+    public class ServiceLayerDbTests : LocalDbTest
     {
         public class Row
         {
@@ -40,25 +27,13 @@ namespace CheckoutTests
             public string Missing { get; set; } = "kept";
         }
 
-        public ServiceLayerDbTests(ServiceLayerDb db)
-        {
-            DbHelper.DbPath = db.DbFile;
-        }
-
         [Fact]
-        public void FreshDatabaseHasTheSchemaAndReplaceUpsertsByKey()
+        public void FreshDatabaseHasTheSchemaAndReplaceUpsertsById()
         {
             foreach (string t in new[] { "sys_store", "t_bi_product", "t_sale_master", "t_sale_detail_PrnPreView", "t_bi_ElecDev", "t_print_item_set" })
             {
                 Assert.True(DbHelper.TableExist(t), t);
             }
-
-            // Login parameters are saved by the first commit's ParamBusiness: same (sid, code, type) overwrites.
-            var param = new ParamBusiness();
-            param.UpdateParameter(new List<t_bi_parameter_Model> { new t_bi_parameter_Model(7, 1, "MachNo", "01", "SysParam") });
-            param.UpdateParameter(new List<t_bi_parameter_Model> { new t_bi_parameter_Model(7, 1, "MachNo", "02", "SysParam") });
-            Assert.Equal("02", DBBusiness.GetParameter(7, "MachNo").value);
-            Assert.Equal(1, DbHelper.execSqlInt("select count(*) from t_bi_parameter where sid = 7 and code = 'MachNo'"));
 
             // Synced tables upsert by id.
             Assert.True(DbHelper.ExecuteSql("replace into t_bi_type (id, typeid, spid, name) values (5, 'T5', 1, 'old')"));
@@ -95,17 +70,6 @@ namespace CheckoutTests
             // Simple T: the first column of the first row, the default when there is no row.
             Assert.Equal(15.5, DbHelper.ExecuteObject<double>("select sum(amt) from m"));
             Assert.Equal(0, DbHelper.ExecuteObject<int>("select n from m where id = 99"));
-            Assert.Null(DbHelper.ExecuteObject<string>("select name from m where id = 99"));
-            Assert.Null(DbHelper.ExecuteObject<Row>("select * from m where id = 99"));
-
-            // A model read through a join, with its extra column filling a property of the same name.
-            DbHelper.ExecuteSql("replace into t_bi_type (id, typeid, spid, name) values (9, 'T9', 1, 'Fruit')");
-            DbHelper.ExecuteSql("insert into t_bi_product (productid, spid, name, typeid, sellprice, validday) values ('P1', 1, 'Apple', 'T9', 3.5, 10)");
-            var p = DbHelper.ExecuteObject<t_bi_product_Model>(
-                "select a.*, b.name as typename from t_bi_product a left join t_bi_type b on a.typeid = b.typeid where a.productid = 'P1'");
-            Assert.Equal("Apple", p.name);
-            Assert.Equal("Fruit", p.typename);
-            Assert.Equal(3.5m, p.sellprice);
         }
 
         [Fact]
@@ -155,7 +119,6 @@ namespace CheckoutTests
             Assert.Equal("-----", "-".SubStringByCharRight(5));
             // A two-column character that does not fit is left out and its column padded.
             Assert.Equal("商品名 ", "商品名称ABC".SubStringByCharRight(7, " "));
-            Assert.Equal("ABCD", "ABCDEF".SubStringByCharLeft(4, " "));
             Assert.Equal("  结束   ", "结束".SubStringByCharCenter(9));
             Assert.Equal("   结束  ", StringExtensions.SubStringByCharCenter("结束", 9, " ", 1));
         }

@@ -1,8 +1,4 @@
 using System;
-using System.Collections.Generic;
-using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using System.Threading;
 using ComBusinessLayer.BaseBusiness;
 using Models.DBModels;
@@ -19,29 +15,12 @@ namespace CheckoutTests
     /// cashier 01 (u1, password 123).
     /// </summary>
     [Collection("LocalDatabase")]
-    public class StartUpTests : IDisposable
+    public class StartUpTests : LocalDbTest
     {
-        private readonly string dir;
-
         public StartUpTests()
         {
-            dir = Path.Combine(Path.GetTempPath(), "start_" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
-            DbHelper.DbPath = Path.Combine(dir, "bycloudzm.db");
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            CloudServer.Server.Start("http://127.0.0.1:" + port + "/YzmSvr/", Path.Combine(dir, "server.db"));
-            Constants.SERVER_URL = "http://127.0.0.1:" + port + "/YzmSvr";
+            StartCloudServer();
             NewStart();
-        }
-
-        public void Dispose()
-        {
-            CloudServer.Server.Stop();
-            DbHelper.CloseConnection();
-            try { Directory.Delete(dir, true); } catch (IOException) { }
         }
 
         /// <summary>The program starting afresh: nothing of the last login is held in memory.</summary>
@@ -56,18 +35,10 @@ namespace CheckoutTests
             CommBusiness.sysCashBoxScreenParam = null;
         }
 
-        private static void ServerShop(int validDays)
-        {
-            CloudServer.Server.ExecuteSql("insert into sys_store (id, spid, account, code, name, validtime, paytype, status) values (1, 1, 'shop1', 'S01', '测试店', @v, 2, 1)",
-                "@v", DateTime.Now.AddDays(validDays).ToString("yyyy-MM-dd HH:mm:ss"));
-            CloudServer.Server.ExecuteSql("insert into sys_user (id, sid, spid, userid, code, name, pwd, stopflag, status, cashflag, rfid) values (1, 1, 1, 'u1', '01', '张三', '123', 0, 1, 1, '')");
-        }
-
         /// <summary>BindAccount: the login through the server, taken in by the business layer.</summary>
         private static BusunessResult Bind()
         {
-            var form = new Dictionary<string, string> { { "account", "shop1" }, { "code", "01" }, { "pwd", "123" }, { "machcode", "PC-1" } };
-            JObject reply = JObject.Parse(ClientSynBusiness.ZMHttpRequest(Constants.SERVER_URL + "/sys/login.do", form));
+            JObject reply = LoginReply();
             Assert.True(ClientSynBusiness.isSuccess(reply), (string)reply["retmsg"]);
             BusunessResult result = new LoginBusiness().OnLineLoginData(reply);
             Assert.True(result.Success, result.Message);

@@ -14,11 +14,6 @@ namespace NordeTro.UI
     {
         private EnumInputType inputType;
 
-        /// <summary>
-        /// 输入的卡号
-        /// </summary>
-        public string InputCode = "";
-
         public InputOperCode(EnumInputType type)
         {
             InitializeComponent();
@@ -35,8 +30,8 @@ namespace NordeTro.UI
 
         private void ButtonOK_Click(object sender, RoutedEventArgs e)
         {
-            InputCode = txtCode.Password.Trim();
-            if (string.IsNullOrWhiteSpace(InputCode))
+            string code = txtCode.Password.Trim();
+            if (string.IsNullOrWhiteSpace(code))
             {
                 CMessageBox.Show("请刷授权卡", CMessageBoxButton.OK);
                 return;
@@ -45,7 +40,7 @@ namespace NordeTro.UI
             {
                 //授权卡绑定到当前登录用户
                 ISysUserBusiness sysUserBusiness = new SysUserBusiness();
-                BusunessResult result = sysUserBusiness.UpdateRFID(CommBusiness.GetLoginUserId(), InputCode);
+                BusunessResult result = sysUserBusiness.UpdateRFID(CommBusiness.GetLoginUserId(), code);
                 if (!result.Success)
                 {
                     CMessageBox.Show(result.Message, CMessageBoxButton.OK);

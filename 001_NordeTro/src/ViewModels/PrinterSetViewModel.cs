@@ -16,7 +16,6 @@ namespace NordeTro.ViewModels
     public class PrinterSetViewModel : BaseViewModel
     {
         private IParamBusiness paramBusiness = new ParamBusiness();
-        private PrinterSet window;
 
         /// <summary>
         /// 编辑用的参数副本，确定后写入 t_bi_parameter
@@ -33,7 +32,6 @@ namespace NordeTro.ViewModels
         {
             _closeAction = closeAction;
             _OkcloseAction = OkcloseAction;
-            window = wnd;
             OKCommand = new DelegateCommand(okCommand);
             CloseCommand = new DelegateCommand(closeCommand);
 

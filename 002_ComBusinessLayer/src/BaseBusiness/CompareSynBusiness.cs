@@ -7,7 +7,6 @@ using SeviceLayer;
 using SeviceLayer.DbService;
 using Models.DBModels;
 using ComBusinessLayer.IBaseBusiness;
-using static ComBusinessLayer.BaseBusiness.DBBusiness;
 
 namespace ComBusinessLayer.BaseBusiness
 {

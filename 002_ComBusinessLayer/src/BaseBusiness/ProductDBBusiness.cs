@@ -8,7 +8,6 @@ using SeviceLayer.DbService;
 using SeviceLayer;
 using Models.DBModels;
 using Models.SetModels;
-using static ComBusinessLayer.BaseBusiness.DBBusiness;
 using System.Data.SQLite;
 
 namespace ComBusinessLayer.BaseBusiness

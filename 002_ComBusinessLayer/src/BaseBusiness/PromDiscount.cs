@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using static ComBusinessLayer.BaseBusiness.DBBusiness;
 using Models.DBModels;
 
 namespace ComBusinessLayer.BaseBusiness

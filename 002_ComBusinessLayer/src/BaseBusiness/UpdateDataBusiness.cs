@@ -95,8 +95,7 @@ namespace ComBusinessLayer.BaseBusiness
         #region 在线
         public BusunessResult CheckHttpOnline()
         {
-            BusunessResult result = ClientSynBusiness.BRZMHttpRequest(Constants.SERVER_URL + "/sys/online.do", new Dictionary<string, string>());
-            return new BusunessResult(result.Success, result.Message);
+            return ClientSynBusiness.BRZMHttpRequest(Constants.SERVER_URL + "/sys/online.do", new Dictionary<string, string>());
         }
 
         public bool IsHttpOnline()

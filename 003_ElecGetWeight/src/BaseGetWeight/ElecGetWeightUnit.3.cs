@@ -743,7 +743,7 @@ namespace ElecGetWeight.BaseGetWeight
                             #endregion
                             case "安仕达3代":
                                 #region
-                                if (ib_OpenPort)
+                                if (!ib_OpenPort)
                                 {
                                     ib_ClosePort = CloseDevice();//关闭连接
                                     ib_OpenPort = false;//没打开
@@ -752,7 +752,7 @@ namespace ElecGetWeight.BaseGetWeight
                             #endregion
                             case "中科英泰S系列":
                                 #region
-                                if (ib_OpenPort)
+                                if (!ib_OpenPort)
                                 {
                                     CloseACSSCom();//销毁连接
                                     ib_OpenPort = false;//没打开
@@ -762,7 +762,7 @@ namespace ElecGetWeight.BaseGetWeight
                             #endregion
                             case "中科英泰ACS-S373":
                                 #region
-                                if (ib_OpenPort)
+                                if (!ib_OpenPort)
                                 {
                                     CloseACS373Com();//销毁连接
                                     ib_OpenPort = false;//没打开

@@ -370,11 +370,11 @@ namespace ElecGetWeight.BaseGetWeight
         public static extern System.IntPtr SDK_ExecTaskA(uint Addr, uint ProcType, uint DataType, String FileName, TASSDKOnProgressEventYiJia OnProgress, IntPtr lpUserData);
 
         [DllImport(LibraryNameTMC)]
-        public static extern IntPtr SDK_ExecTaskW(uint Addr, uint ProcType, uint DataType, String FileName, TASSDKOnProgressEventYiJia OnProgress, IntPtr lpUserData);
+        public static extern IntPtr SDK_ExecTaskW(uint Addr, uint ProcType, uint DataType, String FileName, TASSDKOnProgressEventYiJia OnProgress, Pointer lpUserData);
 
         //用于上传秤的数据文件
         [DllImport(LibraryNameTMC, CallingConvention = CallingConvention.StdCall)]
-        public static extern System.IntPtr SDK_ExecTask(uint Addr, uint ProcType, uint DataType, String FileName, TASSDKOnProgressEventYiJia OnProgress, IntPtr lpUserData);
+        public static extern System.IntPtr SDK_ExecTask(uint Addr, uint ProcType, uint DataType, String FileName, TASSDKOnProgressEventYiJia OnProgress, Pointer lpUserData);
 
         [DllImport(LibraryNameTMC)]
         public static extern void SDK_WaitForTask(IntPtr TaskHandle);

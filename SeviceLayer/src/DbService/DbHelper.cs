@@ -96,11 +96,6 @@ namespace SeviceLayer.DbService
 
         #region 执行
         /// <summary>Runs the text (one or more statements). False when it fails.</summary>
-        public static bool ExecuteSql(string sql)
-        {
-            return ExecuteSql(sql, new SQLiteParameter[0]);
-        }
-
         public static bool ExecuteSql(string sql, params SQLiteParameter[] parameters)
         {
             lock (SyncRoot)
@@ -153,14 +148,9 @@ namespace SeviceLayer.DbService
             }
         }
 
-        public static object ExecuteScalar(string sql)
-        {
-            return ExecuteScalar(sql, (object)null);
-        }
-
         /// <summary>First column of the first row; the properties of <paramref name="namedArgs"/>
         /// (an anonymous object) bind the @names of the same name.</summary>
-        public static object ExecuteScalar(string sql, object namedArgs)
+        public static object ExecuteScalar(string sql, object namedArgs = null)
         {
             var ps = new List<SQLiteParameter>();
             if (namedArgs != null)
@@ -303,7 +293,7 @@ namespace SeviceLayer.DbService
         private static bool IsSimple(Type t)
         {
             t = Nullable.GetUnderlyingType(t) ?? t;
-            return t.IsPrimitive || t.IsEnum || t == typeof(string) || t == typeof(decimal) || t == typeof(DateTime) || t == typeof(Guid);
+            return t.IsPrimitive || t == typeof(string) || t == typeof(decimal) || t == typeof(DateTime);
         }
 
         private static T ToModel<T>(string[] names, object[] values)
@@ -334,33 +324,31 @@ namespace SeviceLayer.DbService
             return model;
         }
 
-        private static readonly Dictionary<Type, Dictionary<string, PropertyInfo>[]> PropertyMaps = new Dictionary<Type, Dictionary<string, PropertyInfo>[]>();
+        private static readonly Dictionary<Type, Dictionary<string, PropertyInfo>> PropertyMaps = new Dictionary<Type, Dictionary<string, PropertyInfo>>();
 
-        /// <summary>The writable simple property of that name: the same spelling first, else any case;
-        /// a property hidden by a derived class's "new" one gives way to it.</summary>
+        /// <summary>The writable simple property of that name, in any case; a property hidden by a
+        /// derived class's "new" one gives way to it.</summary>
         private static PropertyInfo FindProperty(Type type, string name)
         {
-            Dictionary<string, PropertyInfo>[] maps;
+            Dictionary<string, PropertyInfo> map;
             lock (PropertyMaps)
             {
-                if (!PropertyMaps.TryGetValue(type, out maps))
+                if (!PropertyMaps.TryGetValue(type, out map))
                 {
-                    maps = new[] { new Dictionary<string, PropertyInfo>(StringComparer.Ordinal), new Dictionary<string, PropertyInfo>(StringComparer.OrdinalIgnoreCase) };
+                    map = new Dictionary<string, PropertyInfo>(StringComparer.OrdinalIgnoreCase);
                     for (Type t = type; t != null && t != typeof(object); t = t.BaseType)
                     {
                         foreach (PropertyInfo p in t.GetProperties(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly))
                         {
-                            if (!p.CanWrite || p.GetSetMethod() == null || p.GetIndexParameters().Length > 0 || !IsSimple(p.PropertyType)) continue;
-                            if (!maps[0].ContainsKey(p.Name)) maps[0][p.Name] = p;
-                            if (!maps[1].ContainsKey(p.Name)) maps[1][p.Name] = p;
+                            if (p.GetSetMethod() == null || p.GetIndexParameters().Length > 0 || !IsSimple(p.PropertyType)) continue;
+                            if (!map.ContainsKey(p.Name)) map[p.Name] = p;
                         }
                     }
-                    PropertyMaps[type] = maps;
+                    PropertyMaps[type] = map;
                 }
             }
             PropertyInfo found;
-            if (maps[0].TryGetValue(name, out found) || maps[1].TryGetValue(name, out found)) return found;
-            return null;
+            return map.TryGetValue(name, out found) ? found : null;
         }
 
         /// <summary>Converts a database value to the type of a property; null/DBNull give the type's default.</summary>
@@ -404,13 +392,6 @@ namespace SeviceLayer.DbService
                 if (s != null) return DateTime.Parse(s, inv);
                 return Convert.ToDateTime(value, inv);
             }
-            if (target.IsEnum)
-            {
-                if (s != null && !char.IsDigit(s[0]) && s[0] != '-') return Enum.Parse(target, s, true);
-                return Enum.ToObject(target, Convert.ToInt64(s ?? value, inv));
-            }
-            if (target == typeof(Guid)) return new Guid(Convert.ToString(value, inv));
-            if (value is bool) value = (bool)value ? 1 : 0;
             if (s != null && (target == typeof(int) || target == typeof(long) || target == typeof(short) || target == typeof(byte)))
             {
                 // "3.0" from a NUMERIC column into an integer property.

@@ -8,7 +8,7 @@ namespace SeviceLayer.InterfaceService
     /// <summary>An INI file ([section] / key=value lines), read and written as plain text in the system code page.</summary>
     public class INIFileService
     {
-        public string path;
+        private readonly string path;
 
         public INIFileService(string INIPath)
         {

@@ -14,8 +14,7 @@ namespace SeviceLayer.InterfaceService
             PayCompleted
         }
 
-        /// <summary>Folder of the wav files.</summary>
-        public static string VoiceFolder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Voice");
+        private static readonly string VoiceFolder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Voice");
 
         public static void PlayWavFile(WeiZhiFuBillStatus status)
         {

@@ -6,10 +6,10 @@ namespace SeviceLayer.InterfaceService
     /// <summary>ESC/POS command bytes for receipt printers.</summary>
     public static class PrinterCmdUtils
     {
-        public const byte ESC = 0x1B;
-        public const byte FS = 0x1C;
-        public const byte GS = 0x1D;
-        public const byte LF = 0x0A;
+        private const byte ESC = 0x1B;
+        private const byte FS = 0x1C;
+        private const byte GS = 0x1D;
+        private const byte LF = 0x0A;
 
         /// <summary>n line feeds.</summary>
         public static byte[] nextLine(int lineNum)

@@ -8,7 +8,7 @@ namespace SeviceLayer.InterfaceService
     public static class RawPrinterHelper
     {
         [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Ansi)]
-        public class DOCINFOA
+        private class DOCINFOA
         {
             [MarshalAs(UnmanagedType.LPStr)] public string pDocName;
             [MarshalAs(UnmanagedType.LPStr)] public string pOutputFile;
@@ -16,42 +16,28 @@ namespace SeviceLayer.InterfaceService
         }
 
         [DllImport("winspool.drv", EntryPoint = "OpenPrinterA", SetLastError = true, CharSet = CharSet.Ansi, ExactSpelling = true)]
-        public static extern bool OpenPrinter([MarshalAs(UnmanagedType.LPStr)] string szPrinter, out IntPtr hPrinter, IntPtr pd);
+        private static extern bool OpenPrinter([MarshalAs(UnmanagedType.LPStr)] string szPrinter, out IntPtr hPrinter, IntPtr pd);
 
         [DllImport("winspool.drv", EntryPoint = "ClosePrinter", SetLastError = true, ExactSpelling = true)]
-        public static extern bool ClosePrinter(IntPtr hPrinter);
+        private static extern bool ClosePrinter(IntPtr hPrinter);
 
         [DllImport("winspool.drv", EntryPoint = "StartDocPrinterA", SetLastError = true, CharSet = CharSet.Ansi, ExactSpelling = true)]
-        public static extern bool StartDocPrinter(IntPtr hPrinter, int level, [In, MarshalAs(UnmanagedType.LPStruct)] DOCINFOA di);
+        private static extern bool StartDocPrinter(IntPtr hPrinter, int level, [In, MarshalAs(UnmanagedType.LPStruct)] DOCINFOA di);
 
         [DllImport("winspool.drv", EntryPoint = "EndDocPrinter", SetLastError = true, ExactSpelling = true)]
-        public static extern bool EndDocPrinter(IntPtr hPrinter);
+        private static extern bool EndDocPrinter(IntPtr hPrinter);
 
         [DllImport("winspool.drv", EntryPoint = "StartPagePrinter", SetLastError = true, ExactSpelling = true)]
-        public static extern bool StartPagePrinter(IntPtr hPrinter);
+        private static extern bool StartPagePrinter(IntPtr hPrinter);
 
         [DllImport("winspool.drv", EntryPoint = "EndPagePrinter", SetLastError = true, ExactSpelling = true)]
-        public static extern bool EndPagePrinter(IntPtr hPrinter);
+        private static extern bool EndPagePrinter(IntPtr hPrinter);
 
         [DllImport("winspool.drv", EntryPoint = "WritePrinter", SetLastError = true, ExactSpelling = true)]
-        public static extern bool WritePrinter(IntPtr hPrinter, IntPtr pBytes, int dwCount, out int dwWritten);
+        private static extern bool WritePrinter(IntPtr hPrinter, byte[] pBytes, int dwCount, out int dwWritten);
 
         /// <summary>Sends the bytes to the named printer as one RAW document.</summary>
         public static bool SendBytesToPrinter(string szPrinterName, byte[] bytes)
-        {
-            IntPtr pUnmanagedBytes = Marshal.AllocCoTaskMem(bytes.Length);
-            try
-            {
-                Marshal.Copy(bytes, 0, pUnmanagedBytes, bytes.Length);
-                return SendBytesToPrinter(szPrinterName, pUnmanagedBytes, bytes.Length);
-            }
-            finally
-            {
-                Marshal.FreeCoTaskMem(pUnmanagedBytes);
-            }
-        }
-
-        public static bool SendBytesToPrinter(string szPrinterName, IntPtr pBytes, int dwCount)
         {
             IntPtr hPrinter;
             bool success = false;
@@ -63,7 +49,7 @@ namespace SeviceLayer.InterfaceService
                     if (StartPagePrinter(hPrinter))
                     {
                         int dwWritten;
-                        success = WritePrinter(hPrinter, pBytes, dwCount, out dwWritten);
+                        success = WritePrinter(hPrinter, bytes, bytes.Length, out dwWritten);
                         EndPagePrinter(hPrinter);
                     }
                     EndDocPrinter(hPrinter);

@@ -176,7 +176,7 @@ namespace CloudServer
             return DateTime.Now.ToString(Store.TimeFormat);
         }
 
-        /// <summary>A new key: prefix + time + a counter kept in the store.</summary>
+        /// <summary>A new key: prefix + time + a counter of this run.</summary>
         internal static string NewId(string prefix)
         {
             return prefix + DateTime.Now.ToString("yyMMddHHmmssfff") + (++idCounter).ToString().PadLeft(4, '0');
@@ -220,8 +220,7 @@ namespace CloudServer
                 long count = (long)store.Scalar("select count(*) from sys_machine where sid = @sid", "@sid", sid);
                 mach = new JObject { ["sid"] = sid, ["spid"] = spid, ["code"] = (count + 1).ToString().PadLeft(2, '0'), ["name"] = req["machcode"],
                     ["serialno"] = req["machcode"], ["stopflag"] = 0, ["vipmoney"] = 1, ["vipcharge"] = 1, ["getmallorder"] = 0 };
-                long rowid = store.Insert("sys_machine", mach);
-                store.Execute("update sys_machine set id = rowid where rowid = @r", "@r", rowid);
+                long rowid = store.InsertNumbered("sys_machine", mach);
                 mach = store.Row("select * from sys_machine where rowid = @r", "@r", rowid);
             }
             store.Execute("update sys_machine set lasttime = @t, lastuser = @u where sid = @sid and code = @c",
@@ -250,9 +249,7 @@ namespace CloudServer
 
         private static JObject Version(Request req)
         {
-            int current;
-            int.TryParse(req["version"], out current);
-            JObject v = store.Row("select * from sys_version where app = @app and vcode > @v order by vcode desc", "@app", req["app"], "@v", current);
+            JObject v = store.Row("select * from sys_version where app = @app and vcode > @v order by vcode desc", "@app", req["app"], "@v", req.Int("version"));
             return Ok(v);
         }
 
@@ -269,9 +266,7 @@ namespace CloudServer
             {
                 return Fail("只能执行查询语句");
             }
-            int page, pagesize;
-            int.TryParse(req["page"], out page);
-            int.TryParse(req["pagesize"], out pagesize);
+            int page = req.Int("page"), pagesize = req.Int("pagesize");
             if (pagesize > 0)
             {
                 sql = string.Format("select * from ({0}) limit {1} offset {2}", sql, pagesize, Math.Max(page - 1, 0) * pagesize);
@@ -408,8 +403,16 @@ namespace CloudServer
             get { string v; return form.TryGetValue(key, out v) ? v : null; }
         }
 
-        public int Sid { get { int v; int.TryParse(this["sid"], out v); return v; } }
-        public int Spid { get { int v; int.TryParse(this["spid"], out v); return v; } }
+        public int Sid { get { return Int("sid"); } }
+        public int Spid { get { return Int("spid"); } }
+
+        /// <summary>The field as a whole number; 0 when absent or not a number.</summary>
+        public int Int(string key)
+        {
+            int v;
+            int.TryParse(this[key], out v);
+            return v;
+        }
 
         public decimal Dec(string key)
         {

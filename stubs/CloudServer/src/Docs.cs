@@ -90,8 +90,7 @@ namespace CloudServer
                 master["status"] = 0;
                 if (master["createtime"] == null || master["createtime"].Type == JTokenType.Null) master["createtime"] = Now();
                 if (string.IsNullOrWhiteSpace((string)master["createid"])) master["createid"] = req["operid"];
-                long rowid = store.Insert(doc + "_master", master);
-                store.Execute("update " + doc + "_master set id = rowid where rowid = @r", "@r", rowid);
+                store.InsertNumbered(doc + "_master", master);
                 foreach (JObject d in detail)
                 {
                     d["mbillid"] = billid;
@@ -185,9 +184,7 @@ namespace CloudServer
         /// <summary>Stock of the store's products (zerostock 1 keeps products without stock), page of limit rows, with totals.</summary>
         private static JObject StockCheck(Request req)
         {
-            int page, limit;
-            int.TryParse(req["page"], out page);
-            int.TryParse(req["limit"], out limit);
+            int page = req.Int("page"), limit = req.Int("limit");
             if (limit <= 0) limit = 5000;
             string sql = "select * from (select p.productid, p.name, p.barcode, p.typeid, ifnull(t.name,'') as typename, p.size, p.unit, p.code, p.helpcode, p.inprice, p.sellprice, " +
                 "ifnull((select sum(qty) from t_kc_batch_total k where k.spid = p.spid and k.sid = @sid and k.productid = p.productid),0) as dckc " +
@@ -214,9 +211,7 @@ namespace CloudServer
 
         private static JObject MallFinished(Request req)
         {
-            int page, size;
-            int.TryParse(req["page"], out page);
-            int.TryParse(req["pagesize"], out size);
+            int page = req.Int("page"), size = req.Int("pagesize");
             if (size <= 0) size = 20;
             object[] args = { "@s", req["startdate"], "@e", req["enddate"], "@c", "%" + req["code"] + "%" };
             string where = "orderstatus <> 1 and createtime >= @s and createtime <= @e and (billno like @c or ifnull(takecode,'') like @c or ifnull(vipno,'') like @c)";
@@ -230,8 +225,7 @@ namespace CloudServer
             JObject m = store.Row("select * from t_mall_order_master where sid = @sid and billid = @b", "@sid", req.Sid, "@b", req["billid"]);
             if (m == null) return Fail("订单不存在");
             if (((int?)m["orderstatus"] ?? 0).ToString() != req["orderstatus"]) return Fail("订单状态已变更");
-            int status;
-            int.TryParse(req["status"], out status);
+            int status = req.Int("status");
             store.Execute("update t_mall_order_master set orderstatus = @o, oktime = case when @o = 2 then @t else oktime end where sid = @sid and billid = @b",
                 "@o", status == 1 ? 2 : status, "@t", Now(), "@sid", req.Sid, "@b", req["billid"]);
             return Ok(MallOrders(req, "billid = @b", new object[] { "@b", req["billid"] })[0]);

@@ -224,6 +224,14 @@ namespace CloudServer
             return (long)Scalar("select last_insert_rowid()");
         }
 
+        /// <summary>Inserts a row that the server numbers itself: its id is its rowid. Gives the rowid.</summary>
+        public long InsertNumbered(string table, JObject row)
+        {
+            long rowid = Insert(table, row);
+            Execute("update " + table + " set id = rowid where rowid = @r", "@r", rowid);
+            return rowid;
+        }
+
         /// <summary>Updates the given fields of the rows matching where.</summary>
         public int Update(string table, JObject fields, string where, params object[] whereArgs)
         {

@@ -85,9 +85,7 @@ namespace CloudServer
 
         private static JObject VipQuery(Request req)
         {
-            int page, size;
-            int.TryParse(req["page"], out page);
-            int.TryParse(req["pagesize"], out size);
+            int page = req.Int("page"), size = req.Int("pagesize");
             if (size <= 0) size = 50;
             JArray list = store.Rows(MemberSelect + "and a.status = 1 and (a.vipno like @c or a.mobile like @c or a.vipname like @c or a.rfcardid like @c) " +
                 "order by a.vipno limit @size offset @off", "@spid", req.Spid, "@vsid", VipSid(req), "@c", "%" + req["cond"] + "%",
@@ -143,8 +141,7 @@ namespace CloudServer
             if (!string.IsNullOrEmpty(req["rfcardid"])) m["rfcardid"] = req["rfcardid"];
             if (!string.IsNullOrEmpty(req["jscardid"])) m["jscardid"] = req["jscardid"];
             m["createtime"] = m["updatetime"] = Now();
-            long rowid = store.Insert("t_vip_info", m);
-            store.Execute("update t_vip_info set id = rowid where rowid = @r", "@r", rowid);
+            store.InsertNumbered("t_vip_info", m);
             MoneyLog(req, Member(req, vipid), 5, payamt, amt - payamt, 0, req["payid"], req["payname"], req["billno"], "会员发行");
             return MemberReply(req, vipid);
         }
