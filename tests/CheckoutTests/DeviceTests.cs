@@ -63,6 +63,54 @@ namespace CheckoutTests
         }
 
         [Fact]
+        public void MallOrderTicketPrintsTheOrdersDateAmountsAndDelivery()
+        {
+            StartCloudServer(); // the printed order is then marked on the server
+            string lpt = Port("LPT1");
+            CommBusiness.sysPrnParam = new PrinterParam { PrnPortType = "端口打印", PrnPort = lpt, PrnWordWidth = "32", PMEProductOrgAmount = "1", PMETotalYh = "1" };
+            var order = new t_mall_order_master_Model { billno = "M001", createtime = new DateTime(2026, 3, 4, 5, 6, 7), goodsamtori = 30m, goodsamt = 25m, coupons = 5m,
+                deliveryfee = 6m, consigneename = "李四", consigneemobile = "13800000000", consigneeaddress = "人民路1号" };
+
+            PrnModelBusiness.PrnMallOrderInfo(order, null); // prints on its own thread
+            string text = "";
+            for (int i = 0; i < 100 && !text.Contains("13800000000"); i++, System.Threading.Thread.Sleep(50))
+                text = Encoding.Default.GetString(File.ReadAllBytes(lpt));
+
+            Assert.Contains("日期：2026-03-04 05:06:07", text);
+            Assert.Contains("原价金额：30.00", text);
+            Assert.Contains("优惠：5.00", text);
+            Assert.Contains("配送费：6.00", text);
+            Assert.Contains("人民路1号", text);
+        }
+
+        [Fact]
+        public void SaleReportOnlyGoesToTheReportLibraryWithTheLocalDatabase()
+        {
+            string cwd = Environment.CurrentDirectory, log = Path.Combine(Dir, "zmprnsale.log");
+            Environment.CurrentDirectory = Dir;
+            Environment.SetEnvironmentVariable("ZMPRNSALE_LOG", log);
+            try
+            {
+                SeviceLayer.DbService.DbHelper.DbPath = Path.Combine(Dir, "Data", "bycloudzm.db"); // where the program keeps it
+                t_sale_master_Model bill = SaveCashBill(1, "SALE1", "B0001");
+                Directory.CreateDirectory(Path.Combine(Dir, "LabelPrint", "LabelSign"));
+                File.WriteAllText(Path.Combine(Dir, "LabelPrint", "LabelSign", "系统标签销售单.rmf"), "");
+
+                PrnModelBusiness.PrnTickInfo(bill, null, null, null, new PrinterParam { JustPrintSaleReport = "1" }, new PrnSendModel()); // on its own thread
+                string line = "";
+                for (int i = 0; i < 100 && !line.EndsWith("\n"); i++, System.Threading.Thread.Sleep(50))
+                    line = File.Exists(log) ? File.ReadAllText(log) : "";
+
+                Assert.EndsWith("|B0001|0.00|0|测试店|1\n", line);
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("ZMPRNSALE_LOG", null);
+                Environment.CurrentDirectory = cwd;
+            }
+        }
+
+        [Fact]
         public void DrawerCommandGoesToTheParallelPort()
         {
             string lpt = Port("LPT2");
@@ -72,6 +120,18 @@ namespace CheckoutTests
             new CashBoxBusiness().PushCashBoxHandle();
 
             Assert.Equal(new byte[] { 27, 112, 0, 60, 255 }, File.ReadAllBytes(lpt));
+        }
+
+        [Fact]
+        public void DrawerCommandByDriverGoesRawToThePrinterQueue()
+        {
+            CommBusiness.sysPrnParam.PrnName = Port("XP-80");
+            CommBusiness.sysCashBoxScreenParam.OpenCashierBoxPort = "驱动开钱箱";
+            CommBusiness.sysCashBoxScreenParam.OpenCashierBoxCmd = "27,112,0,50,250";
+
+            new CashBoxBusiness().PushCashBoxHandle();
+
+            Assert.Equal(new byte[] { 27, 112, 0, 50, 250 }, File.ReadAllBytes(CommBusiness.sysPrnParam.PrnName));
         }
 
         [Fact]

@@ -119,7 +119,8 @@ namespace CheckoutTests
         [InlineData("太航格式2", "Pethnet dnallprice 192.168.1.20 2")]
         [InlineData("商盛电子秤-SS01", "FBx2 DownAllPLU 1 192.168.1.20 2")]
         [InlineData("数衡格式1", "DBAPI DB_Write_Plu_File 192.168.1.20 2")]
-        [InlineData("容大格式1", "rtscale DisConnectEx 192.168.1.20")]
+        [InlineData("容大格式1", "rtscale TransferPLUCluster")]
+        [InlineData("顶尖格式2", "rtscale TransferPLUCluster")]
         [InlineData("迪宝格式1", "Dibalscop DataSend")]
         [InlineData("托利多格式1", "TransferEth Transfer_Ethernet")]
         public void LabelScaleDownloadWritesTheProductFileAndSendsIt(string brand, string call)
@@ -129,6 +130,8 @@ namespace CheckoutTests
             ElecDownloadRet ret = scale.ElecDownLoadProc(brand, Products(), scales);
             Assert.True(ret.DownloadSuccess, ret.DownloadRetStr);
             Assert.Contains(Calls(), c => c.StartsWith(call));
+            if (brand == "迪宝格式1")
+                Assert.StartsWith("01001,", File.ReadAllText(AppDomain.CurrentDomain.BaseDirectory + "dibalscopItems.txt", Encoding.Unicode));
         }
 
         [Fact]

@@ -138,6 +138,8 @@ namespace ComBusinessLayer.BaseBusiness
                 if (on(PrnReceipt.PMETradeAssistant)) field("营业员", "营业员：");
                 if (on(PrnReceipt.PMEWxTrade)) field("交易单号", "交易单号：");
                 if (on(PrnReceipt.PMEBillMemo)) field("备注", "备注：");
+                field("配送费", "配送费：");
+                field("配送信息", "");
                 if (on(PrnReceipt.PMESettleTime)) field("结算时间", "结算时间：");
                 rule(PrnReceipt.PMEEndLine);
                 text("票据备注1", "", PrnReceipt.PMETicketEndNote1, ToInt(PrnReceipt.TicketEndNote1FontNo, 15), 2);
@@ -169,16 +171,17 @@ namespace ComBusinessLayer.BaseBusiness
             }
             Func<decimal, string> money = d => d.ToString("0.00");
             decimal change = pays.Sum(c => c.changeamt);
+            decimal retail = m.retailamt != 0 ? m.retailamt : details.Sum(c => c.sellprice * c.qty);
             switch ((item.sItemName ?? "").TrimEnd('0', '1', '2', '3', '4', '5', '6', '7', '8', '9'))
             {
                 case "小票号": return m.billno;
                 case "收银员": return m.cashname;
                 case "机号": return m.machno;
-                case "销售时间": return m.billdate.ToString("yyyy-MM-dd HH:mm:ss");
+                case "销售时间": return (m.billdate == DateTime.MinValue ? m.createtime : m.billdate).ToString("yyyy-MM-dd HH:mm:ss");
                 case "合计数量": return details.Sum(c => c.qty).ToString("0.###");
-                case "原价金额": return money(details.Sum(c => c.sellprice * c.qty));
+                case "原价金额": return money(retail);
                 case "合计金额": return money(m.amt);
-                case "优惠金额": return money(details.Sum(c => c.sellprice * c.qty) - m.amt + m.roundamt);
+                case "优惠金额": return money(retail - m.amt + m.roundamt);
                 case "应收金额": return money(m.amt - m.roundamt);
                 case "实收金额": return money(pays.Sum(c => c.payamt));
                 case "找零金额": return money(change);
@@ -191,6 +194,8 @@ namespace ComBusinessLayer.BaseBusiness
                 case "营业员": return details.Select(c => c.salesname).FirstOrDefault(c => !string.IsNullOrWhiteSpace(c));
                 case "交易单号": return string.Join(" ", pays.Where(c => !string.IsNullOrWhiteSpace(c.wxtrade)).Select(c => c.wxtrade));
                 case "备注": return m.memo;
+                case "配送费": return m.deliveryfee == 0 ? null : money(m.deliveryfee);
+                case "配送信息": return m.deliveryinfo;
                 case "结算时间": return m.updatetime == DateTime.MinValue ? null : m.updatetime.ToString("yyyy-MM-dd HH:mm:ss");
             }
             return null;
@@ -257,8 +262,8 @@ namespace ComBusinessLayer.BaseBusiness
                     }
                     string text = (item.iItemNamePrnYN == 1 ? item.sUserDefStr : "") + value;
                     int width = item.iItemWidth ?? 32;
-                    List<string> parts = item.iAutoWordrap == 1 ? SplitStrByLen(text, width, item.iPrnAlign ?? 0) : new List<string> { text };
-                    foreach (string s in parts)
+                    foreach (string t in text.Split(new[] { "\r\n" }, StringSplitOptions.None))
+                    foreach (string s in item.iAutoWordrap == 1 ? SplitStrByLen(t, width, item.iPrnAlign ?? 0) : new List<string> { t })
                     {
                         lines.Add(TicketLine(s.TrimEnd(), item));
                     }

@@ -897,6 +897,7 @@ namespace ElecGetWeight.BaseGetWeight
                     ElecDownRet.DownloadSuccess = true;
                 }
 
+                DownProductsList = ProductList;
                 // The brand dispatch replaces the export result, so a failed export message is
                 // overwritten whenever the name matches a brand.
                 switch (ElecName)

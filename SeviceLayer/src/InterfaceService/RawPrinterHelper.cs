@@ -63,10 +63,10 @@ namespace SeviceLayer.InterfaceService
             return success;
         }
 
-        /// <summary>Sends the text (in the system's default code page) to the named printer.</summary>
+        /// <summary>Sends the text to the named printer, each char (a command code 0-255) as one byte.</summary>
         public static bool SendStringToPrinter(string szPrinterName, string szString)
         {
-            return SendBytesToPrinter(szPrinterName, Encoding.Default.GetBytes(szString ?? ""));
+            return SendBytesToPrinter(szPrinterName, Encoding.GetEncoding("iso-8859-1").GetBytes(szString ?? ""));
         }
     }
 }
