@@ -99,17 +99,17 @@ namespace CheckoutTests
         }
 
         /// <summary>A bill of one line (2 x 12.50 of product P1, barcode 6901234567892) paid 30 in cash, 5 change,
-        /// saved through PayBusiness.SavePayInfo. The product is added with the first bill.</summary>
-        protected static t_sale_master_Model SaveCashBill(int id, string saleid, string billno)
+        /// saved through PayBusiness.SavePayInfo, of member vipid when given. The product is added with the first bill.</summary>
+        protected static t_sale_master_Model SaveCashBill(int id, string saleid, string billno, string vipid = null)
         {
             var products = new ProductDBBusiness();
             if (products.QueryProductByBarCode("6901234567892") == null) Product("P1", "6901234567892", 12.50m);
             var line = new DetailBusiness().ProductModelChangeDetail(products.QueryProductByBarCode("6901234567892"));
             line.saleid = saleid;
             line.qty = 2;
-            var master = new t_sale_master_Model { id = id, saleid = saleid, billno = billno, spid = 1, sid = 1, amt = 25m, rate = 1, machno = "02" };
+            var master = new t_sale_master_Model { id = id, saleid = saleid, billno = billno, spid = 1, sid = 1, amt = 25m, rate = 1, machno = "02", vipid = vipid };
             var pay = new PayBusiness();
-            var cash = new PaywayinfoModel { payid = "01", code = "01", name = "现金", rate = 1, payamt = 30m, changeflag = 1 };
+            var cash = new PaywayinfoModel { payid = "01", code = "01", name = "现金", rate = 1, payamt = 30m, changeflag = 1, pointflag = 1 };
             var pays = pay.InsertSalePaywayList(new ObservableCollection<t_sale_payway_Model>(), cash, saleid, 5m, 30m);
             Assert.True(pay.SavePayInfo(master, new ObservableCollection<t_sale_detail_Model> { line }, pays));
             return master;

@@ -9,6 +9,7 @@
 //   /sys/resetnotify.do (machno), /sys/online.do, /sys/query.do (sql, page, pagesize),
 //   /sale/upload.do (data = JSON list of UploadSaleBillModel), /syn/<table>.do (updatetime).
 // Start: CloudServer.exe [prefix] [dbPath]   (default http://127.0.0.1:18080/YzmSvr/ and CloudServer.db beside the exe)
+// Images (Constants.DownImgURI = http://127.0.0.1:18080/img): GET /img/<file> gives the file from the folder img beside the store.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -29,6 +30,7 @@ namespace CloudServer
         private static HttpListener listener;
         private static Thread loop;
         private static string basePath;
+        private static string imgDir;
         internal static Store store;
         private static Dictionary<string, Func<Request, JObject>> routes;
 
@@ -55,9 +57,11 @@ namespace CloudServer
                 }
                 store = new Store(dbPath);
                 basePath = uri.AbsolutePath.TrimEnd('/');
+                imgDir = Path.Combine(Path.GetDirectoryName(Path.GetFullPath(dbPath)), "img");
                 routes = Routes();
                 listener = new HttpListener();
                 listener.Prefixes.Add(prefix.EndsWith("/") ? prefix : prefix + "/");
+                listener.Prefixes.Add(uri.GetLeftPart(UriPartial.Authority) + "/img/");
                 listener.Start();
                 HttpListener current = listener;
                 loop = new Thread(() => Serve(current)) { IsBackground = true };
@@ -98,6 +102,11 @@ namespace CloudServer
                 HttpListenerContext ctx;
                 try { ctx = l.GetContext(); }
                 catch { return; }
+                if (ctx.Request.Url.AbsolutePath.StartsWith("/img/"))
+                {
+                    ServeImage(ctx);
+                    continue;
+                }
                 JObject reply;
                 try
                 {
@@ -136,6 +145,29 @@ namespace CloudServer
                 catch
                 {
                 }
+            }
+        }
+
+        /// <summary>A file of the image folder (query string such as ?x-oss-process=... ignored); 404 when missing or outside it.</summary>
+        private static void ServeImage(HttpListenerContext ctx)
+        {
+            try
+            {
+                string file = Path.GetFullPath(Path.Combine(imgDir, Uri.UnescapeDataString(ctx.Request.Url.AbsolutePath.Substring("/img/".Length))));
+                if (file.StartsWith(imgDir + Path.DirectorySeparatorChar) && File.Exists(file))
+                {
+                    byte[] bytes = File.ReadAllBytes(file);
+                    ctx.Response.ContentLength64 = bytes.Length;
+                    ctx.Response.OutputStream.Write(bytes, 0, bytes.Length);
+                }
+                else
+                {
+                    ctx.Response.StatusCode = 404;
+                }
+                ctx.Response.Close();
+            }
+            catch
+            {
             }
         }
 
@@ -290,7 +322,8 @@ namespace CloudServer
         #endregion
 
         #region sale
-        /// <summary>Stores uploaded bills (a bill uploaded again replaces its rows) and takes their quantities out of stock.</summary>
+        /// <summary>Stores uploaded bills (a bill uploaded again replaces its rows); a new bill takes its quantities out of stock
+        /// and credits its lines' points (addpoint, from DetailBusiness.CalcPoint) to the bill's member.</summary>
         private static JObject UploadSale(Request req)
         {
             JArray bills = JArray.Parse(req["data"] ?? "[]");
@@ -315,6 +348,8 @@ namespace CloudServer
                             {
                                 AddStock((int?)d["spid"] ?? req.Spid, sid, (string)d["productid"], -((decimal?)d["qty"] ?? 0));
                             }
+                            store.Execute("update t_vip_info set nowpoint = ifnull(nowpoint,0) + @p, updatetime = @t where spid = @spid and vipid = @v", "@t", Now(), "@spid", req.Spid,
+                                "@v", (string)master["vipid"], "@p", ((JArray)bill["t_sale_detail"] ?? new JArray()).Sum(d => (decimal?)d["addpoint"] ?? 0));
                         }
                         store.Insert("t_sale_master", master);
                     }
@@ -326,14 +361,18 @@ namespace CloudServer
             return Ok();
         }
 
+        /// <summary>Moves stock in both tables the client reads: t_kc_batch_total (no batch) and t_kc_product_storage (StockBusiness.QueryStockList).</summary>
         internal static void AddStock(int spid, int sid, string productid, decimal qty)
         {
             if (string.IsNullOrEmpty(productid) || qty == 0) return;
-            int n = store.Execute("update t_kc_batch_total set qty = ifnull(qty,0) + @q, updatetime = @t where spid = @spid and sid = @sid and productid = @p and ifnull(batchno,'') = ''",
-                "@q", qty, "@t", Now(), "@spid", spid, "@sid", sid, "@p", productid);
-            if (n == 0)
+            foreach (string table in new[] { "t_kc_batch_total", "t_kc_product_storage" })
             {
-                store.Insert("t_kc_batch_total", new JObject { ["spid"] = spid, ["sid"] = sid, ["productid"] = productid, ["batchno"] = "", ["qty"] = qty, ["updatetime"] = Now() });
+                int n = store.Execute("update " + table + " set qty = ifnull(qty,0) + @q, updatetime = @t where spid = @spid and sid = @sid and productid = @p" +
+                    (table == "t_kc_batch_total" ? " and ifnull(batchno,'') = ''" : ""), "@q", qty, "@t", Now(), "@spid", spid, "@sid", sid, "@p", productid);
+                if (n == 0)
+                {
+                    store.Insert(table, new JObject { ["spid"] = spid, ["sid"] = sid, ["productid"] = productid, ["batchno"] = "", ["qty"] = qty, ["updatetime"] = Now() });
+                }
             }
         }
 

@@ -2,7 +2,7 @@
 // /inventory/adjustment/*), stock (/sale/newquerystockcheck.do), mall orders (/mall/*) and coupons
 // (/favourable/*): each document is a master row plus detail rows (detail.mbillid = master.billid) in
 // the replacement's own tables; status 0 = open, 1 = audited. Audited purchase-ins and received
-// transfers go into stock (t_kc_batch_total); uploaded sales come out of it (CloudServer.cs).
+// transfers go into stock (t_kc_batch_total and t_kc_product_storage); uploaded sales come out of it (CloudServer.cs).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -56,7 +56,7 @@ namespace CloudServer
             if (!string.IsNullOrWhiteSpace(req["end"])) where.Add("createtime <= @end");
             if (!string.IsNullOrWhiteSpace(req["createid"])) where.Add("createid = @createid");
             if (!string.IsNullOrWhiteSpace(req["billno"])) where.Add("billno like @billno");
-            if (!string.IsNullOrWhiteSpace(req["status"])) where.Add((table == "t_shop_allot_master" ? "ifnull(instatus,0)" : "ifnull(status,0)") + " = @status");
+            if (!string.IsNullOrWhiteSpace(req["status"])) where.Add((table == "t_shop_allot_master" ? "ifnull(instatus,0)" : "ifnull(status,0)") + " = cast(@status as integer)");
             string partner = partnerField == null ? null : req[partnerField == "outsid" ? "sendsid" : partnerField];
             if (!string.IsNullOrWhiteSpace(partner) && partner != "0") where.Add(partnerField + " = @partner");
             return Ok(store.Rows("select * from " + table + " where " + string.Join(" and ", where) + " order by createtime desc",
@@ -88,7 +88,7 @@ namespace CloudServer
                 master["spid"] = req.Spid;
                 if (((int?)master["sid"] ?? 0) == 0) master["sid"] = req.Sid;
                 master["status"] = 0;
-                if (master["createtime"] == null || master["createtime"].Type == JTokenType.Null) master["createtime"] = Now();
+                if (((DateTime?)master["createtime"] ?? DateTime.MinValue) == DateTime.MinValue) master["createtime"] = Now();
                 if (string.IsNullOrWhiteSpace((string)master["createid"])) master["createid"] = req["operid"];
                 store.InsertNumbered(doc + "_master", master);
                 foreach (JObject d in detail)

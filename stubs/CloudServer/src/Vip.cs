@@ -93,18 +93,24 @@ namespace CloudServer
             return ListReply(req, list);
         }
 
-        /// <summary>searchtype 1 card number (or IC card id when rfcardflag = 1), 2 member id, 3 mobile, 4 name.</summary>
+        /// <summary>searchtype 1 and 2 as the client's own exact lookup (QueryVIPByCodeAccurately): the IC card id first when
+        /// rfcardflag = 1, then member id or card number, then mobile, the first that finds any; 3 mobile, 4 name.</summary>
         private static JObject VipGetInfo(Request req)
         {
-            string cond;
+            string[] conds;
             switch (req["searchtype"])
             {
-                case "1": cond = req["rfcardflag"] == "1" ? "(a.vipno = @k or a.rfcardid = @k)" : "a.vipno = @k"; break;
-                case "2": cond = "(a.vipid = @k or a.vipno = @k)"; break;
-                case "3": cond = "a.mobile = @k"; break;
-                default: cond = "a.vipname = @k"; break;
+                case "1":
+                case "2": conds = new[] { req["rfcardflag"] == "1" ? "a.rfcardid = @k" : null, "(a.vipid = @k or a.vipno = @k)", "a.mobile = @k" }; break;
+                case "3": conds = new[] { "a.mobile = @k" }; break;
+                default: conds = new[] { "a.vipname = @k" }; break;
             }
-            return ListReply(req, store.Rows(MemberSelect + "and a.status = 1 and " + cond, "@spid", req.Spid, "@vsid", VipSid(req), "@k", req["seachkey"]));
+            JArray list = new JArray();
+            foreach (string cond in conds.Where(c => c != null && list.Count == 0))
+            {
+                list = store.Rows(MemberSelect + "and a.status = 1 and " + cond, "@spid", req.Spid, "@vsid", VipSid(req), "@k", req["seachkey"]);
+            }
+            return ListReply(req, list);
         }
 
         private static void MoneyLog(Request req, JObject m, int opertype, decimal add, decimal give, decimal dec, string payid, string payname, string billno, string memo)
@@ -215,8 +221,9 @@ namespace CloudServer
         private static JObject VipPay(Request req)
         {
             decimal payamt = req.Dec("payamt");
-            if (payamt <= 0) return Fail("消费金额无效");
-            return Money(req, req["vipid"], 2, 0, 0, payamt, req["payid"], req["payname"], req["billno"], "储值消费");
+            if (payamt == 0) return Fail("消费金额无效");
+            // a negative amount (ReturnBusiness.ReturnMoney) is money given back to the member
+            return Money(req, req["vipid"], 2, 0, 0, payamt, req["payid"], req["payname"], req["billno"], payamt > 0 ? "储值消费" : "退货退还储值");
         }
 
         /// <summary>Gives back a stored-value payment of the bill; no more than was paid on it and not yet given back.</summary>
@@ -317,7 +324,7 @@ namespace CloudServer
                 if (n == 0)
                 {
                     JObject product = store.Row("select code, barcode, name, sellprice from t_bi_product where spid = @spid and productid = @p", "@spid", req.Spid, "@p", productid) ?? new JObject();
-                    store.Insert("t_vip_cardnum_total", new JObject
+                    store.InsertNumbered("t_vip_cardnum_total", new JObject
                     {
                         ["spid"] = req.Spid, ["sid"] = req.Sid, ["vipid"] = m["vipid"], ["vipno"] = m["vipno"], ["vipname"] = m["vipname"], ["productid"] = productid,
                         ["addnum"] = num, ["decnum"] = 0, ["refundnum"] = 0, ["validflag"] = line["validflag"], ["validdate"] = validdate, ["status"] = 1,
