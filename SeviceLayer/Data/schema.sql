@@ -8,7 +8,7 @@
 
 CREATE TABLE IF NOT EXISTS sys_store (
   id INTEGER PRIMARY KEY,
-  accept TEXT,
+  accept INTEGER,
   account TEXT,
   acctype TEXT,
   addproductflag TEXT,
@@ -717,7 +717,7 @@ CREATE TABLE IF NOT EXISTS t_sale_master (
   tableno TEXT,
   updatetime DATETIME,
   upflag INTEGER,
-  UpLoadNums INTEGER,
+  UpLoadNums INTEGER DEFAULT 0,
   vipid TEXT,
   vipname TEXT,
   vipno TEXT

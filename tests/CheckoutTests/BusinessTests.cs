@@ -47,6 +47,23 @@ namespace CheckoutTests
         }
 
         [Fact]
+        public void HotSaleSearchFindsTheQuickKeysByName()
+        {
+            Product("P1", "6901234567892", 2.50m, "矿泉水");
+            Product("P2", "6901234567893", 8m, "蛋糕");
+            var products = new ProductDBBusiness();
+            Assert.True(products.InsertProductHotSale(new List<t_bi_product_hotsale_Model>
+            {
+                new t_bi_product_hotsale_Model { spid = 1, sid = 1, productid = "P1", isort = 1, status = 1 },
+                new t_bi_product_hotsale_Model { spid = 1, sid = 1, productid = "P2", isort = 2, status = 1 },
+            }));
+            Assert.Equal(2, products.GetHotSaleProductData("").Rows.Count);
+            var found = products.GetHotSaleProductData("水").Rows;
+            Assert.Equal(1, found.Count);
+            Assert.Equal("P1", found[0]["productid"]);
+        }
+
+        [Fact]
         public void BarcodeTypesSeparatePayCodesScaleLabelsAndProducts()
         {
             var codes = new BarCodeBusiness();
@@ -118,6 +135,27 @@ namespace CheckoutTests
             Assert.Equal(30m, pays[0].payamt);
             Assert.Equal(25m, pays[0].rramt);
             Assert.Equal(5m, pays[0].changeamt);
+        }
+
+        [Fact]
+        public void CashOverTheBillGivesChange()
+        {
+            new CompareSynBusiness().UpdatePayway(new List<t_payway_info_Model>
+            {
+                new t_payway_info_Model { id = 1, spid = 1, code = "01", payid = "01", name = "现金", rate = 1, status = 1, changeflag = 1, vipaddflag = 1 },
+            });
+            var pay = new PayBusiness();
+            var ways = pay.GetPaywayinfolist();
+            var cash = ways.Single(w => w.code == "01");
+            cash.IsSelected = true;
+            var master = new t_sale_master_Model { saleid = "SALE1", amt = 31.50m, rate = 1 };
+            Assert.Equal(31.50m, master.Dueinamt); // as the pay screen shows it
+
+            master = (t_sale_master_Model)pay.PayCalculation(master, ways, "50")[0];
+            Assert.Equal(18.50m, master.change);
+            var line = Assert.Single(pay.InsertSalePaywayList(new ObservableCollection<t_sale_payway_Model>(), cash, master.saleid, master.change, 50m));
+            Assert.Equal(31.50m, line.rramt);
+            Assert.Equal("01", Assert.Single(pay.GetVipAddPayWayList()).code); // cash also tops up member cards
         }
 
         [Fact]

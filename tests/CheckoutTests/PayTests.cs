@@ -28,7 +28,7 @@ namespace CheckoutTests
             var store = CommBusiness.systemParam.StoreInfo;
             store.terminalsn = "T100";
             store.terminalkey = "K100";
-            store.accept = "0";
+            // no settlement mode (accept) is set: LeShua payments go as T+1
             new CompareSynBusiness().UpdatePayway(new List<t_payway_info_Model>
             {
                 new t_payway_info_Model { id = 3, spid = 1, code = "03", payid = "03", name = "微信", rate = 1, status = 1 },

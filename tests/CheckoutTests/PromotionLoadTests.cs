@@ -50,5 +50,22 @@ namespace CheckoutTests
             Assert.Equal((int)GoodsPromResuleType.SpecPrice, (int)result[0]);
             Assert.Equal(9.90m, (decimal)result[1]);
         }
+
+        [Fact]
+        public void ARepeatingSpendThresholdTakesItsDiscountForEachThresholdReached()
+        {
+            // spend 50, get 5 off, repeating, on the whole receipt (bill type 7, itemtype 3)
+            var full = Bill(3, "PM3");
+            full.billtype = 7; full.itemtype = 3;
+            full.upmoney = 50m; full.decmoney = 5m; full.repeatpresent = 1;
+            var sync = new CompareSynBusiness();
+            sync.UpdatePTMaster(new List<t_mp_pt_master_Model> { full });
+            sync.UpdatePTStore(new List<t_mp_store_Model> { new t_mp_store_Model { id = 3, sid = 1, sbillid = "PM3" } });
+            DBBusiness.LoadPromotion();
+
+            var prom = new PromFull2Money(null, new List<t_sale_detail_Model> { new t_sale_detail_Model { productid = "P1", rramt = 125m, promotionflag = 1 } });
+            prom.GetPromByALL();
+            Assert.Equal(10m, (decimal)new PromFull2Money(prom.OKPromotionList.Single()).GetResult(125m));
+        }
     }
 }

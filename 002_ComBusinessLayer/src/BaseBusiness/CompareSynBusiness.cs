@@ -357,7 +357,7 @@ namespace ComBusinessLayer.BaseBusiness
 
             // The column is spelled udpatetime, both here and in the model property. Both
             // spellings must stay matched to the table column, or the statement fails.
-            string sql = "replace into t_bi_payway ( id,spid,code,name,rate,handoverflag,stopflag,status,isort,paytype,createtime,udpatetime,pointflag,opendrawer,operid,opername,payid ) values ( @id,@spid,@code,@name,@rate,@handoverflag,@stopflag,@status,@isort,@paytype,@createtime,@udpatetime,@pointflag,@opendrawer,@operid,@opername,@payid )";
+            string sql = "replace into t_bi_payway ( id,spid,code,name,rate,handoverflag,stopflag,status,isort,paytype,createtime,udpatetime,pointflag,opendrawer,operid,opername,payid,changeflag,vipaddflag ) values ( @id,@spid,@code,@name,@rate,@handoverflag,@stopflag,@status,@isort,@paytype,@createtime,@udpatetime,@pointflag,@opendrawer,@operid,@opername,@payid,@changeflag,@vipaddflag )";
             List<SQLiteParameter[]> listParm = new List<SQLiteParameter[]>();
             SQLiteParameter[] parm;
             foreach (var tmp in list)
@@ -380,6 +380,8 @@ namespace ComBusinessLayer.BaseBusiness
                     new SQLiteParameter("@operid", tmp.operid),
                     new SQLiteParameter("@opername", tmp.opername),
                     new SQLiteParameter("@payid", tmp.payid),
+                    new SQLiteParameter("@changeflag", tmp.changeflag),
+                    new SQLiteParameter("@vipaddflag", tmp.vipaddflag),
                 };
                 listParm.Add(parm);
             }
@@ -525,7 +527,7 @@ namespace ComBusinessLayer.BaseBusiness
 
             // Promotion headers. Their detail, store and free-item rows are written by separate
             // methods, each call on its own, so a failure in one leaves the others as written.
-            string sql = "replace into t_mp_pt_master ( id,spid,sid,billid,billno,billname,createid,createname,signid,signname,mdstore,startdate,enddate,starttime,endtime,effectday,billtype,viptypeid,salebound,itemtype,upmoney,decmoney,privilege,typeid,memo,singflag,status,signtime,createtime,updatetime,fulltype ) values ( @id,@spid,@sid,@billid,@billno,@billname,@createid,@createname,@signid,@signname,@mdstore,@startdate,@enddate,@starttime,@endtime,@effectday,@billtype,@viptypeid,@salebound,@itemtype,@upmoney,@decmoney,@privilege,@typeid,@memo,@singflag,@status,@signtime,@createtime,@updatetime,@fulltype )";
+            string sql = "replace into t_mp_pt_master ( id,spid,sid,billid,billno,billname,createid,createname,signid,signname,mdstore,startdate,enddate,starttime,endtime,effectday,billtype,viptypeid,salebound,itemtype,upmoney,decmoney,privilege,typeid,memo,singflag,status,signtime,createtime,updatetime,fulltype,repeatpresent ) values ( @id,@spid,@sid,@billid,@billno,@billname,@createid,@createname,@signid,@signname,@mdstore,@startdate,@enddate,@starttime,@endtime,@effectday,@billtype,@viptypeid,@salebound,@itemtype,@upmoney,@decmoney,@privilege,@typeid,@memo,@singflag,@status,@signtime,@createtime,@updatetime,@fulltype,@repeatpresent )";
             List<SQLiteParameter[]> listParm = new List<SQLiteParameter[]>();
             SQLiteParameter[] parm;
             foreach (var tmp in list)
@@ -562,6 +564,7 @@ namespace ComBusinessLayer.BaseBusiness
                     new SQLiteParameter("@createtime", tmp.createtime),
                     new SQLiteParameter("@updatetime", tmp.updatetime),
                     new SQLiteParameter("@fulltype", tmp.fulltype),
+                    new SQLiteParameter("@repeatpresent", tmp.repeatpresent),
                 };
                 listParm.Add(parm);
             }

@@ -589,8 +589,6 @@ namespace ComBusinessLayer.BaseBusiness
         /// <returns></returns>
         public bool UpdateSaleMasterUpLoadNums(string list)
         {
-            // UpLoadNums + 1 stays NULL when the column is NULL, so the counter only starts
-            // counting once it holds a value; the upload filter reads NULL as 0.
             string sqlstr = string.Format("update t_sale_master set UpLoadNums = UpLoadNums + 1 where id in ({0} )", list);
             return DbHelper.ExecuteSql(sqlstr);
         }

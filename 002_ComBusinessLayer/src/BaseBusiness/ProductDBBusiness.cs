@@ -50,7 +50,7 @@ namespace ComBusinessLayer.BaseBusiness
         public List<T> FYGetBigtypeData<T>(int Count, int CurrentPage, string FormName, string AndCondition = null, string Groupby = null)
         {
             List<T> list = new List<T>();
-            string sql = "select top " + Count + " * from " + FormName + " where id>(select max(id) from (select top " + (Count == 1 ? 1 : Count - 1) * CurrentPage + " id from " + FormName + " where  spid = " + systemParam.spid + " order by id)a) and status>0 " + AndCondition + " order by id " + Groupby;
+            string sql = "select * from " + FormName + " where id>(select max(id) from (select id from " + FormName + " where  spid = " + systemParam.spid + " order by id limit " + (Count == 1 ? 1 : Count - 1) * CurrentPage + ")a) and status>0 " + AndCondition + " order by id " + Groupby + " limit " + Count;
             list = DbHelper.ExecuteList<T>(sql);
             return list;
         }
@@ -1246,7 +1246,7 @@ namespace ComBusinessLayer.BaseBusiness
                          "       and hotsale.spid = " + systemParam.spid + " and hotsale.productid = a.productid and hotsale.status > 0 ";
             if (!string.IsNullOrWhiteSpace(inputCode))
             {
-                sql += string.Format("and (a.barcode like '%{0}%' or a.code like '%{0}%' or a.name like '%{0}%' or a.hortname like '%{0}%' or a. helpcode like '%{0}%')  ", EscapeSqlText(inputCode));
+                sql += string.Format("and (a.barcode like '%{0}%' or a.code like '%{0}%' or a.name like '%{0}%' or a.shortname like '%{0}%' or a. helpcode like '%{0}%')  ", EscapeSqlText(inputCode));
             }
             sql += " order by hotsale.isort , a.barcode  ";
             dt = DbHelper.ExecuteDataTable(sql);

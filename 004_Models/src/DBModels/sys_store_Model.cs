@@ -399,8 +399,8 @@ namespace Models.DBModels
                 this.RaisePropertyChanged("opername");
             }
         }
-        private string m_accept;
-        public string accept
+        private int m_accept;
+        public int accept
         {
             get { return m_accept; }
             set
