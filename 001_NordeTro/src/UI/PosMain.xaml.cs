@@ -190,15 +190,15 @@ namespace NordeTro.UI
         }
 
         /// <summary>
-        /// Removes the tile at the line's position in detailList. Tile order must therefore match
-        /// list order, or the wrong tile goes.
+        /// Removes the tile that shows this line, found by its content rather than by its position
+        /// in detailList.
         /// </summary>
         private void RemoveDetailPanel(t_sale_detail_Model detailModel)
         {
             if (detailModel != null)
             {
-                int delCount = vm.detailList.IndexOf(detailModel);
-                OrderPanel.Children.RemoveAt(delCount);
+                UserControl tile = OrderPanel.Children.OfType<UserControl>().FirstOrDefault(c => object.ReferenceEquals(c.Content, detailModel));
+                if (tile != null) OrderPanel.Children.Remove(tile);
 
                 t_sale_detail_Model last = vm.detailList.LastOrDefault();
                 if (last != null)

@@ -169,7 +169,7 @@ namespace NordeTro.ViewModels
 
             if (string.IsNullOrWhiteSpace(detail.bagtype))
             {
-                // 商品插在袋子之前，PosMain 按列表位置删除商品块
+                // 商品插在袋子之前
                 int pos = detailList.Count(c => string.IsNullOrWhiteSpace(c.bagtype));
                 detailList.Insert(pos, detail);
             }
@@ -214,7 +214,7 @@ namespace NordeTro.ViewModels
                 if (!CheckOperCode()) return;
             }
 
-            // 先通知界面再移除，界面按列表位置找商品块
+            // 先通知界面删除商品块，再从列表移除
             PanelRemoveDetail?.Invoke(detail);
             detailList.Remove(detail);
             if (CurrentDetail == detail) CurrentDetail = null;
