@@ -102,7 +102,7 @@ namespace NordeTro.UI
                     if (this.CurrentBag.bagtype == "M")
                         SeviceLayer.InterfaceService.OutPutPackageService.SendOutPackCMD((int)OutPutPackageCMD.OpenTray2);
                     if (this.CurrentBag.bagtype == "L")
-                        SeviceLayer.InterfaceService.OutPutPackageService.SendOutPackCMD((int)OutPutPackageCMD.OpenTray2);
+                        SeviceLayer.InterfaceService.OutPutPackageService.SendOutPackCMD((int)OutPutPackageCMD.OpenTray3);
                 }                
                 this.CurrentBag.IsSelected = true;
                 this.OKClose();

@@ -7,7 +7,8 @@ namespace SeviceLayer.InterfaceService
     public enum OutPutPackageCMD
     {
         OpenTray1 = 1,
-        OpenTray2 = 2
+        OpenTray2 = 2,
+        OpenTray3 = 3
     }
 
     /// <summary>
