@@ -336,6 +336,7 @@ namespace NordeTro.ViewModels
                     {
                         LeshuaPaying = true;
                         LeshuaPayingSecondVisibility = Visibility.Visible;
+                        LeshuaQueryCounter = 180;
                         LeshuaQueryTimer.Start();
                         if (BWLeshuaQuery != null)
                         {
@@ -395,7 +396,7 @@ namespace NordeTro.ViewModels
                     if (helperBW.CancellationPending)
                     {
                         e.Cancel = true;
-                        CMessageBox.Show(Constants.AliPayTimeOutWarning, CMessageBoxButton.OK);
+                        Application.Current.Dispatcher.Invoke(new Action(() => CMessageBox.Show(Constants.AliPayTimeOutWarning, CMessageBoxButton.OK)));
                         break;
                     }
                     PaymentResult payResult = paymentBusiness.Query(null, e.Argument.ToString());
@@ -405,7 +406,7 @@ namespace NordeTro.ViewModels
                         {
                             e.Cancel = true;
                             LeshuaPaying = false;
-                            CMessageBox.Show(payResult.Message, CMessageBoxButton.OK);
+                            Application.Current.Dispatcher.Invoke(new Action(() => CMessageBox.Show(payResult.Message, CMessageBoxButton.OK)));
                             break;
                         }
                         else if ((EnumLeShuaOrderStatus)payResult.LeShuaOrderStatus == EnumLeShuaOrderStatus.Success)
