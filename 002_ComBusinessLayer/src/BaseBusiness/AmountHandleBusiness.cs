@@ -74,10 +74,10 @@ namespace ComBusinessLayer.BaseBusiness
                     amount =Math.Truncate(amount);
                     break;
                 case EnumAmountHandle.MoFen:
-                    // Keeps one decimal by cutting: 12.39 gives fen 123 and 12.3; passing through
-                    // float can add small binary error.
+                    // Keeps one decimal by cutting: 12.39 gives fen 123 and 12.3; the division
+                    // stays in decimal so no binary error is added.
                     fen = (int)(amount*10);
-                    amount = (decimal)(fen/10.0f);
+                    amount = fen / 10.0M;
                     break;      
             }
             return (oldAmount - amount) * type;
