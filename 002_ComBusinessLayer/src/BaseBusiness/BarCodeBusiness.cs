@@ -327,7 +327,7 @@ namespace ComBusinessLayer.BaseBusiness
                 //商店秤条码
                 string barCodePrefix = CommBusiness.sysElecParam.DigitalScaleBarCodeId; 
                 //付款码
-                if (IsPayBarCode(Code) && !Code.StartsWith(barCodePrefix))
+                if (IsPayBarCode(Code) && (string.IsNullOrWhiteSpace(barCodePrefix) || !Code.StartsWith(barCodePrefix)))
                 {
                     enumBarcode = EnumBarcode.PayCode;
                 }
