@@ -253,10 +253,10 @@ namespace ComBusinessLayer.BaseBusiness
                 // The rollback undoes every row already written in this call, so the product table
                 // keeps its state from before the call.
                 trans.Rollback();
-                // The exception is logged and not rethrown. Callers get a normal return whether
-                // the rows were written or rolled back, and the log is the only trace of a
-                // failure.
+                // The exception is logged and then rethrown, so callers learn that the rows were
+                // rolled back.
                 Log4NetService.NotesToFile("UpdateProduct 异常:" + ex.ToString());
+                throw;
             }
 
         }
@@ -733,15 +733,28 @@ namespace ComBusinessLayer.BaseBusiness
             //插入数据
             DBBusiness.UpdateDataBusiness.ReplaceData<T>(table_temp, "", updateList);
 
-            // Each statement from here on goes through its own DbHelper call, and no transaction
-            // is opened in this method. The target table is empty between this DELETE and the
-            // INSERT below.
-            DbHelper.ExecuteSql(string.Format("DELETE FROM {0} ", table));
-            // SELECT * relies on the _tmp table having the target's exact column order. The CREATE
-            // above guarantees this, but only while the target's schema is unchanged between the
-            // two steps. Duplicate keys staged in _tmp surface here, when the target's constraints
-            // apply.
-            DbHelper.ExecuteSql(string.Format("INSERT INTO {0} SELECT * FROM {1} ", table,table_temp));
+            // The DELETE and the INSERT below share one transaction, so a failed copy rolls back
+            // and the target keeps its previous rows.
+            var conn = DbHelper.getConnection();
+            var trans = conn.BeginTransaction();
+            try
+            {
+                var cmd = new SQLiteCommand(conn);
+                cmd.CommandText = string.Format("DELETE FROM {0} ", table);
+                cmd.ExecuteNonQuery();
+                // SELECT * relies on the _tmp table having the target's exact column order. The CREATE
+                // above guarantees this, but only while the target's schema is unchanged between the
+                // two steps. Duplicate keys staged in _tmp surface here, when the target's constraints
+                // apply.
+                cmd.CommandText = string.Format("INSERT INTO {0} SELECT * FROM {1} ", table, table_temp);
+                cmd.ExecuteNonQuery();
+                trans.Commit();
+            }
+            catch
+            {
+                trans.Rollback();
+                throw;
+            }
             // Drops the staging table only after the copy succeeds. If an earlier step throws,
             // _tmp is left behind, and the next call clears it away at the existence check.
             DbHelper.ExecuteSql(string.Format("DROP TABLE {0} ", table_temp));
