@@ -40,10 +40,9 @@ namespace ComBusinessLayer.BaseBusiness
         /// <param name="NGBar">NGBar的值</param>
         public static void RefreshNGBarParameter(int NGBar,string Paramtype)
         {
-            // The existence check filters on sid and type but not spid. The update below also
-            // filters on spid. If a row exists for another spid, the check sees it, the update
-            // matches nothing, and no value is saved.
-            string sql = "select count(*) from t_bi_parameter where sid= " + CommBusiness.systemParam.sid + " and code='NGBarParame' and type='" + EscapeSql(Paramtype) + "'";
+            // The existence check filters on sid, spid and type, the same as the update below. A row
+            // of this sid and type kept under another spid is replaced by the insert.
+            string sql = "select count(*) from t_bi_parameter where sid= " + CommBusiness.systemParam.sid + " and spid=" + CommBusiness.systemParam.spid + " and code='NGBarParame' and type='" + EscapeSql(Paramtype) + "'";
             object obj = DbHelper.ExecuteScalar(sql);
             // A count of 0, a null result and a blank result all lead to an insert. Any other
             // count leads to an update.
@@ -57,7 +56,7 @@ namespace ComBusinessLayer.BaseBusiness
                     new SQLiteParameter("@value",NGBar.ToString()),
                     new SQLiteParameter("@type",Paramtype)
                 };
-                sql = "insert into t_bi_parameter (sid,spid,code,value,type)values(@sid,@spid,@code,@value,@type)";
+                sql = "replace into t_bi_parameter (sid,spid,code,value,type)values(@sid,@spid,@code,@value,@type)";
                 DbHelper.ExecuteSql(sql, paras);
             }
             else
@@ -72,7 +71,7 @@ namespace ComBusinessLayer.BaseBusiness
         /// </summary>
         public static void RefreshFuzzyQueryParameter(bool FuzzyQuery, string Paramtype)
         {
-            string sql = "select count(*) from t_bi_parameter where sid= " + CommBusiness.systemParam.sid + " and code='FuzzyQueryParame' and type='" + EscapeSql(Paramtype) + "'";
+            string sql = "select count(*) from t_bi_parameter where sid= " + CommBusiness.systemParam.sid + " and spid=" + CommBusiness.systemParam.spid + " and code='FuzzyQueryParame' and type='" + EscapeSql(Paramtype) + "'";
             object obj = DbHelper.ExecuteScalar(sql);
             if (obj == null || (obj != null && string.IsNullOrWhiteSpace(obj.ToString()) || (obj != null && Convert.ToInt32(obj) == 0)))
             {
@@ -86,7 +85,7 @@ namespace ComBusinessLayer.BaseBusiness
                 };
                 // FuzzyQuery.ToString() stores "True" or "False". GetFuzzyQueryParameter compares
                 // against exactly these strings.
-                sql = "insert into t_bi_parameter (sid,spid,code,value,type)values(@sid,@spid,@code,@value,@type)";
+                sql = "replace into t_bi_parameter (sid,spid,code,value,type)values(@sid,@spid,@code,@value,@type)";
                 DbHelper.ExecuteSql(sql, paras);
             }
             else
