@@ -627,7 +627,8 @@ specpriceflag,bxxpxxflag,productfalg,saleno,createtime,productno,name,brand,supi
             if (!string.IsNullOrWhiteSpace(orderDetail.productid))
             {
                 t_bi_product_Model model = DBBusiness.ProductBusiness.QueryProduct(orderDetail.productid);             
-                detail = ProductModelChangeDetail(model);
+                if (model != null)
+                    detail = ProductModelChangeDetail(model);
             }
 
             // The order's values are written after the conversion, so the order's name, quantity,
