@@ -79,7 +79,7 @@ namespace ComBusinessLayer.BaseBusiness
             // This takes the last 4 characters of today's newest flow number for this store. The
             // sequence therefore restarts at 0001 each day.
             string temp = "select substr(flowno,-4) from t_sale_jkd where sid = {0} and date(createtime) = '{1}' order by createtime desc limit 1";
-            string sqlStat = string.Format(temp, CommBusiness.GetSID(), DateTime.Now.ToShortDateString());
+            string sqlStat = string.Format(temp, CommBusiness.GetSID(), DateTime.Now.ToString("yyyy-MM-dd"));
             object obj = DbHelper.ExecuteScalar(sqlStat);
             if (obj != null)
             {
