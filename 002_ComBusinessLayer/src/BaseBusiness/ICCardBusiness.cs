@@ -45,9 +45,14 @@ namespace ComBusinessLayer.BaseBusiness
             try
             {
                 portname = CommBusiness.sysCashBoxScreenParam.ICReaderPort;
-                // Takes only the last character of the port name as the port number, so "COM3"
-                // gives 3 and "COM12" gives 2.
-                short.TryParse(portname.Substring(portname.Length - 1), out port);
+                // Takes the trailing digits of the port name as the port number, so "COM3"
+                // gives 3 and "COM12" gives 12.
+                int digitStart = portname.Length;
+                while (digitStart > 0 && char.IsDigit(portname[digitStart - 1]))
+                {
+                    digitStart--;
+                }
+                short.TryParse(portname.Substring(digitStart), out port);
                 baud = int.Parse(CommBusiness.sysCashBoxScreenParam.ICReaderBaud);
 
                 // Converts to a zero-based index, so "COM1" becomes 0.
