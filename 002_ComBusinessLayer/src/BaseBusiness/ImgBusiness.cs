@@ -353,24 +353,28 @@ namespace ComBusinessLayer.BaseBusiness
                 {
                     Directory.CreateDirectory(dirPath);
                 }
-                // The destination is created or truncated before the request. A failed download
-                // leaves an empty or partial file.
-                using (FileStream fs = new FileStream(destfile, FileMode.Create, FileAccess.Write))
+                // The image is written to a temporary file first, so a failed download leaves the
+                // earlier copy in place.
+                string tempfile = destfile + ".tmp";
+                using (FileStream fs = new FileStream(tempfile, FileMode.Create, FileAccess.Write))
                 {
                     HttpWebRequest request = (HttpWebRequest)WebRequest.Create(sourcefile);
-                    HttpWebResponse response = (HttpWebResponse)request.GetResponse();
+                    using (HttpWebResponse response = (HttpWebResponse)request.GetResponse())
                     //从服务器返回一个数据流
-                    Stream stream = response.GetResponseStream();
-
-                    byte[] buffer = new byte[10000];  //缓冲区
-                    int bytesRead = -1;
-                    while ((bytesRead = stream.Read(buffer, 0, buffer.Length)) > 0)
+                    using (Stream stream = response.GetResponseStream())
                     {
-                        fs.Write(buffer, 0, bytesRead);
+                        byte[] buffer = new byte[10000];  //缓冲区
+                        int bytesRead = -1;
+                        while ((bytesRead = stream.Read(buffer, 0, buffer.Length)) > 0)
+                        {
+                            fs.Write(buffer, 0, bytesRead);
+                        }
                     }
                     fs.Flush();
                     fs.Close();
                 }
+                File.Copy(tempfile, destfile, true);
+                File.Delete(tempfile);
             }
             catch
             {
@@ -389,22 +393,26 @@ namespace ComBusinessLayer.BaseBusiness
                 {
                     Directory.CreateDirectory(dirPath);
                 }
-                using (FileStream fs = new FileStream(destfile, FileMode.Create, FileAccess.Write))
+                string tempfile = destfile + ".tmp";
+                using (FileStream fs = new FileStream(tempfile, FileMode.Create, FileAccess.Write))
                 {
                     HttpWebRequest request = (HttpWebRequest)WebRequest.Create(sourcefile);
-                    HttpWebResponse response = (HttpWebResponse)request.GetResponse();
+                    using (HttpWebResponse response = (HttpWebResponse)request.GetResponse())
                     //从服务器返回一个数据流
-                    Stream stream = response.GetResponseStream();
-
-                    byte[] buffer = new byte[10000];  //缓冲区
-                    int bytesRead = -1;
-                    while ((bytesRead = stream.Read(buffer, 0, buffer.Length)) > 0)
+                    using (Stream stream = response.GetResponseStream())
                     {
-                        fs.Write(buffer, 0, bytesRead);
+                        byte[] buffer = new byte[10000];  //缓冲区
+                        int bytesRead = -1;
+                        while ((bytesRead = stream.Read(buffer, 0, buffer.Length)) > 0)
+                        {
+                            fs.Write(buffer, 0, bytesRead);
+                        }
                     }
                     fs.Flush();
                     fs.Close();
                 }
+                File.Copy(tempfile, destfile, true);
+                File.Delete(tempfile);
             }
             catch
             {
