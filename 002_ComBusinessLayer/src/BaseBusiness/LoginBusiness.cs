@@ -133,6 +133,10 @@ namespace ComBusinessLayer.BaseBusiness
                 }
             }
 
+            if (loginStore == null || loginUser == null)
+            {
+                return new BusunessResult(false, "当前登录门店或登录人信息为空，不能登录", loginStore, loginUser);
+            }
             BusunessResult isSuccess = CheckDutyUser(loginStore.id, loginUser.userid);
             if (!isSuccess.Success)
             {
@@ -230,7 +234,7 @@ namespace ComBusinessLayer.BaseBusiness
             List<t_bi_parameter_Model> paramList = new List<t_bi_parameter_Model>();
             int busno = CommBusiness.GetBillNoCounter();
             int maxbusno = DBBusiness.MasterDBBusiness.GetMaxMasterBillNoCounter(sid);
-            if (maxbusno < busno)
+            if (maxbusno > busno)
             {
                 busno = maxbusno;
                 paramList.Add(new t_bi_parameter_Model(sid, spid, Constants.BillNoCounter, busno.ToString(), "0"));
