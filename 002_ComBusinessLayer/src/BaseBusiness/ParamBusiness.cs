@@ -362,7 +362,10 @@ namespace ComBusinessLayer.BaseBusiness
             }
             // Stored values are loaded first. StoreInfo and the user are set afterwards, so the
             // database cannot replace them.
-            LoadSystemParameter(store.id, CommBusiness.systemParam);
+            if (store != null)
+            {
+                LoadSystemParameter(store.id, CommBusiness.systemParam);
+            }
            
 
             CommBusiness.systemParam.StoreInfo = store;
