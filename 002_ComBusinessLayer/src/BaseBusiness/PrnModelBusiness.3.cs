@@ -745,15 +745,11 @@ namespace ComBusinessLayer.BaseBusiness
                         fontBytes.Add(PrinterCmdUtils.fontSetTimes(TmpPrnInfo.iHeigtTimes.Value));
                         fontBytes.Add(Encoding.Default.GetBytes(TmpStr + '\n'));
                     }
-                    // Three line feeds are added before the partial cut so the last printed line
-                    // clears the cutter.
-                    fontBytes.Add(PrinterCmdUtils.nextLine(3));
-                    fontBytes.Add(PrinterCmdUtils.feedPaperCutPartial());
                     fontByteFormat = PrinterCmdUtils.byteMerger(fontBytes);
                     string myData = System.Text.Encoding.Default.GetString(fontByteFormat);
                     // The merged command bytes are decoded, split on '\n' and written piece by
-                    // piece, with 0x0A put back after every piece but the last. Since the merged
-                    // buffer ends with the cut command, not '\n', the written stream has the same
+                    // piece, with 0x0A put back after every piece but the last. Since one 0x0A is
+                    // put back for each '\n' removed by the split, the written stream has the same
                     // line feeds as the merged one.
                     string[] dataArr = myData.Split('\n');
                     int index = 0;
@@ -773,8 +769,8 @@ namespace ComBusinessLayer.BaseBusiness
                         }
                     }
 
-                    // The end logo is written after the cut command, so it lands at the top of the
-                    // next ticket's paper, not on this ticket.
+                    // The end logo is written after the text and before the cut command, so it
+                    // prints on this ticket.
                     if (File.Exists(PrnReceipt.EndLogoUrl) && !string.IsNullOrWhiteSpace(PrnReceipt.EndLogoUrl))
                     {
                         System.Drawing.Image image = System.Drawing.Image.FromFile(PrnReceipt.EndLogoUrl);
@@ -788,6 +784,10 @@ namespace ComBusinessLayer.BaseBusiness
                         serialPort.Write(nextData, 0, nextData.Length);
                     }
 
+                    // Three line feeds are added before the partial cut so the last printed line
+                    // clears the cutter.
+                    byte[] cutData = PrinterCmdUtils.byteMerger(new List<byte[]> { PrinterCmdUtils.nextLine(3), PrinterCmdUtils.feedPaperCutPartial() });
+                    serialPort.Write(cutData, 0, cutData.Length);
 
                 }
                 catch (Exception ex)
