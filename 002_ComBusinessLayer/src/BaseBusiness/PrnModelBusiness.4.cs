@@ -102,8 +102,6 @@ namespace ComBusinessLayer.BaseBusiness
 
                 //一个空行
                 cmd.Add(PrinterCmdUtils.nextLine(3));
-                //切刀指令
-                cmd.Add(PrinterCmdUtils.feedPaperCutPartial());
 
                 //转化
                 data = PrinterCmdUtils.byteMerger(cmd);
@@ -128,7 +126,7 @@ namespace ComBusinessLayer.BaseBusiness
                     }
                 }
 
-                // The footer logo is written after the cut command has been queued and sent.
+                // The footer logo is written before the cut command is sent.
                 if (File.Exists(PrnReceipt.EndLogoUrl) && !string.IsNullOrWhiteSpace(PrnReceipt.EndLogoUrl))
                 {
                     //打印尾部logo
@@ -144,6 +142,8 @@ namespace ComBusinessLayer.BaseBusiness
                     WriteLPT(imgbytes);  //设置bmp图片
                     WriteLPT(imgbytes2);  //打空行
                 }
+                //切刀指令
+                WriteLPT(PrinterCmdUtils.feedPaperCutPartial());
             }
             catch (Exception ex)
             {
