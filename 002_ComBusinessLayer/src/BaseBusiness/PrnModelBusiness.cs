@@ -124,7 +124,7 @@ namespace ComBusinessLayer.BaseBusiness
             str1 = System.Text.Encoding.Unicode.GetString(bytes, 0, num1);
             // Returns what is left after the leading prefix of the given width is removed. For
             // example, "ab" with length 1 gives prefix "a" and result "b".
-            return str.Replace(str1, "");
+            return str.Substring(str1.Length);
         }
 
         private static void PrnItemWordCutAndLine(string sItemStr, int iItemWidth, int iItemCutType, ref string sActStr, ref int iActLine)
@@ -302,7 +302,11 @@ namespace ComBusinessLayer.BaseBusiness
                     {
                         // Removes the consumed chunk so that the next pass takes the following
                         // width of text.
-                        str1 = str1.Replace(str2, "");
+                        int idx = str1.IndexOf(str2, StringComparison.Ordinal);
+                        if (idx >= 0)
+                        {
+                            str1 = str1.Remove(idx, str2.Length);
+                        }
                     }
                 }
             }
