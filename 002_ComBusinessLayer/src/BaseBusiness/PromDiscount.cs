@@ -75,9 +75,10 @@ namespace ComBusinessLayer.BaseBusiness
             decimal teDisCount = 100;
             int itemType = 0;
             // The order puts the lowest discount first; ties are broken by the lower itemtype and
-            // salebound and then the latest update. Only that first row is used.
+            // salebound and then the latest update. Only the first row this product may use is taken.
             foreach (var item in o)
             {
+                if (item.itemtype != 0 && detail.ProductInfo.promotionflag != 1) continue;//非指定商品须为促销商品
                 teDisCount = item.discount;
                 itemType = item.itemtype;
                 break;//只取折扣最低一单
