@@ -264,11 +264,10 @@ namespace ComBusinessLayer.BaseBusiness
                                         {
                                             foreach (var item_Sort in sortedQuery)
                                             {
-                                                // The rate is taken from dcprice of the outer row,
-                                                // not item_Sort, yet the price applied is
+                                                // The rate and the price applied both come from
                                                 // item_Sort.dcprice; e.g. dcprice 8 on sellprice 10
                                                 // rounds 0.80 to give 80.
-                                                decimal temdiscount = Math.Round(dcprice / detail.sellprice, 2) * (decimal)100;
+                                                decimal temdiscount = Math.Round(item_Sort.dcprice / detail.sellprice, 2) * (decimal)100;
                                                 if (temdiscount < minDiscount)
                                                 {
                                                     resultPrice = item_Sort.dcprice;
