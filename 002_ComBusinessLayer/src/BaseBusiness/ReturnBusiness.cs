@@ -34,6 +34,7 @@ namespace ComBusinessLayer.BaseBusiness
             MemberBusiness membershipBusiness = new MemberBusiness();
 
             bool IsPaymentResult = false;
+            bool anyFailed = false;
             string str_wxTrade = string.Empty;
             object[] returnResult = new object[] { result, errorStr, paymentResult, IsPaymentResult, str_wxTrade };
             foreach (var item in salePaywaylist)
@@ -131,8 +132,9 @@ namespace ComBusinessLayer.BaseBusiness
                     // Other pay codes make no external call and count as success.
                     result = true;
                 }
+                if (!result) anyFailed = true;
             }
-            returnResult[0] = result;
+            returnResult[0] = result && !anyFailed;
             returnResult[1] = errorStr;
             returnResult[2] = paymentResult;
             returnResult[3] = IsPaymentResult;
