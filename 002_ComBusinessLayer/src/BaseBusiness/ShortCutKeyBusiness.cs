@@ -85,7 +85,7 @@ namespace ComBusinessLayer.BaseBusiness
                     // Store-level rows are added only when this store already has payment
                     // shortcuts. A store with none keeps using the sid 0 rows, which fit because
                     // GetShortCutKeyList reads sid as ifnull(sid,0).
-                    if (countobj != null && !string.IsNullOrWhiteSpace(countobj.ToString()) && Convert.ToInt32(countobj) > 0)
+                    if (CommBusiness.systemParam.sid != 0 && countobj != null && !string.IsNullOrWhiteSpace(countobj.ToString()) && Convert.ToInt32(countobj) > 0)
                     {
                         SqliteList = new List<SQLiteParameter[]>();
                         string strSqlSingle = "insert into t_shortcutkey (sid,seq,name,openflag,KeyType,paywayisort,paywaycode) values (@sid,@seq,@name,@openflag,@KeyType,@paywayisort,@paywaycode)";
