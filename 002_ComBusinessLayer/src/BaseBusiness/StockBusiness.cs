@@ -207,7 +207,8 @@ namespace ComBusinessLayer.BaseBusiness
                 decimal storeQty = 0;
                 if (DetailItem2.ProductInfo.itemtype == 6)
                 {
-                    saleQty = detailListForChkStock.FindAll(c => c.productid == DetailItem2.ProductInfo.packageid).Sum(c => c.qty);
+                    saleQty = detailListForChkStock.FindAll(c => c.productid == DetailItem2.ProductInfo.packageid
+                        || (c.ProductInfo.itemtype == 6 && c.ProductInfo.packageid == DetailItem2.ProductInfo.packageid)).Sum(c => c.qty);
                     storeQty = batchTototalList.FindAll(c => c.productid == DetailItem2.ProductInfo.packageid).Sum(c => c.qty);
                 }
                 else
@@ -419,7 +420,7 @@ LEFT JOIN t_bi_product p ON (
 )
 AND batch.spid = p.spid
 where p.spid={0} and batchno='' " + SQLStr+@"
-group by batch.sid,batch.spid,p.productid", CommBusiness.GetSPID());
+group by batchno,batch.sid,batch.spid,p.productid", CommBusiness.GetSPID());
             try
             {
                 string retdata = ClientSynBusiness.Query(sql);
