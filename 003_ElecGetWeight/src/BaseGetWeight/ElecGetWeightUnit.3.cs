@@ -133,7 +133,7 @@ namespace ElecGetWeight.BaseGetWeight
                             if (!string.IsNullOrWhiteSpace(balanceweight))
                             {
                                 balanceweight = balanceweight.Substring(6, 8);
-                                if (balanceweight.Length == 7)
+                                if (balanceweight.Length == 8)
                                 {
                                     bool isget = decimal.TryParse(balanceweight, out rresult);
                                     if (isget == true)
@@ -414,6 +414,8 @@ namespace ElecGetWeight.BaseGetWeight
                             Retnum = 1;
                             oldvalues = "";
                         }
+                        else
+                            oldvalues = "";
                     }
                     else
                     { oldvalues += balanceinput; }
@@ -438,10 +440,12 @@ namespace ElecGetWeight.BaseGetWeight
                             }
                             weight = rresult;
                             Retnum = 1;
-                            // The buffer is cleared only on a successful parse. A frame that fails
-                            // to parse stays in the buffer.
+                            // The buffer is cleared after every complete frame, whether or not it
+                            // parses.
                             oldvalues = "";
                         }
+                        else
+                            oldvalues = "";
                     }
                     else
                     { oldvalues += balanceinput; }
@@ -666,7 +670,7 @@ namespace ElecGetWeight.BaseGetWeight
                     if (nkssIndex >= 0 && oldvalues.Length >= Sync_DataType_FooterInfo)
                     {
                         balanceweight = oldvalues.Substring(2, 7);
-                        if (!string.IsNullOrWhiteSpace(balanceweight) && balanceweight.Length == 8)
+                        if (!string.IsNullOrWhiteSpace(balanceweight) && balanceweight.Length == 7)
                         {
                             bool iscancc = decimal.TryParse(balanceweight, out rresult);
                             if (iscancc)
@@ -818,29 +822,29 @@ namespace ElecGetWeight.BaseGetWeight
             //导出电子秤信息
             string fn = @sExportFilePath;
             // The chosen path is stored in the settings, then its extension is forced to suit the
-            // format. For example, "a.csv" becomes "a.txt" for the default format. Replace swaps
-            // every occurrence of the extension text in the path, not just the last one.
+            // format. For example, "a.csv" becomes "a.txt" for the default format. Only the final
+            // extension is changed, and a path without one gets it appended.
             SYSElecParam.DigitalScaleDefaultExport = @sExportFilePath;
             string text = Path.GetExtension(fn).ToLower();
-            if (SYSElecParam.DigitalScaleName == "大华" && SYSElecParam.DigitalScaleBarCodeExportFormat == "格式1")
+            if ((SYSElecParam.DigitalScaleName == "大华" && SYSElecParam.DigitalScaleBarCodeExportFormat == "格式1") || SYSElecParam.DigitalScaleName == "大华条码称格式1")
             {
                 if (!(text == ".xlsx" || text == ".xls"))
-                    SYSElecParam.DigitalScaleDefaultExport = SYSElecParam.DigitalScaleDefaultExport.Replace(text, ".xls");
+                    SYSElecParam.DigitalScaleDefaultExport = Path.ChangeExtension(SYSElecParam.DigitalScaleDefaultExport, ".xls");
             }
             else if (SYSElecParam.DigitalScaleName == "顶尖格式2" || SYSElecParam.DigitalScaleName == "顶尖LS6格式2")
             {
                 if (!(text == ".txp"))
-                    SYSElecParam.DigitalScaleDefaultExport = SYSElecParam.DigitalScaleDefaultExport.Replace(text, ".txp");
+                    SYSElecParam.DigitalScaleDefaultExport = Path.ChangeExtension(SYSElecParam.DigitalScaleDefaultExport, ".txp");
             }
             else if (SYSElecParam.DigitalScaleName == "友声")
             {
                 if (!(text == ".tms"))
-                    SYSElecParam.DigitalScaleDefaultExport = SYSElecParam.DigitalScaleDefaultExport.Replace(text, ".tms");
+                    SYSElecParam.DigitalScaleDefaultExport = Path.ChangeExtension(SYSElecParam.DigitalScaleDefaultExport, ".tms");
             }
             else
             {
                 if (!(text == ".txt"))
-                    SYSElecParam.DigitalScaleDefaultExport = SYSElecParam.DigitalScaleDefaultExport.Replace(text, ".txt");
+                    SYSElecParam.DigitalScaleDefaultExport = Path.ChangeExtension(SYSElecParam.DigitalScaleDefaultExport, ".txt");
             }
             //特殊功能
             if (SYSElecParam.DigitalScaleName == "壹佳一C-L1")
