@@ -102,6 +102,8 @@ namespace ElecGetWeight.BaseGetWeight
             string SelectFilename = SYSElecParam.DigitalScaleDefaultExport;
             string errorstring = "";
             int iretcode = -1;
+            int iFailCount = 0;
+            int iDoneCount = 0;
             foreach (var exItem in DownElecList)
             {
                 if (!string.IsNullOrEmpty(exItem.ipaddress))
@@ -109,6 +111,14 @@ namespace ElecGetWeight.BaseGetWeight
                     string sweiher = exItem.weigher_no;
                     // Codes not listed in the switch, such as 1, add no text to the error message.
                     iretcode = dnallprice(hWnd, exItem.ipaddress.ToString(), SelectFilename);
+                    if (iretcode < 0)
+                    {
+                        iFailCount++;
+                    }
+                    else
+                    {
+                        iDoneCount++;
+                    }
                     switch (iretcode)
                     {
 
@@ -130,16 +140,16 @@ namespace ElecGetWeight.BaseGetWeight
                 }
                 else
                 {
-                    // An entry without an IP sets the code to -1, so overall success depends only
-                    // on the last entry: a failure on an earlier scale is lost if the last scale
-                    // succeeds.
+                    // An entry without an IP sets the code to -1 and counts as a failure, so
+                    // overall success needs every entry to succeed.
                     iretcode = -1;
+                    iFailCount++;
                 }
             }
 
             ResetFPCR();
             // Zero counts as success here, while the vendors below need a code greater than zero.
-            if (iretcode >= 0)
+            if (iFailCount == 0 && iDoneCount > 0)
             {
                 ret.DownloadRetStr = "下传成功";
                 ret.DownloadSuccess = true;
@@ -769,6 +779,7 @@ namespace ElecGetWeight.BaseGetWeight
                     // Reset before each task so a code from an earlier scale does not carry over.
                     DownLoadState = 0;
                     SDK_WaitForTask(SDK_ExecTaskA(retAddrCh.Addr, Actiontypes, ADataType, getFilePathCase(Datatypes), CallBackFunc, IntPtr.Zero));
+                    GC.KeepAlive(CallBackFunc);
                     switch (DownLoadState)
                     {
                         case 0:
@@ -913,8 +924,19 @@ namespace ElecGetWeight.BaseGetWeight
                         }
                         string barcode = product.code;
                         // Code must parse as an Int32 for LFcode; a non-numeric or too-long code
-                        // throws here and ends the whole method.
-                        plus[plu_index].LFcode = Convert.ToInt32(barcode);
+                        // fails this scale.
+                        int lfcode = 0;
+                        try
+                        {
+                            lfcode = Convert.ToInt32(barcode);
+                        }
+                        catch (Exception exp)
+                        {
+                            errorstring += exItem.ipaddress + " " + barcode + ":" + exp.Message + "\r\n";
+                            iretcode = -1;
+                            break;
+                        }
+                        plus[plu_index].LFcode = lfcode;
                         plus[plu_index].Code = barcode;
                         plus[plu_index].BarCode = barCodeStyle;
                         string type = product.pricetype.ToString();
@@ -964,6 +986,11 @@ namespace ElecGetWeight.BaseGetWeight
                         }
                         plus[plu_index].ShlefTime = ilfdayvalue;
                         plu_index++;
+                    }
+                    if (iretcode < 0)
+                    {
+                        rtscaleDisConnectEx(exItem.ipaddress);
+                        continue;
                     }
 
                     if (plus.Length > 0)
