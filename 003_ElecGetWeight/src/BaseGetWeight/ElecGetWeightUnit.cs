@@ -157,16 +157,35 @@ namespace ElecGetWeight.BaseGetWeight
         public static extern int LFread_standard(byte[] buf);
 
         //ElectronBalance.dll
-        [DllImport("ElectronBalance.dll")]
-        public static extern bool OpenDevice(long APort, long ABaudRate);
+        [DllImport("ElectronBalance.dll", EntryPoint = "OpenDevice")]
+        private static extern bool OpenDevice32(int APort, int ABaudRate);
+        public static bool OpenDevice(long APort, long ABaudRate)
+        {
+            return OpenDevice32((int)APort, (int)ABaudRate);
+        }
         [DllImport("ElectronBalance.dll")]
         public static extern bool CloseDevice();
-        [DllImport("ElectronBalance.dll")]
-        public static extern long InitImplement();
-        [DllImport("ElectronBalance.dll")]
-        public static extern long ForceInitImplement();
-        [DllImport("ElectronBalance.dll")]
-        public static extern long ReadWeight(ref double Weight, ref long ALight);
+        [DllImport("ElectronBalance.dll", EntryPoint = "InitImplement")]
+        private static extern int InitImplement32();
+        public static long InitImplement()
+        {
+            return InitImplement32();
+        }
+        [DllImport("ElectronBalance.dll", EntryPoint = "ForceInitImplement")]
+        private static extern int ForceInitImplement32();
+        public static long ForceInitImplement()
+        {
+            return ForceInitImplement32();
+        }
+        [DllImport("ElectronBalance.dll", EntryPoint = "ReadWeight")]
+        private static extern int ReadWeight32(ref double Weight, ref int ALight);
+        public static long ReadWeight(ref double Weight, ref long ALight)
+        {
+            int light = (int)ALight;
+            int result = ReadWeight32(ref Weight, ref light);
+            ALight = light;
+            return result;
+        }
         //引用ACS-S一系列
         [DllImport("pos_ad_dll.dll", EntryPoint = "OpenADCom_stdcall", CallingConvention = CallingConvention.StdCall)]
         public static extern bool OpenACSSCom(uint port, uint baud);
@@ -516,6 +535,15 @@ namespace ElecGetWeight.BaseGetWeight
             return ElecGetWeightUnit.GlobalWeightSuccess;
         }
 
+        private static int ParseComNumber(string port)
+        {
+            int i = port.Length;
+            while (i > 0 && char.IsDigit(port[i - 1])) i--;
+            int n;
+            int.TryParse(port.Substring(i), out n);
+            return n;
+        }
+
         /// <summary>
         /// This records the scale name only. It opens no port, and it always returns true.
         /// </summary>
@@ -568,10 +596,10 @@ namespace ElecGetWeight.BaseGetWeight
                                     #region 寺岗RM5800
                                     if (!ib_OpenPort)
                                     {
-                                        // The COM number is taken from the last character of
-                                        // ElecPort only, so "COM3" gives 3. If that character is
-                                        // not a digit, TryParse leaves com at 0.
-                                        int.TryParse(SYSElecParam.ElecPort.Substring(SYSElecParam.ElecPort.Length - 1), out com);
+                                        // The COM number is taken from the trailing digits of
+                                        // ElecPort, so "COM12" gives 12. If there are no
+                                        // trailing digits, com is set to 0.
+                                        com = ParseComNumber(SYSElecParam.ElecPort);
                                         ib_OpenPort = OpenADCom((int)com, 9600);
                                     }
                                     #endregion
@@ -583,7 +611,7 @@ namespace ElecGetWeight.BaseGetWeight
                                         // This model opens through the same OpenADCom import as
                                         // 寺岗RM5800, at a fixed 9600 baud. ElecBaud is not used
                                         // here.
-                                        int.TryParse(SYSElecParam.ElecPort.Substring(SYSElecParam.ElecPort.Length - 1), out com);
+                                        com = ParseComNumber(SYSElecParam.ElecPort);
                                         ib_OpenPort = OpenADCom((int)com, 9600);
                                     }
                                     #endregion
@@ -592,7 +620,7 @@ namespace ElecGetWeight.BaseGetWeight
                                     #region 安仕达3代
                                     if (!ib_OpenPort)
                                     {
-                                        int.TryParse(SYSElecParam.ElecPort.Substring(SYSElecParam.ElecPort.Length - 1), out com);
+                                        com = ParseComNumber(SYSElecParam.ElecPort);
                                         // The baud rate is fixed at 9600. InitImplement runs only
                                         // when OpenDevice reports success, and its return value is
                                         // ignored.
@@ -608,7 +636,7 @@ namespace ElecGetWeight.BaseGetWeight
                                     #region 中科英泰S系列
                                     if (!ib_OpenPort)
                                     {
-                                        int.TryParse(SYSElecParam.ElecPort.Substring(SYSElecParam.ElecPort.Length - 1), out com);
+                                        com = ParseComNumber(SYSElecParam.ElecPort);
                                         ib_OpenPort = OpenACSSCom((uint)com, 9600);
                                     }
                                     #endregion
@@ -617,7 +645,7 @@ namespace ElecGetWeight.BaseGetWeight
                                     #region  中科英泰ACS-S373
                                     if (!ib_OpenPort)
                                     {
-                                        int.TryParse(SYSElecParam.ElecPort.Substring(SYSElecParam.ElecPort.Length - 1), out com);
+                                        com = ParseComNumber(SYSElecParam.ElecPort);
                                         ib_OpenPort = OpenACS373Com((uint)com, 9600);
                                     }
                                     #endregion
