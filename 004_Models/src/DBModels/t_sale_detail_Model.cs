@@ -825,15 +825,14 @@ namespace Models.DBModels
         }
         
         /// <summary>
-        /// Rounds half away from zero for positives. Negatives first get half a unit of the next
-        /// place added, which moves them toward positive. Example at 2 places: -1.005 becomes
-        /// -1.000 and gives -1.00, and -1.006 becomes -1.001 and gives -1.00.
+        /// Rounds half away from zero for positives. Negatives round half toward positive.
+        /// Example at 2 places: -1.005 gives -1.00, and -1.006 gives -1.01.
         /// </summary>
         public decimal Round(decimal value, int decimals)
         {
             if (value < 0)
             {
-                return Math.Round(value + 5 / (decimal)Math.Pow(10, decimals + 1), decimals, MidpointRounding.AwayFromZero);
+                return Math.Floor(value * (decimal)Math.Pow(10, decimals) + 0.5m) / (decimal)Math.Pow(10, decimals);
             }
             else
             {
