@@ -143,10 +143,11 @@ public class t_shop_allot_detail_Model:NotificationObject    {
     /// </summary>
     public decimal price
     {
-        // price also feeds amt and inamt, but this setter notifies neither of them. A bound amount
-        // column will not refresh when only the price changes.
+        // price also feeds amt and inamt, so this setter notifies both of them as well.
         set { m_price = value;
         RaisePropertyChanged("price");
+        RaisePropertyChanged("amt");
+        RaisePropertyChanged("inamt");
         }
         get { return m_price; }
     }
