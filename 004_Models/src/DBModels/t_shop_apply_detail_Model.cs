@@ -4,8 +4,7 @@ using System;
 namespace Models.DBModels
 {
     /// <summary>
-    /// One product line of a store requisition. Unlike the transfer line, amt here is not refreshed
-    /// when qty changes.
+    /// One product line of a store requisition. A notice for amt is raised when qty or price changes.
     /// </summary>
     [Serializable]
     
@@ -128,9 +127,9 @@ public class t_shop_apply_detail_Model:NotificationObject    {
         public decimal qty
         {
             set { m_qty = value;
-            // amt depends on qty, but no notice is raised for it, so a bound amount will not
-            // update until something else refreshes it.
+            // amt depends on qty, so a notice is raised for it as well.
             RaisePropertyChanged("qty");
+            RaisePropertyChanged("amt");
             }
             get { return m_qty; }
         }
@@ -141,6 +140,7 @@ public class t_shop_apply_detail_Model:NotificationObject    {
         {
             set { m_price = value;
             RaisePropertyChanged("price");
+            RaisePropertyChanged("amt");
             }
             get { return m_price; }
         }
