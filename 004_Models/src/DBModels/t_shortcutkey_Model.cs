@@ -128,6 +128,7 @@ namespace Models.DBModels
                 m_key = value;
                 RaisePropertyChanged("key");
                 RaisePropertyChanged("keyshow");
+                RaisePropertyChanged("showcombokey");
             }
         }
         /// <summary>
@@ -143,6 +144,7 @@ namespace Models.DBModels
                 m_modifierskey = value;
                 RaisePropertyChanged("modifierskey");
                 RaisePropertyChanged("modifierskeyshow");
+                RaisePropertyChanged("showcombokey");
             }
         }
         /// <summary>
@@ -227,7 +229,7 @@ namespace Models.DBModels
         public string showcombokey
         {
             // The value is always rebuilt from the two key fields, so setting showcombokey only
-            // raises the notification. It is also not notified when key or modifierskey change.
+            // raises the notification. It is also notified when key or modifierskey change.
             get
             {
                 // Without a modifier the label is the plain key, for example "F5". With one it is
