@@ -71,6 +71,8 @@ namespace CheckoutTests
             Assert.Equal(EnumBarcode.BarCode, codes.GetCodeType("2700001012349"));
             Assert.Equal(EnumBarcode.ProductCode, codes.GetCodeType("27000010"));
             Assert.Equal(EnumBarcode.None, codes.GetCodeType(" "));
+            CommBusiness.sysElecParam.DigitalScaleBarCodeId = ""; // no scale-label prefix set
+            Assert.Equal(EnumBarcode.PayCode, codes.GetCodeType("134567890123456789"));
             Assert.Equal("04", new PaymentBusiness().CheckPayWay("284567890123456789"));
         }
 
@@ -177,6 +179,11 @@ namespace CheckoutTests
             Assert.Equal(50m, info.saleamt);
             Assert.Equal("现金", flow.Single().payway);
             Assert.Equal(50m, flow.Single().saleamt);
+            // the day's second handover numbers on from the first
+            Assert.EndsWith("0001", info.flowno);
+            info.createtime = DateTime.Now;
+            Assert.True(HandOverBusiness.SaveJKDInfo(info, flow).Success);
+            Assert.EndsWith("0002", HandOverBusiness.GetFLowNo());
         }
 
         [Fact]

@@ -123,10 +123,12 @@ namespace CheckoutTests
             var line = new ObservableCollection<t_sale_payway_Model>
             {
                 new t_sale_payway_Model { saleid = "S4", payid = "03", payname = "微信", rramt = 12.5m, wxtrade = waiting.OrderNo, wxclientid = sent.ClientSNCheck },
+                new t_sale_payway_Model { saleid = "S4", payid = "01", payname = "现金", rramt = 0.5m },
             };
+            new CompareSynBusiness().UpdatePayway(new List<t_payway_info_Model> { new t_payway_info_Model { id = 1, spid = 1, code = "01", payid = "01", name = "现金", rate = 1, status = 1 } });
             var returns = new ReturnBusiness();
             object[] early = returns.ReturnMoney(line, "B-0004");
-            Assert.False((bool)early[0]);
+            Assert.False((bool)early[0]); // a cash line after the failed refund does not hide it
             Assert.Equal("UPAY_REFUND_INVALID_ORDER_STATE", ((PaymentResult)early[2]).ErrorCode);
 
             Assert.True(PayGatewayStandIn.SetPaid(sent.ClientSNCheck));

@@ -49,12 +49,15 @@ namespace CheckoutTests
         };
 
         [Fact]
-        public void DllScaleOpensOnTheLastDigitOfThePortAndCloses()
+        public void DllScaleOpensOnThePortNumberAndCloses()
         {
             var scale = DllScale("中科英泰S系列");
             Assert.True(scale.AutoInitElecDev());
             Assert.True(scale.AutocloseElecDev());
-            Assert.Equal(new[] { "pos_ad OpenADCom_stdcall 3 9600", "pos_ad CloseADCom_stdcall" }, Calls());
+            var twoDigits = new ElecGetWeightUnit(new ElectronicParam { ElecName = "中科英泰S系列", ElecPort = "COM12", ElecInitDLL = "1", PortType = "0" });
+            Assert.True(twoDigits.AutoInitElecDev());
+            Assert.True(twoDigits.AutocloseElecDev());
+            Assert.Equal(new[] { "pos_ad OpenADCom_stdcall 3 9600", "pos_ad CloseADCom_stdcall", "pos_ad OpenADCom_stdcall 12 9600", "pos_ad CloseADCom_stdcall" }, Calls());
         }
 
         [Fact]
@@ -227,6 +230,8 @@ namespace CheckoutTests
         [InlineData("太航ACS-L-POS", "\x02" + "1.250,kg\x03", "1.250")]
         [InlineData("耐克斯ADS-P", "\x02 01.250\r\n", "1.250")]
         [InlineData("托利多DIVA", "\x02" + "99S  01250\x03", "1.25")]
+        [InlineData("安衡", "ST,GS,+001.250\n\r", "1.250")]
+        [InlineData("耀华XK3190", "wn001.250kg", "1.250")]
         [InlineData("未知秤", "01250", null)]
         public void SerialFrameParsersReadTheWeight(string name, string frame, string kg)
         {

@@ -74,12 +74,16 @@ namespace CheckoutTests
         {
             ServerShop(30);
             Bind();
+            SaveCashBill(1, "SALE1", "S0102" + DateTime.Now.ToString("yyMMdd") + "0007");
 
             NewStart();
             BusunessResult last = LoadLastLogin();
 
             Assert.True(last.Success, last.Message);
             Assert.Equal("u1", CommBusiness.systemParam.SysUserModel.userid);
+            // the bill counter is raised to the day's highest stored bill number, in the background
+            for (int i = 0; i < 50 && CommBusiness.GetBillNoCounter() != 7; i++) Thread.Sleep(100);
+            Assert.Equal(7, CommBusiness.GetBillNoCounter());
             Assert.Equal(1, CommBusiness.GetSID());
             Assert.Equal(EnumPaymentPlatForm.LeShua, CommBusiness.PaymentPlat);
             // the scale and reader settings that scanning and member cards read are loaded too
