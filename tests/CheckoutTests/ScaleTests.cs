@@ -109,7 +109,7 @@ namespace CheckoutTests
         [Fact]
         public void ReceiptPrintsOnTheScalePrinterAndOpensItsDrawer()
         {
-            // PrnModelBusiness.3.cs and CashBoxBusiness.cs call these statics.
+            // PrnModelBusiness.Printing.cs and CashBoxBusiness.cs call these statics.
             ElecGetWeightUnit.SendACSText("合计 12.50", 10);
             ElecGetWeightUnit.PrintACSText(1);
             ElecGetWeightUnit.ACSOpenDrawer();

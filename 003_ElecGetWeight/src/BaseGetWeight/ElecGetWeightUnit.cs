@@ -294,7 +294,7 @@ namespace ElecGetWeight.BaseGetWeight
         const string SDK_DateTimeFormat = "YYYY-MM-DD HH:mm:SS";
 
 
-#if ELEC_DUPLICATE_TYPES // the copies in ElecGetWeightUnit.6.cs are the ones built
+#if ELEC_DUPLICATE_TYPES // the copies in ElecGetWeightUnit.NativeTypes.cs are the ones built
         /// <summary>
         /// The fields are laid out in declaration order, and each string crosses to native code as
         /// an ANSI char pointer. The field order must not be changed, because
