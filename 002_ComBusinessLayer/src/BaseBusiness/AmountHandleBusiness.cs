@@ -97,7 +97,7 @@ namespace ComBusinessLayer.BaseBusiness
             // zero; AmountHandle never passes negatives.
             if (value < 0)
             {
-                return Math.Round(value + (5.0M / (decimal)(Math.Pow(10, ((double)(decimals + 1))))), decimals, MidpointRounding.AwayFromZero);
+                return Math.Round(value + (5.0M / (decimal)Math.Pow(10, decimals + 1)), decimals, MidpointRounding.AwayFromZero);
             }
             else
             {

@@ -646,8 +646,8 @@ namespace ComBusinessLayer.BaseBusiness
                 {
                     // Both assignments only rebind the local parameters, so the caller sees only
                     // changes MasterCalc made to the objects themselves.
-                    Master = (t_sale_master_Model)((object[])b.ArrayData)[0];
-                    SalePaywaylist = (ObservableCollection<t_sale_payway_Model>)((object[])b.ArrayData)[1];
+                    Master = (t_sale_master_Model)b.ArrayData[0];
+                    SalePaywaylist = (ObservableCollection<t_sale_payway_Model>)b.ArrayData[1];
                 }
             }
         }

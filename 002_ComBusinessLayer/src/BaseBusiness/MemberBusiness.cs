@@ -1265,14 +1265,14 @@ namespace ComBusinessLayer.BaseBusiness
                     }
                     break;
             }
-            if (IsMemberBirthDay(member) && vipType.birthdiscount > 0 && (decimal)vipType.birthdiscount < discount && product.dscflag == 1)
+            if (IsMemberBirthDay(member) && vipType.birthdiscount > 0 && vipType.birthdiscount < discount && product.dscflag == 1)
             {
-                discount = (decimal)vipType.birthdiscount;
+                discount = vipType.birthdiscount;
                 IsBirthOrMemberDay = true;
             }
-            if (IsMemberDay() && vipType.vipdaydiscount > 0 && (decimal)vipType.vipdaydiscount < discount && product.dscflag == 1)
+            if (IsMemberDay() && vipType.vipdaydiscount > 0 && vipType.vipdaydiscount < discount && product.dscflag == 1)
             {
-                discount = (decimal)vipType.vipdaydiscount;
+                discount = vipType.vipdaydiscount;
                 IsBirthOrMemberDay = true;
             }
             if (CommBusiness.systemParam.MemberDisByDiscount == "1")
@@ -1580,7 +1580,7 @@ namespace ComBusinessLayer.BaseBusiness
             }
             if (IsMemberBirthDay(memberModel))
             {
-                decimal ratio = (decimal)typeModel.birthpointratio;
+                decimal ratio = typeModel.birthpointratio;
                 if (ratio > 0)
                 {
                     getPoint = getPoint * ratio;
@@ -1588,7 +1588,7 @@ namespace ComBusinessLayer.BaseBusiness
             }
             if (IsMemberDay())
             {
-                decimal ratio = (decimal)typeModel.vipdaypointratio;
+                decimal ratio = typeModel.vipdaypointratio;
                 if (ratio > 0)
                 {
                     getPoint = getPoint * ratio;

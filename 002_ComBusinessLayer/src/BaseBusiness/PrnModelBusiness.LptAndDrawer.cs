@@ -122,7 +122,7 @@ namespace ComBusinessLayer.BaseBusiness
                     // becomes "A", LF, "B".
                     if (iRowSum != hh.Length)
                     {
-                        WriteLPT(new byte[] { (byte)10 });
+                        WriteLPT(new byte[] { 10 });
                     }
                 }
 

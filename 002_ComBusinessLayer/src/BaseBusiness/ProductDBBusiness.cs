@@ -1404,9 +1404,9 @@ namespace ComBusinessLayer.BaseBusiness
                     if (ClientSynBusiness.isSuccess(jsonResult))
                     {
                         result = true;
-                        if (jsonResult["data"] != null && !string.IsNullOrWhiteSpace(((object)jsonResult["data"]).ToString()))
+                        if (jsonResult["data"] != null && !string.IsNullOrWhiteSpace(jsonResult["data"].ToString()))
                         {
-                            list = Newtonsoft.Json.JsonConvert.DeserializeObject<List<t_bi_product_hotsale_Model>>(((object)jsonResult["data"]).ToString());
+                            list = Newtonsoft.Json.JsonConvert.DeserializeObject<List<t_bi_product_hotsale_Model>>(jsonResult["data"].ToString());
                         }
                     }
                 }

@@ -132,7 +132,7 @@ namespace ComBusinessLayer.BaseBusiness
                 // and the sale line's brand is compared against it.
                 Func<dynamic, bool> resultWhere = a => a.p.mbillid == master.billid && a.d.brand == a.p.productname && a.d.promotionflag == 1;
                 var results = PromDetail.SelectMany(p => DetailList, (p, d) => new { p, d });
-                decimal oldAmt = (decimal)(results.Where(resultWhere).Select(a => new { ud = a.d.productid, rramt = a.d.rramt }).Sum(c => c.rramt));
+                decimal oldAmt = results.Where(resultWhere).Select(a => new { ud = a.d.productid, rramt = a.d.rramt }).Sum(c => c.rramt);
                 if (oldAmt >= master.upmoney)
                 {
                     PromotionInfo info = AutoCopy(master);

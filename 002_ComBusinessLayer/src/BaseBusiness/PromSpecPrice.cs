@@ -267,7 +267,7 @@ namespace ComBusinessLayer.BaseBusiness
                                                 // The rate and the price applied both come from
                                                 // item_Sort.dcprice; e.g. dcprice 8 on sellprice 10
                                                 // rounds 0.80 to give 80.
-                                                decimal temdiscount = Math.Round(item_Sort.dcprice / detail.sellprice, 2) * (decimal)100;
+                                                decimal temdiscount = Math.Round(item_Sort.dcprice / detail.sellprice, 2) * 100;
                                                 if (temdiscount < minDiscount)
                                                 {
                                                     resultPrice = item_Sort.dcprice;
@@ -329,7 +329,7 @@ namespace ComBusinessLayer.BaseBusiness
                                         // Counts lines, not quantities: a line of qty 5 adds 1
                                         // here, while the pending line still adds its qty below.
                                         int curSaledNum = DetailList.Where(c => c.specpriceflag == 0 || c.specpriceflag == 3).Count();
-                                        saleQty = (decimal)curSaledNum;
+                                        saleQty = curSaledNum;
                                         saledQty = saleQty + (DetailList.Contains(detail) ? 0 : detail.qty);
 
                                         if (saledQty >= beginNum)

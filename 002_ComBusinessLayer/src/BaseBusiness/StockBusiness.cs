@@ -89,8 +89,8 @@ namespace ComBusinessLayer.BaseBusiness
             List<string> errList = new List<string>();
             if (RetStock.Success)
             {
-                errList = (List<string>)((object[])RetStock.ArrayData)[0];
-                negativeStockModelList = (List<NegativeStockModel>)((object[])RetStock.ArrayData)[1];
+                errList = (List<string>)RetStock.ArrayData[0];
+                negativeStockModelList = (List<NegativeStockModel>)RetStock.ArrayData[1];
                 if (errList.Count > 0)
                 {
                     if (CommBusiness.systemParam.OverStockPerSale == "3")

@@ -380,7 +380,7 @@ namespace ElecGetWeight.BaseGetWeight
                         bool cccc = decimal.TryParse(balanceweight, out rresult);
                         if (cccc)
                         {
-                            weight = (decimal)(rresult * tareh);
+                            weight = rresult * tareh;
                             Retnum = 1;
                         }
                     }

@@ -600,7 +600,7 @@ namespace ElecGetWeight.BaseGetWeight
                                         // ElecPort, so "COM12" gives 12. If there are no
                                         // trailing digits, com is set to 0.
                                         com = ParseComNumber(SYSElecParam.ElecPort);
-                                        ib_OpenPort = OpenADCom((int)com, 9600);
+                                        ib_OpenPort = OpenADCom(com, 9600);
                                     }
                                     #endregion
                                     break;
@@ -612,7 +612,7 @@ namespace ElecGetWeight.BaseGetWeight
                                         // 寺岗RM5800, at a fixed 9600 baud. ElecBaud is not used
                                         // here.
                                         com = ParseComNumber(SYSElecParam.ElecPort);
-                                        ib_OpenPort = OpenADCom((int)com, 9600);
+                                        ib_OpenPort = OpenADCom(com, 9600);
                                     }
                                     #endregion
                                     break;
