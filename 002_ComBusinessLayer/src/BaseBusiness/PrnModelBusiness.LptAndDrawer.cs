@@ -107,20 +107,18 @@ namespace ComBusinessLayer.BaseBusiness
                 data = PrinterCmdUtils.byteMerger(cmd);
                 // The merged command stream is turned back into text and cut at each line feed so
                 // it can be written one line at a time.
-                var f = System.Text.Encoding.Default.GetString(data);
-                var hh = f.Split(new char[] { '\n' });
+                var text = System.Text.Encoding.Default.GetString(data);
+                var lines = text.Split(new char[] { '\n' });
                 var iRowSum = 0;
                 //打印
-                foreach (var item in hh)
+                foreach (var item in lines)
                 {
                     iRowSum = iRowSum + 1;
-                    var iii = new byte[item.Length];
-                    iii = Encoding.Default.GetBytes(item);
-                    WriteLPT(iii);
+                    WriteLPT(Encoding.Default.GetBytes(item));
                     // The line feed removed by Split is written back after every piece except the
                     // last, so the bytes sent keep their original line breaks. For example, "A\nB"
                     // becomes "A", LF, "B".
-                    if (iRowSum != hh.Length)
+                    if (iRowSum != lines.Length)
                     {
                         WriteLPT(new byte[] { 10 });
                     }

@@ -756,8 +756,7 @@ namespace ComBusinessLayer.BaseBusiness
                     foreach (string myStr in dataArr)
                     {
                         index++;
-                        byte[] data = new byte[myStr.Length];
-                        data = Encoding.Default.GetBytes(myStr);
+                        byte[] data = Encoding.Default.GetBytes(myStr);
                         serialPort.Write(data, 0, data.Length);
                         // The last piece follows the last '\n', so it gets no extra line feed.
                         // Three pieces get two 0x0A bytes.
@@ -849,8 +848,7 @@ namespace ComBusinessLayer.BaseBusiness
                 foreach (string myStr in dataArr)
                 {
                     index++;
-                    byte[] data = new byte[myStr.Length];
-                    data = Encoding.Default.GetBytes(myStr);
+                    byte[] data = Encoding.Default.GetBytes(myStr);
                     mysocket.Send(data, data.Length, System.Net.Sockets.SocketFlags.None);
                     if (index != dataArr.Length)
                     {
