@@ -88,99 +88,99 @@ namespace ComBusinessLayer.BaseBusiness
             // counts 1 more only when it is nonzero. So ASCII is 1 column wide and CJK characters
             // are 2.
             byte[] bytes = System.Text.Encoding.Unicode.GetBytes(str);
-            int num = 0;
-            int num1 = 0;
-            string str1 = "";
-            while (num1 < bytes.GetLength(0) && num < length)
+            int width = 0;
+            int byteIndex = 0;
+            string prefix = "";
+            while (byteIndex < bytes.GetLength(0) && width < length)
             {
-                if (num1 % 2 == 0)
+                if (byteIndex % 2 == 0)
                 {
-                    num++;
+                    width++;
                 }
-                else if (bytes[num1] > 0)
+                else if (bytes[byteIndex] > 0)
                 {
-                    num++;
+                    width++;
                 }
-                num1++;
+                byteIndex++;
             }
             // If the loop stopped inside a character, step back when that character is wide. For a
             // narrow character, step forward past its zero high byte, so the prefix always ends on
             // a whole character.
-            if (num1 % 2 == 1)
+            if (byteIndex % 2 == 1)
             {
-                if (bytes[num1] > 0)
+                if (bytes[byteIndex] > 0)
                 {
-                    num1--;
+                    byteIndex--;
                 }
                 else
                 {
-                    num1++;
+                    byteIndex++;
                 }
             }
-            if (num1 <= 0)
+            if (byteIndex <= 0)
             {
                 return "";
             }
-            str1 = System.Text.Encoding.Unicode.GetString(bytes, 0, num1);
+            prefix = System.Text.Encoding.Unicode.GetString(bytes, 0, byteIndex);
             // Returns what is left after the leading prefix of the given width is removed. For
             // example, "ab" with length 1 gives prefix "a" and result "b".
-            return str.Substring(str1.Length);
+            return str.Substring(prefix.Length);
         }
 
         private static void PrnItemWordCutAndLine(string sItemStr, int iItemWidth, int iItemCutType, ref string sActStr, ref int iActLine)
         {
-            int num = 0;
-            int num2 = 1;
-            string str = "";
-            int length = 0;
+            int textWidth = 0;
+            int lineCount = 1;
+            string text = "";
+            int overflow = 0;
             if (string.IsNullOrEmpty(sItemStr) || string.IsNullOrWhiteSpace(sItemStr))
             {
-                num = 0;
+                textWidth = 0;
             }
             else
             {
                 // Width is measured in Default-encoding bytes, so a double-byte character takes
                 // two columns. Null or whitespace-only text counts as width 0.
-                num = System.Text.Encoding.Default.GetBytes(sItemStr).Length;
+                textWidth = System.Text.Encoding.Default.GetBytes(sItemStr).Length;
             }
             // Positive means the text is this many columns too wide.
-            length = num - iItemWidth;
-            if (length <= 0)
+            overflow = textWidth - iItemWidth;
+            if (overflow <= 0)
             {
-                str = sItemStr;
-                num2 = 1;
+                text = sItemStr;
+                lineCount = 1;
             }
             else if (iItemCutType == 0)
             {
                 // Cut type 0 drops the overflowing width from the left and keeps the right-hand
                 // part.
-                num2 = 1;
-                str = sItemStr;
-                str = PrnModelBusiness.cutRightSubstring(str, length);
+                lineCount = 1;
+                text = sItemStr;
+                text = PrnModelBusiness.cutRightSubstring(text, overflow);
             }
             else if (iItemCutType == 1)
             {
-                num2 = 1;
-                str = sItemStr;
-                str = StringExtensions.SubStringByCharLeft(str, iItemWidth, " ");
+                lineCount = 1;
+                text = sItemStr;
+                text = StringExtensions.SubStringByCharLeft(text, iItemWidth, " ");
             }
             else if (iItemCutType == 2)
             {
                 // Cut type 2 keeps the whole text and only reports how many lines it needs. This
                 // is a ceiling division: 25 bytes at width 10 gives 3 lines, and 20 bytes gives 2.
-                str = sItemStr;
-                if (num % iItemWidth != 0)
+                text = sItemStr;
+                if (textWidth % iItemWidth != 0)
                 {
-                    num2 = num / iItemWidth + 1;
+                    lineCount = textWidth / iItemWidth + 1;
                 }
                 else
                 {
-                    num2 = num / iItemWidth;
+                    lineCount = textWidth / iItemWidth;
                 }
             }
             // Any other cut type on overlong text leaves sActStr empty and the line count at 1.
-            sActStr = str;
-            iActLine = num2;
+            sActStr = text;
+            iActLine = lineCount;
         }
 
         private static List<PrnItemSet> GetRepDBItemSetList(string sRepName, int iTmpRepType, int iTmpAreaSort)
@@ -218,94 +218,91 @@ namespace ComBusinessLayer.BaseBusiness
 
         private static List<string> SplitStrByLen(string str, int iLen, int iAlign)
         {
-            string str1 = str;
-            string str2 = "";
-            string str3 = "";
+            string rest = str;
+            string chunk = "";
+            string line = "";
             // Length is in Default-encoding bytes, the same display-width rule the other helpers
             // use.
-            int length = System.Text.Encoding.Default.GetBytes(str1).Length;
+            int width = System.Text.Encoding.Default.GetBytes(rest).Length;
             // Clamped so the line-count division below never divides by zero.
             if (iLen < 1)
             {
                 iLen = 1;
             }
-            int num = 1;
             // Ceiling division, giving the number of output lines the text needs.
-            num = (length % iLen != 0 ? length / iLen + 1 : length / iLen);
+            int lineCount = (width % iLen != 0 ? width / iLen + 1 : width / iLen);
             List<string> strs = new List<string>();
-            if (length <= iLen)
+            if (width <= iLen)
             {
-                int num1 = iAlign;
-                switch (num1)
+                switch (iAlign)
                 {
                     case 0:
                         {
-                            str3 = StringExtensions.SubStringByCharRight(str1, iLen, " ");
-                            if (System.Text.Encoding.Default.GetBytes(str3).Length < iLen)
+                            line = StringExtensions.SubStringByCharRight(rest, iLen, " ");
+                            if (System.Text.Encoding.Default.GetBytes(line).Length < iLen)
                             {
                                 // Pads one space when a double-byte character could not fit into
                                 // the last column.
-                                str3 = string.Concat(str3, " ");
+                                line = string.Concat(line, " ");
                             }
-                            strs.Add(str3);
+                            strs.Add(line);
                             break;
                         }
                     case 1:
                         {
-                            strs.Add(StringExtensions.SubStringByCharLeft(str1, iLen, " "));
+                            strs.Add(StringExtensions.SubStringByCharLeft(rest, iLen, " "));
                             break;
                         }
                     case 2:
                         {
-                            strs.Add(StringExtensions.SubStringByCharCenter(str1, iLen, " ", 1));
+                            strs.Add(StringExtensions.SubStringByCharCenter(rest, iLen, " ", 1));
                             break;
                         }
                     default:
                         {
-                            strs.Add(StringExtensions.SubStringByCharRight(str1, iLen, " "));
+                            strs.Add(StringExtensions.SubStringByCharRight(rest, iLen, " "));
                             break;
                         }
                 }
             }
             else
             {
-                for (int i = 0; i < num; i++)
+                for (int i = 0; i < lineCount; i++)
                 {
-                    str2 = StringExtensions.SubStringByCharRight(str1, iLen, " ");
+                    chunk = StringExtensions.SubStringByCharRight(rest, iLen, " ");
                     // Trailing spaces are trimmed so the chunk can be realigned below.
-                    str2 = str2.TrimEnd(new char[0]);
-                    int num2 = iAlign;
-                    switch (num2)
+                    chunk = chunk.TrimEnd(new char[0]);
+                    switch (iAlign)
                     {
                         case 0:
                             {
-                                strs.Add(StringExtensions.SubStringByCharRight(str2, iLen, " "));
+                                strs.Add(StringExtensions.SubStringByCharRight(chunk, iLen, " "));
                                 break;
                             }
                         case 1:
                             {
-                                strs.Add(StringExtensions.SubStringByCharLeft(str2, iLen, " "));
+                                strs.Add(StringExtensions.SubStringByCharLeft(chunk, iLen, " "));
                                 break;
                             }
                         case 2:
                             {
-                                strs.Add(StringExtensions.SubStringByCharCenter(str2, iLen, " ", 1));
+                                strs.Add(StringExtensions.SubStringByCharCenter(chunk, iLen, " ", 1));
                                 break;
                             }
                         default:
                             {
-                                strs.Add(StringExtensions.SubStringByCharRight(str2, iLen, " "));
+                                strs.Add(StringExtensions.SubStringByCharRight(chunk, iLen, " "));
                                 break;
                             }
                     }
-                    if (str2.Length > 0)
+                    if (chunk.Length > 0)
                     {
                         // Removes the consumed chunk so that the next pass takes the following
                         // width of text.
-                        int idx = str1.IndexOf(str2, StringComparison.Ordinal);
+                        int idx = rest.IndexOf(chunk, StringComparison.Ordinal);
                         if (idx >= 0)
                         {
-                            str1 = str1.Remove(idx, str2.Length);
+                            rest = rest.Remove(idx, chunk.Length);
                         }
                     }
                 }
