@@ -36,46 +36,45 @@ namespace ComBusinessLayer.BaseBusiness
         /// </summary>
         private static string NumsFormatStr(int iDigits, string sNumStr)
         {
-            string str = "";
-            string str1 = "{0:F0}";
-            string str2 = "{0:F1}";
-            string str3 = "{0:F2}";
-            string str4 = "{0:F3}";
+            string result = "";
+            string noDecimals = "{0:F0}";
+            string oneDecimal = "{0:F1}";
+            string twoDecimals = "{0:F2}";
+            string threeDecimals = "{0:F3}";
             if (string.IsNullOrWhiteSpace(sNumStr))
             {
                 // Blank input is treated as zero instead of failing to parse.
                 sNumStr = "0";
             }
-            int num = iDigits;
-            switch (num)
+            switch (iDigits)
             {
                 case 0:
                     {
-                        str = string.Format(str1, float.Parse(sNumStr));
+                        result = string.Format(noDecimals, float.Parse(sNumStr));
                         break;
                     }
                 case 1:
                     {
-                        str = string.Format(str2, float.Parse(sNumStr));
+                        result = string.Format(oneDecimal, float.Parse(sNumStr));
                         break;
                     }
                 case 2:
                     {
-                        str = string.Format(str3, float.Parse(sNumStr));
+                        result = string.Format(twoDecimals, float.Parse(sNumStr));
                         break;
                     }
                 case 3:
                     {
-                        str = string.Format(str4, float.Parse(sNumStr));
+                        result = string.Format(threeDecimals, float.Parse(sNumStr));
                         break;
                     }
                 default:
                     {
-                        str = string.Format(str1, float.Parse(sNumStr));
+                        result = string.Format(noDecimals, float.Parse(sNumStr));
                         break;
                     }
             }
-            return str;
+            return result;
         }
 
         private static string cutRightSubstring(string str, int length)
@@ -199,21 +198,21 @@ namespace ComBusinessLayer.BaseBusiness
 
         public static void DllPrintSaleRep(t_sale_master_Model SellInfo, t_vip_info_Model VipMasterInfo)
         {
-            string str = PrnModelBusiness.DefaultPrinter();
-            string str1 = Environment.CurrentDirectory + "\\Data\\bycloudzm.db";
-            string str2 = Environment.CurrentDirectory + "\\LabelPrint\\LabelSign\\系统标签销售单.rmf";
+            string printerName = PrnModelBusiness.DefaultPrinter();
+            string dbPath = Environment.CurrentDirectory + "\\Data\\bycloudzm.db";
+            string reportPath = Environment.CurrentDirectory + "\\LabelPrint\\LabelSign\\系统标签销售单.rmf";
             double nowmoney = 0;
-            int num = 0;
+            int points = 0;
             if (VipMasterInfo != null)
             {
                 // Without a member, the balance and points passed on are both 0.
                 nowmoney = (double)VipMasterInfo.nowmoney;
                 // Convert.ToInt16 throws OverflowException for points above 32767 or below -32768.
-                num = Convert.ToInt16(VipMasterInfo.nowpoint);
+                points = Convert.ToInt16(VipMasterInfo.nowpoint);
             }
             // The external library gets the local database path, the current default printer, the
             // report file and the bill number, and does the printing itself.
-            LoadDataAndPrint(str1, str, str2, SellInfo.billno, nowmoney, num, CommBusiness.systemParam.StoreInfo.name);
+            LoadDataAndPrint(dbPath, printerName, reportPath, SellInfo.billno, nowmoney, points, CommBusiness.systemParam.StoreInfo.name);
         }
 
         private static List<string> SplitStrByLen(string str, int iLen, int iAlign)
@@ -316,65 +315,62 @@ namespace ComBusinessLayer.BaseBusiness
         /// </summary>
         public static List<string> SplitStrBySpecItem(string str, string splitor)
         {
-            string str1 = str;
-            List<string> strs = new List<string>();
             // Empty pieces between repeated separators are dropped, so index i always points to
             // real content.
-            strs = str1.Split(new string[] { splitor }, StringSplitOptions.RemoveEmptyEntries).ToList<string>();
-            int count = 1;
-            count = strs.Count();
-            int num = -1;
-            int num1 = -1;
-            string str2 = "0";
-            string str3 = "0";
-            decimal num2 = new decimal(0);
-            decimal num3 = new decimal(0);
-            decimal num4 = new decimal(0);
-            List<string> strs1 = new List<string>();
+            List<string> pieces = str.Split(new string[] { splitor }, StringSplitOptions.RemoveEmptyEntries).ToList<string>();
+            int count = pieces.Count();
+            int cashIndex = -1;
+            int changeIndex = -1;
+            string cashText = "0";
+            string changeText = "0";
+            decimal cashAmount = new decimal(0);
+            decimal change = new decimal(0);
+            decimal cashTotal = new decimal(0);
+            List<string> result = new List<string>();
             for (int i = 0; i < count; i++)
             {
-                if (strs[i].Contains("现金:"))
+                if (pieces[i].Contains("现金:"))
                 {
-                    num = i;
+                    cashIndex = i;
                     // Skips the label at the start of the entry. If the rest is not a number,
                     // TryParse leaves it at 0, so that entry adds nothing.
-                    str2 = strs[i].Substring(4);
-                    decimal.TryParse(str2, out num2);
+                    cashText = pieces[i].Substring(4);
+                    decimal.TryParse(cashText, out cashAmount);
                     // Several cash payments are summed.
-                    num4 = num4 + num2;
+                    cashTotal = cashTotal + cashAmount;
                 }
-                else if (!strs[i].Contains("找零"))
+                else if (!pieces[i].Contains("找零"))
                 {
-                    strs1.Add(strs[i]);
+                    result.Add(pieces[i]);
                 }
                 else
                 {
-                    num1 = i;
-                    str3 = strs[i].Substring(4);
+                    changeIndex = i;
+                    changeText = pieces[i].Substring(4);
                     // Only the last change entry is kept if there are several.
-                    decimal.TryParse(str3, out num3);
+                    decimal.TryParse(changeText, out change);
                 }
             }
             // Nothing is appended when there is no cash entry, even if a change entry exists.
-            if (num >= 0)
+            if (cashIndex >= 0)
             {
                 // Net cash is the cash received minus change. For example, cash entries of 50 and
                 // 30 with change 5 give 现金：75.00.
-                strs1.Add(string.Concat("现金：", string.Format("{0:##0.00#}", num4 - num3)));
-                if (num1 < 0)
+                result.Add(string.Concat("现金：", string.Format("{0:##0.00#}", cashTotal - change)));
+                if (changeIndex < 0)
                 {
                     // With no change entry, the received amount is the total cash and the change
                     // is reported as 0.00.
-                    strs1.Add(string.Concat(string.Concat("实收：", (num4 - num3).ToString()), "  找零：0.00"));
+                    result.Add(string.Concat(string.Concat("实收：", (cashTotal - change).ToString()), "  找零：0.00"));
                 }
                 else
                 {
                     // In the example above this line shows 实收：80.00 followed by the original
                     // change entry unchanged.
-                    strs1.Add(string.Concat(string.Concat("实收：", string.Format("{0:##0.00#}", num4)), string.Concat("  ", strs[num1])));
+                    result.Add(string.Concat(string.Concat("实收：", string.Format("{0:##0.00#}", cashTotal)), string.Concat("  ", pieces[changeIndex])));
                 }
             }
-            return strs1;
+            return result;
         }
     }
 }
