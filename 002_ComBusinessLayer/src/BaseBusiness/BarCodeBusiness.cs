@@ -56,9 +56,6 @@ namespace ComBusinessLayer.BaseBusiness
         /// <returns></returns>
         private string GetBarCodeParityBit(string code)
         {
-
-            string barcode = code;
-
             int sum1 = 0;
             int sum2 = 0;
 
@@ -66,11 +63,11 @@ namespace ComBusinessLayer.BaseBusiness
             // as in EAN-13. Fewer than 12 digits throws.
             for (int i = 0; i < 11; i += 2)
             {
-                string str1 = mid(barcode, i, 1);
-                string str2 = mid(barcode, i + 1, 1);
+                string oddDigit = mid(code, i, 1);
+                string evenDigit = mid(code, i + 1, 1);
                
-                sum1 = sum1 + Convert.ToInt32(str1);
-                sum2 = sum2 + Convert.ToInt32(str2);
+                sum1 = sum1 + Convert.ToInt32(oddDigit);
+                sum2 = sum2 + Convert.ToInt32(evenDigit);
             }
 
             sum1 = sum1 + (sum2 * 3);

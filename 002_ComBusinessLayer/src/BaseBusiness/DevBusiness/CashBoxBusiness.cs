@@ -81,9 +81,9 @@ namespace ComBusinessLayer.BaseBusiness.DevBusiness
                 if (strArray.Length > 1)
                 {
                     string result = string.Empty;
-                    foreach (string str2 in strArray)
+                    foreach (string charCode in strArray)
                     {
-                        result += (char)int.Parse(str2);
+                        result += (char)int.Parse(charCode);
                     }
                     serialPort.Write(result);
                     SeviceLayer.Log4NetService.NotesToFile2("写开钱箱指令:" + result);
