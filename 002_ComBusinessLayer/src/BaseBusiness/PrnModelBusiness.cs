@@ -36,46 +36,45 @@ namespace ComBusinessLayer.BaseBusiness
         /// </summary>
         private static string NumsFormatStr(int iDigits, string sNumStr)
         {
-            string str = "";
-            string str1 = "{0:F0}";
-            string str2 = "{0:F1}";
-            string str3 = "{0:F2}";
-            string str4 = "{0:F3}";
+            string result = "";
+            string noDecimals = "{0:F0}";
+            string oneDecimal = "{0:F1}";
+            string twoDecimals = "{0:F2}";
+            string threeDecimals = "{0:F3}";
             if (string.IsNullOrWhiteSpace(sNumStr))
             {
                 // Blank input is treated as zero instead of failing to parse.
                 sNumStr = "0";
             }
-            int num = iDigits;
-            switch (num)
+            switch (iDigits)
             {
                 case 0:
                     {
-                        str = string.Format(str1, float.Parse(sNumStr));
+                        result = string.Format(noDecimals, float.Parse(sNumStr));
                         break;
                     }
                 case 1:
                     {
-                        str = string.Format(str2, float.Parse(sNumStr));
+                        result = string.Format(oneDecimal, float.Parse(sNumStr));
                         break;
                     }
                 case 2:
                     {
-                        str = string.Format(str3, float.Parse(sNumStr));
+                        result = string.Format(twoDecimals, float.Parse(sNumStr));
                         break;
                     }
                 case 3:
                     {
-                        str = string.Format(str4, float.Parse(sNumStr));
+                        result = string.Format(threeDecimals, float.Parse(sNumStr));
                         break;
                     }
                 default:
                     {
-                        str = string.Format(str1, float.Parse(sNumStr));
+                        result = string.Format(noDecimals, float.Parse(sNumStr));
                         break;
                     }
             }
-            return str;
+            return result;
         }
 
         private static string cutRightSubstring(string str, int length)
@@ -88,99 +87,99 @@ namespace ComBusinessLayer.BaseBusiness
             // counts 1 more only when it is nonzero. So ASCII is 1 column wide and CJK characters
             // are 2.
             byte[] bytes = System.Text.Encoding.Unicode.GetBytes(str);
-            int num = 0;
-            int num1 = 0;
-            string str1 = "";
-            while (num1 < bytes.GetLength(0) && num < length)
+            int width = 0;
+            int byteIndex = 0;
+            string prefix = "";
+            while (byteIndex < bytes.GetLength(0) && width < length)
             {
-                if (num1 % 2 == 0)
+                if (byteIndex % 2 == 0)
                 {
-                    num++;
+                    width++;
                 }
-                else if (bytes[num1] > 0)
+                else if (bytes[byteIndex] > 0)
                 {
-                    num++;
+                    width++;
                 }
-                num1++;
+                byteIndex++;
             }
             // If the loop stopped inside a character, step back when that character is wide. For a
             // narrow character, step forward past its zero high byte, so the prefix always ends on
             // a whole character.
-            if (num1 % 2 == 1)
+            if (byteIndex % 2 == 1)
             {
-                if (bytes[num1] > 0)
+                if (bytes[byteIndex] > 0)
                 {
-                    num1--;
+                    byteIndex--;
                 }
                 else
                 {
-                    num1++;
+                    byteIndex++;
                 }
             }
-            if (num1 <= 0)
+            if (byteIndex <= 0)
             {
                 return "";
             }
-            str1 = System.Text.Encoding.Unicode.GetString(bytes, 0, num1);
+            prefix = System.Text.Encoding.Unicode.GetString(bytes, 0, byteIndex);
             // Returns what is left after the leading prefix of the given width is removed. For
             // example, "ab" with length 1 gives prefix "a" and result "b".
-            return str.Replace(str1, "");
+            return str.Substring(prefix.Length);
         }
 
         private static void PrnItemWordCutAndLine(string sItemStr, int iItemWidth, int iItemCutType, ref string sActStr, ref int iActLine)
         {
-            int num = 0;
-            int num2 = 1;
-            string str = "";
-            int length = 0;
+            int textWidth = 0;
+            int lineCount = 1;
+            string text = "";
+            int overflow = 0;
             if (string.IsNullOrEmpty(sItemStr) || string.IsNullOrWhiteSpace(sItemStr))
             {
-                num = 0;
+                textWidth = 0;
             }
             else
             {
                 // Width is measured in Default-encoding bytes, so a double-byte character takes
                 // two columns. Null or whitespace-only text counts as width 0.
-                num = System.Text.Encoding.Default.GetBytes(sItemStr).Length;
+                textWidth = System.Text.Encoding.Default.GetBytes(sItemStr).Length;
             }
             // Positive means the text is this many columns too wide.
-            length = num - iItemWidth;
-            if (length <= 0)
+            overflow = textWidth - iItemWidth;
+            if (overflow <= 0)
             {
-                str = sItemStr;
-                num2 = 1;
+                text = sItemStr;
+                lineCount = 1;
             }
             else if (iItemCutType == 0)
             {
                 // Cut type 0 drops the overflowing width from the left and keeps the right-hand
                 // part.
-                num2 = 1;
-                str = sItemStr;
-                str = PrnModelBusiness.cutRightSubstring(str, length);
+                lineCount = 1;
+                text = sItemStr;
+                text = PrnModelBusiness.cutRightSubstring(text, overflow);
             }
             else if (iItemCutType == 1)
             {
-                num2 = 1;
-                str = sItemStr;
-                str = StringExtensions.SubStringByCharLeft(str, iItemWidth, " ");
+                lineCount = 1;
+                text = sItemStr;
+                text = StringExtensions.SubStringByCharLeft(text, iItemWidth, " ");
             }
             else if (iItemCutType == 2)
             {
                 // Cut type 2 keeps the whole text and only reports how many lines it needs. This
                 // is a ceiling division: 25 bytes at width 10 gives 3 lines, and 20 bytes gives 2.
-                str = sItemStr;
-                if (num % iItemWidth != 0)
+                text = sItemStr;
+                if (textWidth % iItemWidth != 0)
                 {
-                    num2 = num / iItemWidth + 1;
+                    lineCount = textWidth / iItemWidth + 1;
                 }
                 else
                 {
-                    num2 = num / iItemWidth;
+                    lineCount = textWidth / iItemWidth;
                 }
             }
             // Any other cut type on overlong text leaves sActStr empty and the line count at 1.
-            sActStr = str;
-            iActLine = num2;
+            sActStr = text;
+            iActLine = lineCount;
         }
 
         private static List<PrnItemSet> GetRepDBItemSetList(string sRepName, int iTmpRepType, int iTmpAreaSort)
@@ -199,110 +198,111 @@ namespace ComBusinessLayer.BaseBusiness
 
         public static void DllPrintSaleRep(t_sale_master_Model SellInfo, t_vip_info_Model VipMasterInfo)
         {
-            string str = PrnModelBusiness.DefaultPrinter();
-            string str1 = Environment.CurrentDirectory + "\\Data\\bycloudzm.db";
-            string str2 = Environment.CurrentDirectory + "\\LabelPrint\\LabelSign\\系统标签销售单.rmf";
+            string printerName = PrnModelBusiness.DefaultPrinter();
+            string dbPath = Environment.CurrentDirectory + "\\Data\\bycloudzm.db";
+            string reportPath = Environment.CurrentDirectory + "\\LabelPrint\\LabelSign\\系统标签销售单.rmf";
             double nowmoney = 0;
-            int num = 0;
+            int points = 0;
             if (VipMasterInfo != null)
             {
                 // Without a member, the balance and points passed on are both 0.
                 nowmoney = (double)VipMasterInfo.nowmoney;
                 // Convert.ToInt16 throws OverflowException for points above 32767 or below -32768.
-                num = Convert.ToInt16(VipMasterInfo.nowpoint);
+                points = Convert.ToInt16(VipMasterInfo.nowpoint);
             }
             // The external library gets the local database path, the current default printer, the
             // report file and the bill number, and does the printing itself.
-            LoadDataAndPrint(str1, str, str2, SellInfo.billno, nowmoney, num, CommBusiness.systemParam.StoreInfo.name);
+            LoadDataAndPrint(dbPath, printerName, reportPath, SellInfo.billno, nowmoney, points, CommBusiness.systemParam.StoreInfo.name);
         }
 
         private static List<string> SplitStrByLen(string str, int iLen, int iAlign)
         {
-            string str1 = str;
-            string str2 = "";
-            string str3 = "";
+            string rest = str;
+            string chunk = "";
+            string line = "";
             // Length is in Default-encoding bytes, the same display-width rule the other helpers
             // use.
-            int length = System.Text.Encoding.Default.GetBytes(str1).Length;
+            int width = System.Text.Encoding.Default.GetBytes(rest).Length;
             // Clamped so the line-count division below never divides by zero.
             if (iLen < 1)
             {
                 iLen = 1;
             }
-            int num = 1;
             // Ceiling division, giving the number of output lines the text needs.
-            num = (length % iLen != 0 ? length / iLen + 1 : length / iLen);
+            int lineCount = (width % iLen != 0 ? width / iLen + 1 : width / iLen);
             List<string> strs = new List<string>();
-            if (length <= iLen)
+            if (width <= iLen)
             {
-                int num1 = iAlign;
-                switch (num1)
+                switch (iAlign)
                 {
                     case 0:
                         {
-                            str3 = StringExtensions.SubStringByCharRight(str1, iLen, " ");
-                            if (System.Text.Encoding.Default.GetBytes(str3).Length < iLen)
+                            line = StringExtensions.SubStringByCharRight(rest, iLen, " ");
+                            if (System.Text.Encoding.Default.GetBytes(line).Length < iLen)
                             {
                                 // Pads one space when a double-byte character could not fit into
                                 // the last column.
-                                str3 = string.Concat(str3, " ");
+                                line = string.Concat(line, " ");
                             }
-                            strs.Add(str3);
+                            strs.Add(line);
                             break;
                         }
                     case 1:
                         {
-                            strs.Add(StringExtensions.SubStringByCharLeft(str1, iLen, " "));
+                            strs.Add(StringExtensions.SubStringByCharLeft(rest, iLen, " "));
                             break;
                         }
                     case 2:
                         {
-                            strs.Add(StringExtensions.SubStringByCharCenter(str1, iLen, " ", 1));
+                            strs.Add(StringExtensions.SubStringByCharCenter(rest, iLen, " ", 1));
                             break;
                         }
                     default:
                         {
-                            strs.Add(StringExtensions.SubStringByCharRight(str1, iLen, " "));
+                            strs.Add(StringExtensions.SubStringByCharRight(rest, iLen, " "));
                             break;
                         }
                 }
             }
             else
             {
-                for (int i = 0; i < num; i++)
+                for (int i = 0; i < lineCount; i++)
                 {
-                    str2 = StringExtensions.SubStringByCharRight(str1, iLen, " ");
+                    chunk = StringExtensions.SubStringByCharRight(rest, iLen, " ");
                     // Trailing spaces are trimmed so the chunk can be realigned below.
-                    str2 = str2.TrimEnd(new char[0]);
-                    int num2 = iAlign;
-                    switch (num2)
+                    chunk = chunk.TrimEnd(new char[0]);
+                    switch (iAlign)
                     {
                         case 0:
                             {
-                                strs.Add(StringExtensions.SubStringByCharRight(str2, iLen, " "));
+                                strs.Add(StringExtensions.SubStringByCharRight(chunk, iLen, " "));
                                 break;
                             }
                         case 1:
                             {
-                                strs.Add(StringExtensions.SubStringByCharLeft(str2, iLen, " "));
+                                strs.Add(StringExtensions.SubStringByCharLeft(chunk, iLen, " "));
                                 break;
                             }
                         case 2:
                             {
-                                strs.Add(StringExtensions.SubStringByCharCenter(str2, iLen, " ", 1));
+                                strs.Add(StringExtensions.SubStringByCharCenter(chunk, iLen, " ", 1));
                                 break;
                             }
                         default:
                             {
-                                strs.Add(StringExtensions.SubStringByCharRight(str2, iLen, " "));
+                                strs.Add(StringExtensions.SubStringByCharRight(chunk, iLen, " "));
                                 break;
                             }
                     }
-                    if (str2.Length > 0)
+                    if (chunk.Length > 0)
                     {
                         // Removes the consumed chunk so that the next pass takes the following
                         // width of text.
-                        str1 = str1.Replace(str2, "");
+                        int idx = rest.IndexOf(chunk, StringComparison.Ordinal);
+                        if (idx >= 0)
+                        {
+                            rest = rest.Remove(idx, chunk.Length);
+                        }
                     }
                 }
             }
@@ -315,65 +315,62 @@ namespace ComBusinessLayer.BaseBusiness
         /// </summary>
         public static List<string> SplitStrBySpecItem(string str, string splitor)
         {
-            string str1 = str;
-            List<string> strs = new List<string>();
             // Empty pieces between repeated separators are dropped, so index i always points to
             // real content.
-            strs = str1.Split(new string[] { splitor }, StringSplitOptions.RemoveEmptyEntries).ToList<string>();
-            int count = 1;
-            count = strs.Count();
-            int num = -1;
-            int num1 = -1;
-            string str2 = "0";
-            string str3 = "0";
-            decimal num2 = new decimal(0);
-            decimal num3 = new decimal(0);
-            decimal num4 = new decimal(0);
-            List<string> strs1 = new List<string>();
+            List<string> pieces = str.Split(new string[] { splitor }, StringSplitOptions.RemoveEmptyEntries).ToList<string>();
+            int count = pieces.Count();
+            int cashIndex = -1;
+            int changeIndex = -1;
+            string cashText = "0";
+            string changeText = "0";
+            decimal cashAmount = new decimal(0);
+            decimal change = new decimal(0);
+            decimal cashTotal = new decimal(0);
+            List<string> result = new List<string>();
             for (int i = 0; i < count; i++)
             {
-                if (strs[i].Contains("现金:"))
+                if (pieces[i].Contains("现金:"))
                 {
-                    num = i;
+                    cashIndex = i;
                     // Skips the label at the start of the entry. If the rest is not a number,
                     // TryParse leaves it at 0, so that entry adds nothing.
-                    str2 = strs[i].Substring(4);
-                    decimal.TryParse(str2, out num2);
+                    cashText = pieces[i].Substring(4);
+                    decimal.TryParse(cashText, out cashAmount);
                     // Several cash payments are summed.
-                    num4 = num4 + num2;
+                    cashTotal = cashTotal + cashAmount;
                 }
-                else if (!strs[i].Contains("找零"))
+                else if (!pieces[i].Contains("找零"))
                 {
-                    strs1.Add(strs[i]);
+                    result.Add(pieces[i]);
                 }
                 else
                 {
-                    num1 = i;
-                    str3 = strs[i].Substring(4);
+                    changeIndex = i;
+                    changeText = pieces[i].Substring(4);
                     // Only the last change entry is kept if there are several.
-                    decimal.TryParse(str3, out num3);
+                    decimal.TryParse(changeText, out change);
                 }
             }
             // Nothing is appended when there is no cash entry, even if a change entry exists.
-            if (num >= 0)
+            if (cashIndex >= 0)
             {
                 // Net cash is the cash received minus change. For example, cash entries of 50 and
                 // 30 with change 5 give 现金：75.00.
-                strs1.Add(string.Concat("现金：", string.Format("{0:##0.00#}", num4 - num3)));
-                if (num1 < 0)
+                result.Add(string.Concat("现金：", string.Format("{0:##0.00#}", cashTotal - change)));
+                if (changeIndex < 0)
                 {
                     // With no change entry, the received amount is the total cash and the change
                     // is reported as 0.00.
-                    strs1.Add(string.Concat(string.Concat("实收：", (num4 - num3).ToString()), "  找零：0.00"));
+                    result.Add(string.Concat(string.Concat("实收：", (cashTotal - change).ToString()), "  找零：0.00"));
                 }
                 else
                 {
                     // In the example above this line shows 实收：80.00 followed by the original
                     // change entry unchanged.
-                    strs1.Add(string.Concat(string.Concat("实收：", string.Format("{0:##0.00#}", num4)), string.Concat("  ", strs[num1])));
+                    result.Add(string.Concat(string.Concat("实收：", string.Format("{0:##0.00#}", cashTotal)), string.Concat("  ", pieces[changeIndex])));
                 }
             }
-            return strs1;
+            return result;
         }
     }
 }

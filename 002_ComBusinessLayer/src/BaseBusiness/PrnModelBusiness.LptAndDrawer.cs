@@ -102,33 +102,29 @@ namespace ComBusinessLayer.BaseBusiness
 
                 //一个空行
                 cmd.Add(PrinterCmdUtils.nextLine(3));
-                //切刀指令
-                cmd.Add(PrinterCmdUtils.feedPaperCutPartial());
 
                 //转化
                 data = PrinterCmdUtils.byteMerger(cmd);
                 // The merged command stream is turned back into text and cut at each line feed so
                 // it can be written one line at a time.
-                var f = System.Text.Encoding.Default.GetString(data);
-                var hh = f.Split(new char[] { '\n' });
+                var text = System.Text.Encoding.Default.GetString(data);
+                var lines = text.Split(new char[] { '\n' });
                 var iRowSum = 0;
                 //打印
-                foreach (var item in hh)
+                foreach (var item in lines)
                 {
                     iRowSum = iRowSum + 1;
-                    var iii = new byte[item.Length];
-                    iii = Encoding.Default.GetBytes(item);
-                    WriteLPT(iii);
+                    WriteLPT(Encoding.Default.GetBytes(item));
                     // The line feed removed by Split is written back after every piece except the
                     // last, so the bytes sent keep their original line breaks. For example, "A\nB"
                     // becomes "A", LF, "B".
-                    if (iRowSum != hh.Length)
+                    if (iRowSum != lines.Length)
                     {
-                        WriteLPT(new byte[] { (byte)10 });
+                        WriteLPT(new byte[] { 10 });
                     }
                 }
 
-                // The footer logo is written after the cut command has been queued and sent.
+                // The footer logo is written before the cut command is sent.
                 if (File.Exists(PrnReceipt.EndLogoUrl) && !string.IsNullOrWhiteSpace(PrnReceipt.EndLogoUrl))
                 {
                     //打印尾部logo
@@ -144,6 +140,8 @@ namespace ComBusinessLayer.BaseBusiness
                     WriteLPT(imgbytes);  //设置bmp图片
                     WriteLPT(imgbytes2);  //打空行
                 }
+                //切刀指令
+                WriteLPT(PrinterCmdUtils.feedPaperCutPartial());
             }
             catch (Exception ex)
             {
