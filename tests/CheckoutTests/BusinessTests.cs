@@ -8,6 +8,7 @@ using ComBusinessLayer.BaseBusiness;
 using Models.DBModels;
 using Models.DeviceModels;
 using Models.PrintModels;
+using Models.SetModels;
 using SeviceLayer.DbService;
 using Xunit;
 
@@ -61,6 +62,26 @@ namespace CheckoutTests
             var found = products.GetHotSaleProductData("水").Rows;
             Assert.Equal(1, found.Count);
             Assert.Equal("P1", found[0]["productid"]);
+        }
+
+        [Fact]
+        public void NewTypeCodesFollowTheHighestAndLeafTypesAreTheShopsLiveOnes()
+        {
+            var products = new ProductDBBusiness();
+            Action<string, int, string, string, int, int> type = (typeid, level, typeid1, typeid2, status, spid) => DbHelper.ExecuteSql(string.Format(
+                "insert into t_bi_type (typeid, spid, code, name, level, typeid1, typeid2, status) values ('{0}', {5}, '{0}', '类{0}', {1}, '{2}', '{3}', {4})", typeid, level, typeid1, typeid2, status, spid));
+            type("01", 1, "01", "", 1, 1);
+            type("99", 1, "99", "", 1, 1);
+            Assert.Equal("1A", products.MakeProductTypeCode(new ProductTypeModels { code = "-1" }));
+            type("1A", 1, "1A", "", 1, 1);
+            Assert.Equal("1B", products.MakeProductTypeCode(new ProductTypeModels { code = "-1" }));
+            type("0199", 2, "01", "0199", 1, 1);
+            type("011A", 2, "01", "011A", 1, 1);
+            Assert.Equal("011B", products.MakeProductTypeCode(new ProductTypeModels { code = "01", level = 1, typeid1 = "01" }));
+
+            type("0102", 2, "01", "0102", 0, 1);   // deleted
+            type("05", 1, "05", "", 1, 2);          // another shop's
+            Assert.Equal(new[] { "011A", "0199", "1A", "99" }, products.QueryProductSubTypeAll().Select(t => t.typeid));
         }
 
         [Fact]

@@ -138,6 +138,27 @@ namespace CheckoutTests
         }
 
         [Fact]
+        public void AFailedLabelScaleDownloadIsNotShownAsSuccess()
+        {
+            var products = Products();
+            products[0].code = "A1";
+            var rongda = new ElecGetWeightUnit(new ElectronicParam { DigitalScaleName = "容大格式1" });
+            var scales = new ObservableCollection<ElecDevItem> { new ElecDevItem { weigher_no = "1", ipaddress = "192.168.1.20", logpath = Path.Combine(Dir, "plu.txt") } };
+            ElecDownloadRet ret = rongda.ElecDownLoadProc("容大格式1", products, scales);
+            Assert.False(ret.DownloadSuccess);
+            Assert.StartsWith("192.168.1.20 A1:", ret.DownloadRetStr);
+            Assert.Equal("rtscale DisConnectEx 192.168.1.20", Calls().Last());
+
+            scales[0].weigher_no = "";   // the scale number is not set: the download throws
+            var shangsheng = new ElecGetWeightUnit(new ElectronicParam { DigitalScaleName = "商盛电子秤-SS01" });
+            Assert.False(shangsheng.ElecDownLoadProc("商盛电子秤-SS01", Products(), scales).DownloadSuccess);
+
+            // the SDK reports through its callback that it cannot open the file
+            var aclas = new ElecGetWeightUnit(new ElectronicParam { DigitalScaleName = "顶尖新SDK格式", DigitalScaleDefaultExport = Path.Combine(Dir, "none.txt") });
+            Assert.False(aclas.DownToDingJian_AclasSDK(scales).DownloadSuccess);
+        }
+
+        [Fact]
         public void YiJiaDownloadSendsPluTxtFromTheWorkingFolder()
         {
             var scale = new ElecGetWeightUnit(new ElectronicParam { DigitalScaleName = "壹佳一C-L1" });

@@ -174,6 +174,18 @@ namespace CheckoutTests
             Assert.True(back.Success, back.Message);
             Assert.Equal(0m, ((MemberInfoModel)back.Data).CardNumList.Single().decnum);
             Assert.Equal(3m, ((MemberInfoModel)members.MemberRefundCardNum(member, null, null, use, 0m, "R1").Data).CardNumList.Single().refundnum);
+
+            // validflag: 1 permanent, 2 a number of days, 3 a set expiry date
+            package = new List<t_vip_cardnum_set_Model>
+            {
+                new t_vip_cardnum_set_Model { productid = "P2", cardnum = 5, validflag = 1, validday = 30 },
+                new t_vip_cardnum_set_Model { productid = "P3", cardnum = 5, validflag = 2, validday = 30 },
+                new t_vip_cardnum_set_Model { productid = "P4", cardnum = 5, validflag = 3, validday = 30, validdate = "2027-06-30" },
+            };
+            var totals = ((MemberInfoModel)members.MemberAddNum(member, null, null, "N2", 0m, 0m, "C2", package).Data).CardNumList;
+            Assert.Null(totals.Single(t => t.productid == "P2").validdate);
+            Assert.Equal(DateTime.Today.AddDays(30), totals.Single(t => t.productid == "P3").validdate.Value.Date);
+            Assert.Equal(new DateTime(2027, 6, 30), totals.Single(t => t.productid == "P4").validdate.Value.Date);
         }
 
         [Fact]

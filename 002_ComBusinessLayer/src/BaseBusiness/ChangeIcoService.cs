@@ -32,9 +32,9 @@ namespace ComBusinessLayer.BaseBusiness
 
         /// <summary>
         /// Group-icon layout stored in an executable: the entry holds a resource ID where the file
-        /// entry holds a byte offset.
+        /// entry holds a byte offset. The resource is packed on 2 bytes (6 + 14 = 20 bytes).
         /// </summary>
-        [StructLayout(LayoutKind.Sequential)]
+        [StructLayout(LayoutKind.Sequential, Pack = 2)]
         private struct GRPICONDIR
         {
             public short idReserved;
@@ -43,7 +43,7 @@ namespace ComBusinessLayer.BaseBusiness
             public GRPICONDIRENTRY idEntries;
         }
 
-        [StructLayout(LayoutKind.Sequential)]
+        [StructLayout(LayoutKind.Sequential, Pack = 2)]
         private struct GRPICONDIRENTRY
         {
             public byte bWidth;
@@ -81,8 +81,8 @@ namespace ComBusinessLayer.BaseBusiness
         {
             if (string.IsNullOrWhiteSpace(icoFilePath)) return;
             if (!File.Exists(icoFilePath)) return;
-            // Image resource ID 3 and group ID 14 are written; they must match the IDs the
-            // executable's existing icon uses.
+            // Resource types 3 (icon image) and 14 (icon group) are written, both under ID 1, which
+            // must be the ID the executable's existing icon uses.
             int oldIconId = 3;
             int oldMainIconId = 11;
             int newMainIconId = oldIconId + oldMainIconId;
@@ -92,9 +92,8 @@ namespace ComBusinessLayer.BaseBusiness
 
             //struct ICONDIR	
             var iconDir = ToStruct<ICONDIR>(iconFile, 0);
-            // The first entry starts right after the six-byte header fields, read at the ICONDIR
-            // size.
-            var iconDirEntry = ToStruct<ICONDIRENTRY>(iconFile, Marshal.SizeOf(typeof(ICONDIR)));
+            // The first entry starts right after the six-byte header fields.
+            var iconDirEntry = ToStruct<ICONDIRENTRY>(iconFile, 6);
             int iconImageSize = iconDirEntry.dwBytesInRes;
             IntPtr iconImage = Marshal.AllocHGlobal(iconImageSize);
             Marshal.Copy(iconFile, iconDirEntry.dwImageOffset, iconImage, iconImageSize);
@@ -102,11 +101,11 @@ namespace ComBusinessLayer.BaseBusiness
             GRPICONDIR grpIconDir;
             grpIconDir.idReserved = 0;
             grpIconDir.idType = 1;
-            grpIconDir.idCount = iconDir.idCount;
+            grpIconDir.idCount = 1;   // only the first image is written
             // The file entry is read as a group entry, so its first bytes land in the same fields
-            // and the offset's low half is overwritten by nID below.
-            grpIconDir.idEntries = ToStruct<GRPICONDIRENTRY>(iconFile, Marshal.SizeOf(typeof(ICONDIR)));
-            grpIconDir.idEntries.nID = 0;
+            // and the offset's low half is overwritten by nID, the ID the image is written under.
+            grpIconDir.idEntries = ToStruct<GRPICONDIRENTRY>(iconFile, 6);
+            grpIconDir.idEntries.nID = 1;
 
             int grpIconDirSize = Marshal.SizeOf(typeof(GRPICONDIR));
             IntPtr grpIconDirPtr = Marshal.AllocHGlobal(grpIconDirSize);

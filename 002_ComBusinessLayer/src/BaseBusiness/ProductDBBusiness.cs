@@ -369,7 +369,7 @@ namespace ComBusinessLayer.BaseBusiness
             //新增
             if (Models.code == "-1")
             {
-                string getmaxcodeSql = "select typeid1 from t_bi_type where status=1 and spid=" + systemParam.spid + " and level=1 order by typeid1 desc limit 1";
+                string getmaxcodeSql = "select typeid1 from t_bi_type where status=1 and spid=" + systemParam.spid + " and level=1 order by typeid1 glob '*[A-Z]' desc, typeid1 desc limit 1";
                 object maxcode = DbHelper.ExecuteScalar(getmaxcodeSql);
                 string maxcodestr = maxcode != null ? maxcode.ToString() : "";
                 if (!string.IsNullOrWhiteSpace(maxcodestr) && KeyUsedOrder.Contains(maxcodestr.Substring(maxcodestr.Length - 1, 1)))
@@ -380,7 +380,7 @@ namespace ComBusinessLayer.BaseBusiness
                     }
                     else
                     {
-                        outputcode = ((Convert.ToInt32(maxcodestr.Substring(0, 1)) + 1) + KeyUsedOrder[KeyUsedOrder.IndexOf(maxcodestr.Substring(maxcodestr.Length - 1, 1)) + 1]);
+                        outputcode = (maxcodestr.Substring(0, 1) + KeyUsedOrder[KeyUsedOrder.IndexOf(maxcodestr.Substring(maxcodestr.Length - 1, 1)) + 1]);
                     }
                 }
                 else if (!string.IsNullOrWhiteSpace(maxcodestr))
@@ -403,7 +403,7 @@ namespace ComBusinessLayer.BaseBusiness
                 {
                     string getmaxcodeSql = string.Format("select typeid2 from t_bi_type where status=1 and spid="
                         + systemParam.spid +
-                        " and level=2 and length(typeid2)<5 and typeid1='{0}' order by typeid2 desc limit 1", EscapeSqlText(Models.typeid1));
+                        " and level=2 and length(typeid2)<5 and typeid1='{0}' order by typeid2 glob '*[A-Z]' desc, typeid2 desc limit 1", EscapeSqlText(Models.typeid1));
                     object maxcode = DbHelper.ExecuteScalar(getmaxcodeSql);
                     string maxcodestr = maxcode != null ? maxcode.ToString() : "";
                     if (!string.IsNullOrWhiteSpace(maxcodestr) && KeyUsedOrder.Contains(maxcodestr.Substring(maxcodestr.Length - 1, 1)))
@@ -414,7 +414,7 @@ namespace ComBusinessLayer.BaseBusiness
                         }
                         else
                         {
-                            outputcode = Models.typeid1 + (Convert.ToInt32(maxcodestr.Substring(2, 1)) + 1) + KeyUsedOrder[KeyUsedOrder.IndexOf(maxcodestr.Substring(maxcodestr.Length - 1, 1)) + 1];
+                            outputcode = Models.typeid1 + maxcodestr.Substring(2, 1) + KeyUsedOrder[KeyUsedOrder.IndexOf(maxcodestr.Substring(maxcodestr.Length - 1, 1)) + 1];
                         }
                     }
                     else if (!string.IsNullOrWhiteSpace(maxcodestr))//数据库里有，编码后两前数字
@@ -435,7 +435,7 @@ namespace ComBusinessLayer.BaseBusiness
                 {
                     string getmaxcodeSql = string.Format("select typeid3 from t_bi_type where status=1 and spid="
                         + systemParam.spid +
-                        " and level=3 and length(typeid3)<7 and typeid2='{0}' order by typeid3 desc limit 1", EscapeSqlText(Models.typeid2));
+                        " and level=3 and length(typeid3)<7 and typeid2='{0}' order by typeid3 glob '*[A-Z]' desc, typeid3 desc limit 1", EscapeSqlText(Models.typeid2));
                     object maxcode = DbHelper.ExecuteScalar(getmaxcodeSql);
                     string maxcodestr = maxcode != null ? maxcode.ToString() : "";
                     if (!string.IsNullOrWhiteSpace(maxcodestr) && KeyUsedOrder.Contains(maxcodestr.Substring(maxcodestr.Length - 1, 1)))
@@ -446,7 +446,7 @@ namespace ComBusinessLayer.BaseBusiness
                         }
                         else
                         {
-                            outputcode = Models.typeid2 + (Convert.ToInt32(maxcodestr.Substring(4, 1)) + 1) + KeyUsedOrder[KeyUsedOrder.IndexOf(maxcodestr.Substring(maxcodestr.Length - 1, 1)) + 1];
+                            outputcode = Models.typeid2 + maxcodestr.Substring(4, 1) + KeyUsedOrder[KeyUsedOrder.IndexOf(maxcodestr.Substring(maxcodestr.Length - 1, 1)) + 1];
                         }
                     }
                     else if (!string.IsNullOrWhiteSpace(maxcodestr))//数据库里有，编码后两前数字
@@ -1099,9 +1099,9 @@ namespace ComBusinessLayer.BaseBusiness
         /// <returns></returns>
         public List<t_bi_type_Model> QueryProductSubTypeAll()
         {
-            string sql = string.Format("select * from t_bi_type a where a.status = 1 and a.spid = {0} and a.level=3 " +
+            string sql = string.Format("select * from t_bi_type a where a.status = 1 and a.spid = {0} and (a.level=3 " +
                 " or (a.level=2 and not exists(select 1 from t_bi_type t where t.level=3 and t.typeid2 = a.typeid)) " +
-                " or (a.level=1 and not exists(select 1 from t_bi_type t where t.level=2 and t.typeid1 = a.typeid)) " +
+                " or (a.level=1 and not exists(select 1 from t_bi_type t where t.level=2 and t.typeid1 = a.typeid))) " +
                 " order by typeid", systemParam.spid.ToString());
             List<t_bi_type_Model> list = DbHelper.ExecuteList<t_bi_type_Model>(sql);
             return list;

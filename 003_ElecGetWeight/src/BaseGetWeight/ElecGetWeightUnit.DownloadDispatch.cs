@@ -506,9 +506,17 @@ namespace ElecGetWeight.BaseGetWeight
                         p.code = p.barcode;
                     }
                     string code = p.code;
-                    // Convert.ToInt32 throws on a code that is not numeric or is empty. Nothing in
-                    // this method catches that, so one bad product ends the whole call.
-                    Plu[currentCount].LFcode = Convert.ToInt32(code);
+                    // A code that is not numeric or is empty fails this scale, as in DownToDingJianLS6.
+                    try
+                    {
+                        Plu[currentCount].LFcode = Convert.ToInt32(code);
+                    }
+                    catch (Exception exp)
+                    {
+                        info += ElecDevItem.ipaddress + " " + code + ":" + exp.Message + "\r\n";
+                        res = -1;
+                        break;
+                    }
                     Plu[currentCount].Code = code;
                     Plu[currentCount].BarCode = barType;
                     var t = p.pricetype.ToString();
@@ -541,6 +549,11 @@ namespace ElecGetWeight.BaseGetWeight
                     Plu[currentCount].ShlefTime = life;	//保鲜期 (0~999天) 系统的默认设置天数
 
                     currentCount++;
+                }
+                if (res < 0)
+                {
+                    rtscaleDisConnectEx(ElecDevItem.ipaddress);
+                    continue;
                 }
 
 
@@ -682,7 +695,8 @@ namespace ElecGetWeight.BaseGetWeight
         {
             // This callback writes to shared fields, and sIpAddr is read at the moment it runs.
             // Code 1 adds nothing, code 0 records the total, and any other code is logged as a
-            // failure.
+            // failure. DownLoadState keeps the last code for DownToDingJian_AclasSDK.
+            DownLoadState = nErrorCode;
             switch (nErrorCode)
             {
                 case 0:
@@ -737,12 +751,14 @@ namespace ElecGetWeight.BaseGetWeight
                         TASSDKOnProgressEvent OnProgressEvent = new TASSDKOnProgressEvent(AclasSDK_OnProgressEvent);
                         // WaitForTask blocks until the task ends, so the callback has run for this
                         // address before sIpAddr changes for the next one.
+                        DownLoadState = 0;
                         AclasSDK_WaitForTask(
                             AclasSDK_ExecTaskA(TehEthDevInfo.Addr, TehEthDevInfo.Port, TehEthDevInfo.ProtocolType,
                             0, dwOption, sInfo, OnProgressEvent, IntPtr.Zero));
-                        // i counts scales whose task was started, not whose task succeeded. A
-                        // failure reported through the callback still counts toward success.
-                        i++;
+                        // i counts scales whose task ended without a failure code (2 or above) from
+                        // the callback.
+                        if (DownLoadState <= 1)
+                            i++;
                     }
                     else
                     {
@@ -985,6 +1001,8 @@ namespace ElecGetWeight.BaseGetWeight
             } catch (Exception e)
             {
                 Log4NetService.NotesToFile("ElecDownLoadProc异常：" + e.Message);
+                ElecDownRet.DownloadRetStr = e.Message;
+                ElecDownRet.DownloadSuccess = false;
             }
             return ElecDownRet;
         }

@@ -262,14 +262,11 @@ namespace Models.DBModels
         {
             get
             {
-                // When the card is permanent or validday is positive, the date is rebuilt on every
-                // read from today. With validday 30 a read returns today plus 30 days. With
-                // validflag 1 and validday 0 it returns today. Otherwise the stored text is
-                // returned unchanged.
-                if (m_validflag == 1 || m_validday > 0)
+                // For a card valid for a number of days (validflag 2) the date is rebuilt on every
+                // read from today: with validday 30 a read returns today plus 30 days. A permanent
+                // card (1) and a card with a set expiry date (3) return the stored text unchanged.
+                if (m_validflag == 2)
                 {
-                    // Each read overwrites the stored text, so a value set through the setter is
-                    // lost on the next read while either condition holds.
                     m_validdate = System.DateTime.Now.AddDays(m_validday).ToString("yyyy-MM-dd");
                 }
                 return m_validdate;

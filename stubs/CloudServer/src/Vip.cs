@@ -318,7 +318,8 @@ namespace CloudServer
             {
                 string productid = (string)line["productid"];
                 decimal num = (decimal?)line["cardnum"] ?? 0;
-                string validdate = (int?)line["validflag"] == 1 ? DateTime.Now.AddDays((int?)line["validday"] ?? 0).ToString(TimeFormatDay) : null;
+                string sent = (string)line["validdate"];   // the client works it out from validflag (1 permanent, 2 days, 3 set date)
+                string validdate = (int?)line["validflag"] == 1 || string.IsNullOrEmpty(sent) ? null : DateTime.Parse(sent).ToString(TimeFormatDay);
                 int n = store.Execute("update t_vip_cardnum_total set addnum = ifnull(addnum,0) + @n, validdate = ifnull(@d, validdate), updatetime = @t where spid = @spid and vipid = @v and productid = @p and status = 1",
                     "@n", num, "@d", validdate, "@t", Now(), "@spid", req.Spid, "@v", req["vipid"], "@p", productid);
                 if (n == 0)
