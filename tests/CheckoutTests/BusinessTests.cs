@@ -45,6 +45,12 @@ namespace CheckoutTests
             Assert.Equal(1m, line.qty);
             Assert.Equal("6901234567892", line.productcode);
             Assert.Null(new ProductDBBusiness().QueryProductByBarCode("0000000000000"));
+
+            // a size code sells at the size's price; a removed extra barcode no longer sells
+            DbHelper.ExecuteSql("insert into t_bi_product_size (spid, productid, sizecode, sellprice, status) values (1, 'P1', 'P1-L', 15, 1)");
+            Assert.Equal(15m, new ProductDBBusiness().QueryProductBarCodeBySizeCode("P1-L").sellprice);
+            DbHelper.ExecuteSql("insert into t_bi_product_barcode (spid, productid, code, status) values (1, 'P1', '6909999999999', 0)");
+            Assert.Null(new ProductDBBusiness().QueryProductBarCodeByCode("6909999999999"));
         }
 
         [Fact]

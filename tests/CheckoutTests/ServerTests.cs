@@ -72,6 +72,9 @@ namespace CheckoutTests
             CloudServer.Server.ExecuteSql("update t_bi_product set sellprice = 4, updatetime = @t", "@t", Time(0));
             Assert.True(DBBusiness.UpdateDataBusiness.UpdatePrudctData().Success);
             Assert.Equal(4m, new ProductDBBusiness().QueryProductByBarCode("6900000000011").sellprice);
+
+            Constants.SERVER_URL = "http://127.0.0.1:" + FreePort() + "/YzmSvr";   // no server there
+            Assert.False(DBBusiness.UpdateDataBusiness.UpdatePrudctData().Success);
         }
 
         [Fact]

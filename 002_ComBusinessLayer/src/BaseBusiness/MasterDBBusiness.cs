@@ -481,7 +481,7 @@ namespace ComBusinessLayer.BaseBusiness
         {
             // The day's leftover drafts (status 0) are removed first, so the list below holds only
             // drafts dated today.
-            string sqlstr = "delete from t_sale_master where status=0 and billdate<date('now') and sid=" + CommBusiness.systemParam.sid;
+            string sqlstr = "delete from t_sale_master where status=0 and billdate<date('now','localtime') and sid=" + CommBusiness.systemParam.sid;
             DbHelper.ExecuteSql(sqlstr);
 
             // Newest first, so the loop below keeps the most recent draft and deletes every other

@@ -714,7 +714,7 @@ namespace ComBusinessLayer.BaseBusiness
         /// <returns></returns>
         public t_bi_product_Model QueryProductBarCodeByCode(string code)
         {
-            string sql = string.Format("select a.* From t_bi_product a, t_bi_product_barcode b where a.status = 1 and a.spid ={0} and a.productid=b.productid and b.code = '{1}'", systemParam.spid.ToString(), EscapeSqlText(code));
+            string sql = string.Format("select a.* From t_bi_product a, t_bi_product_barcode b where a.status = 1 and a.spid ={0} and a.productid=b.productid and b.status = 1 and b.code = '{1}'", systemParam.spid.ToString(), EscapeSqlText(code));
             t_bi_product_Model product = DbHelper.ExecuteObject<t_bi_product_Model>(sql);
             return product;
         }
@@ -1023,6 +1023,12 @@ namespace ComBusinessLayer.BaseBusiness
             List<t_bi_product_size_Model> productsizeList = ClientSynBusiness.CheckProductSize(updatetime);
             List<t_bi_product_barcode_Model> productbarcodeList = ClientSynBusiness.CheckProductbarcode(updatetime);
             List<ProductColorSizeModel> productColorSizeList = ClientSynBusiness.CheckProductColorSize(updatetime);
+            // A list that failed to download is null: nothing is written, so the next download asks
+            // again from the same time.
+            if (productList == null || productsizeList == null || productbarcodeList == null || productColorSizeList == null)
+            {
+                return false;
+            }
             //执行批量更新商品数据
             if (UpdateProductManage(productList, productsizeList, productbarcodeList, productColorSizeList))
             {

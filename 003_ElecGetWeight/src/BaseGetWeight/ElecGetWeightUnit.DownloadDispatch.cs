@@ -755,6 +755,7 @@ namespace ElecGetWeight.BaseGetWeight
                         AclasSDK_WaitForTask(
                             AclasSDK_ExecTaskA(TehEthDevInfo.Addr, TehEthDevInfo.Port, TehEthDevInfo.ProtocolType,
                             0, dwOption, sInfo, OnProgressEvent, IntPtr.Zero));
+                        GC.KeepAlive(OnProgressEvent);
                         // i counts scales whose task ended without a failure code (2 or above) from
                         // the callback.
                         if (DownLoadState <= 1)

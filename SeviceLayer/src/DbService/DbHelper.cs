@@ -305,10 +305,11 @@ namespace SeviceLayer.DbService
                 return type == typeof(object) ? (T)(v == DBNull.Value ? null : v) : (T)ConvertValue(v, type);
             }
             T model = Activator.CreateInstance<T>();
+            var filled = new HashSet<PropertyInfo>();   // of two columns with one name the first counts, as in a DataTable
             for (int i = 0; i < names.Length; i++)
             {
                 PropertyInfo p = FindProperty(type, names[i]);
-                if (p == null) continue;
+                if (p == null || !filled.Add(p)) continue;
                 if (values[i] == null || values[i] == DBNull.Value) continue;
                 object v;
                 try
